@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using TelmeNix.Internal_objects;
+
+
+namespace TelmeNix.Controls
+{
+    /// <summary>
+    /// Callback raised by the filter button, with its arguments passed as object.
+    /// </summary>
+    public delegate object FilterButtonEventHandler(object sender, object e);
+}

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using CATDrawingInf;
+
+
+namespace TelmeNix.Forms
+{    
+    /// <summary>
+    /// Callback that copies a measurement from source id mid_src to target id mid_trg.
+    /// </summary>
+    public delegate object CopyMeasurmentEventHandler(object sender, int mid_src, int mid_trg);
+}

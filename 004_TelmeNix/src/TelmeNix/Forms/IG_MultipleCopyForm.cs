@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using CATDrawingInf;
+
+
+namespace TelmeNix.Forms
+{
+    /// <summary>
+    /// Callback for measurement events, with its arguments passed as object.
+    /// </summary>
+    public delegate object MeasurmentEventHandler(object sender, object args);
+}
