@@ -5,18 +5,13 @@ using System.Xml;
 using System.Windows.Forms;
 using TelmeNix;
 using TelmeNix.Data_objects;
-using TelmeNix.Definitions.TelmeNix_Definitions;
+using static TelmeNix.Definitions.TelmeNix_Definitions;
 using TelmeNix.Definitions;
-using TelmeNix.Forms.Prompts;
 using TelmeNix.Forms.InfoControls;
-using TelmeNix.Drawing_imp.Basic_Entities_imp;
 using TelmeNix.Drawing;
 using System.Text.RegularExpressions;
-using TelmeNix.Definitions.Interfaces;
 using TelmeNix.Settings.Data_objects;
-using TelmeNix.Framework;
 using TelmeNix.Tools;
-using TelmeNix.Forms.Basic_Controls;
 
 
 using System.Globalization;

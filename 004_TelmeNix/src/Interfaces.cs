@@ -1,4 +1,4 @@
-using TelmeNix.Definitions.TelmeNix_Definitions;
+using static TelmeNix.Definitions.TelmeNix_Definitions;
 using System.Windows.Forms;
 using System.Xml;
 

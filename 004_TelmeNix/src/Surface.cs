@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
-using TelmeNix.Definitions.MeasurmentFamilies;
+using static TelmeNix.Definitions.MeasurmentFamilies;
 using TelmeNix.Drawing;
 
 #region drawing tolerance

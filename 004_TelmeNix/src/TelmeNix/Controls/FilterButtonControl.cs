@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using TelmeNix.Internal_objects;
 
 
 namespace TelmeNix.Controls

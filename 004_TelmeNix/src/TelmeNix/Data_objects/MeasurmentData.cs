@@ -8,7 +8,7 @@ using System.Xml;
 
 using AlbIO;
 using TelmeNix.Definitions;
-using TelmeNix.Definitions.TelmeNix_Definitions;
+using static TelmeNix.Definitions.TelmeNix_Definitions;
 using TelmeNix.Drawing;
 using TelmeNix.Forms.InfoControls;
 using TelmeNix.Settings.Data_objects;

@@ -6,7 +6,6 @@ using System.Xml;
 using System.Windows.Forms;
 using TelmeNix.Forms.InfoControls;
 using TelmeNix.Drawing;
-using TelmeNix.Data_objects.InfoTablesDataObjects;
 using TelmeNix.Settings.Data_objects;
 using TelmeNix.Filters;
 

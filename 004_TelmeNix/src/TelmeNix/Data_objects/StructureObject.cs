@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Xml;
 using TelmeNix.Forms;
 using TelmeNix.Forms.InfoControls;
-using Excel;
 using System.Windows.Forms;
 using TelmeNix.Settings;
-using IGM.Settings.Data_objects;
 
 
 using TelmeNix.Drawing;

@@ -5,7 +5,7 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Globalization;
 using AlbIO;
-using TelmeNix.Definitions.MeasurmentFamilies;
+using static TelmeNix.Definitions.MeasurmentFamilies;
 using TelmeNix.Filters;
 using System.ComponentModel;
 

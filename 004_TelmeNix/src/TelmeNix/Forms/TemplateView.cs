@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Diagnostics;
-using AlbLib;
-using Assembling;
 using System;
 
 namespace TelmeNix.Forms

@@ -4,11 +4,9 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-using AlbaManager;
 using TelmeNix.Settings;
 using TelmeNix.Settings.Setting_Group_Forms;
 using TelmeNix.Settings.Data_objects;
-using PredefinedEntries;
 using TelmeNix;
 
 namespace TelmeNix.Settings

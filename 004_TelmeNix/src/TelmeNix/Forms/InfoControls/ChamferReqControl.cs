@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using TelmeNix.Definitions;
 using TelmeNix.Tools;
-using TelmeNix.Definitions.MeasurmentFamilies;
+using static TelmeNix.Definitions.MeasurmentFamilies;
 
 
 namespace TelmeNix.Forms.InfoControls

@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using Internal_objects;
-using Utils;
 
 using TelmeNix.Data_objects;
 using TelmeNix.Forms.InfoControls;

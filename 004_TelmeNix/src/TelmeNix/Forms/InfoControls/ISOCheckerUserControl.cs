@@ -1,11 +1,7 @@
 using System.Windows.Forms;
 using TelmeNix.Controls;
 using TelmeNix.Data_objects;
-using TelmeNix.Database.Query_Commands;
-using TelmeNix.Definitions.TelmeNix_Definitions;
-using TelmeNix.Internal_objects;
-using Utils;
-using TelmeNix.Database.Table_Commands;
+using static TelmeNix.Definitions.TelmeNix_Definitions;
 
 namespace TelmeNix.Forms.InfoControls
 {

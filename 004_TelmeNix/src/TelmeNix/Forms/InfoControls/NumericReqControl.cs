@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using TelmeNix.Definitions.MeasurmentFamilies;
+using static TelmeNix.Definitions.MeasurmentFamilies;
 using TelmeNix.Tools;
 
 namespace TelmeNix.Forms.InfoControls

@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using Utils;
-using TelmeNix.Graphics_Operator;
-using TelmeNix.Internal_objects;
 
 namespace TelmeNix.Forms.InfoControls
 {

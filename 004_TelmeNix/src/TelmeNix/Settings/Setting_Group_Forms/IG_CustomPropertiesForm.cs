@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using Utils;
 using TelmeNix.Data_objects;
-using TelmeNix.Graphics_Operator;
-using TelmeNix.Internal_objects;
 
 namespace TelmeNix.Settings.Setting_Group_Forms
 {

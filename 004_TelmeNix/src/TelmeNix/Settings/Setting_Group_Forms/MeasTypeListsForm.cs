@@ -3,7 +3,6 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 	using TelmeNix.Definitions;
 	using TelmeNix.Settings;
 	using TelmeNix.Settings.Data_objects;
-	using TelmeNix.Static_Classes;
 	using global::Settings.Controls;
 	using System;
 	using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using TelmeNix.Commands;
 using System;
 using System.ComponentModel;
 using System.Drawing;
