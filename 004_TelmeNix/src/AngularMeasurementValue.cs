@@ -348,12 +348,12 @@ internal sealed class AngularMeasurementValue : ItemBase
     /// </summary>
     internal override void FillGrid(ref DataGridView grid, string itemReference)
     {
-        string nameColumn = IGManager.ResMan.GetString(DefinitionStrings.NAME_STRING, IGManager.CurrentCulture);
-        string fitColumn = IGManager.ResMan.GetString(DefinitionStrings.FIT_TOLERANCE_STRING, IGManager.CurrentCulture);
-        string tolColumn = IGManager.ResMan.GetString(DefinitionStrings.VALUE_TOLERANCE_STRING, IGManager.CurrentCulture);
-        string angleName = IGManager.ResMan.GetString(DefinitionStrings.ANGLE_NAME_STRING, IGManager.CurrentCulture);
-        string anglefitName = IGManager.ResMan.GetString(DefinitionStrings.ANGLE_FIT_STRING, IGManager.CurrentCulture);
-        string angleTolName = IGManager.ResMan.GetString(DefinitionStrings.ANGLE_TOLERANCE_STRING, IGManager.CurrentCulture);
+        string nameColumn = IGManager.Strings.GetString(DefinitionStrings.NAME_STRING, IGManager.Culture);
+        string fitColumn = IGManager.Strings.GetString(DefinitionStrings.FIT_TOLERANCE_STRING, IGManager.Culture);
+        string tolColumn = IGManager.Strings.GetString(DefinitionStrings.VALUE_TOLERANCE_STRING, IGManager.Culture);
+        string angleName = IGManager.Strings.GetString(DefinitionStrings.ANGLE_NAME_STRING, IGManager.Culture);
+        string anglefitName = IGManager.Strings.GetString(DefinitionStrings.ANGLE_FIT_STRING, IGManager.Culture);
+        string angleTolName = IGManager.Strings.GetString(DefinitionStrings.ANGLE_TOLERANCE_STRING, IGManager.Culture);
         string valueString = GlobalFunctions.GetIntString(Value, ValuePrecision);
         string angleString = GlobalFunctions.GetIntString(AngleValue, AnglePrecision);
         string valueTolerance = string.Empty;
@@ -783,7 +783,7 @@ internal sealed class AngularMeasurementValue : ItemBase
         // The precision comes from the edited value, not from what the user typed. For example,
         // 2.50 is stored with the decimal places of 2.5.
         AnglePrecision = GlobalFunctions.GetDecimalPlaces(AngleValue);
-        IGManager.RaiseObjectChangedEvent(this, new KeyValuePair<int, int>(ID, 1));
+        IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ID, 1));
         
     }
 
@@ -794,7 +794,7 @@ internal sealed class AngularMeasurementValue : ItemBase
         AngleTolerance.SetLimits(MinAngleTolernace, MaxAngleTolernace);
         // Editing a range always makes the tolerance non-empty, even when both limits are 0.
         AngleTolerance.SetEmpty(false);
-        IGManager.RaiseObjectChangedEvent(this, new KeyValuePair<int, int>(ID, 1));
+        IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ID, 1));
     }
 
     private void comp_RangeValueChanged(object sender, EventArgs e)
@@ -803,14 +803,14 @@ internal sealed class AngularMeasurementValue : ItemBase
         double MaxValueTolernace = ((ChamferReqControl)sender).MaxValueTolernace;
         ValueTolerance.SetLimits(MinValueTolernace, MaxValueTolernace);
         ValueTolerance.SetEmpty(false);
-        IGManager.RaiseObjectChangedEvent(this, new KeyValuePair<int, int>(ID, 1));
+        IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ID, 1));
     }
 
     private void comp_ValueChanged(object sender, EventArgs e)
     {
         Value = ((ChamferReqControl)sender).Value;
         ValuePrecision = GlobalFunctions.GetDecimalPlaces(Value);
-        IGManager.RaiseObjectChangedEvent(this, new KeyValuePair<int, int>(ID, 1));
+        IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ID, 1));
     }
 
     /// <summary>

@@ -64,12 +64,12 @@ internal abstract class ChangeListBase
         grid.AllowUserToDeleteRows = false;
         grid.AllowUserToOrderColumns = false;
         grid.AllowUserToResizeRows = false;
-        nameColumn.HeaderText = TelmeNix.IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831860036), TelmeNix.IGManager.Culture);
+        nameColumn.HeaderText = TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831860036), TelmeNix.IGManager.Culture);
         nameColumn.Name = StringResolver.DecodeString(-1831860061);
-        kindColumn.HeaderText = TelmeNix.IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831859373), TelmeNix.IGManager.Culture);
+        kindColumn.HeaderText = TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831859373), TelmeNix.IGManager.Culture);
         kindColumn.Name = StringResolver.DecodeString(-1831859347);
         kindColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-        descriptionColumn.HeaderText = TelmeNix.IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831859357), TelmeNix.IGManager.Culture);
+        descriptionColumn.HeaderText = TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831859357), TelmeNix.IGManager.Culture);
         descriptionColumn.Name = StringResolver.DecodeString(-1831859455);
         descriptionColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
         grid.Rows.Clear();

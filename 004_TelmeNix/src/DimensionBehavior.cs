@@ -305,16 +305,16 @@ sealed class DimensionBehavior : ItemBase
         values                      = new string[numberOfLines][];
         string valueString          = GlobalFunctions.GetIntString(Value, Precision);
         index                       = 0;
-        values[index] = new[] { IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831796938), IGManager.Culture), valueString };
+        values[index] = new[] { IGManager.Strings.GetString(StringResolver.DecodeString(-1831796938), IGManager.Culture), valueString };
         index++;
         if (!Fit.isEmpty)
         {
-            values[index] = new[] { IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831807475), IGManager.Culture), Fit + "" };
+            values[index] = new[] { IGManager.Strings.GetString(StringResolver.DecodeString(-1831807475), IGManager.Culture), Fit + "" };
             index++;
         }
         if (!Tolerance.IsEmpty() || custom) // Tolerance is used
         {
-            values[index] = new[] { IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831807436), IGManager.Culture), toleranceString };
+            values[index] = new[] { IGManager.Strings.GetString(StringResolver.DecodeString(-1831807436), IGManager.Culture), toleranceString };
             index++;
         }
 

@@ -321,47 +321,47 @@ internal sealed class LayerSettings : IDrawingSurfaceProvider
     {
         grid.Rows.Add(new string[]
         {
-            IGManager.Resources.GetString("$SchKey_snn_s", IGManager.Culture),
+            IGManager.Strings.GetString("$SchKey_snn_s", IGManager.Culture),
             this.isEnabled.ToString()
         });
         grid.Rows.Add(new string[]
         {
-            IGManager.Resources.GetString("$SchKey_snr_s", IGManager.Culture),
+            IGManager.Strings.GetString("$SchKey_snr_s", IGManager.Culture),
             this.title
         });
         grid.Rows.Add(new string[]
         {
-            IGManager.Resources.GetString("$SchKey_syw_s", IGManager.Culture),
+            IGManager.Strings.GetString("$SchKey_syw_s", IGManager.Culture),
             this.description
         });
         grid.Rows.Add(new string[]
         {
-            IGManager.Resources.GetString("$SchKey_syh_s", IGManager.Culture),
+            IGManager.Strings.GetString("$SchKey_syh_s", IGManager.Culture),
             this.pattern
         });
         grid.Rows.Add(new string[]
         {
-            IGManager.Resources.GetString("$SchKey_sze_s", IGManager.Culture),
+            IGManager.Strings.GetString("$SchKey_sze_s", IGManager.Culture),
             this.color
         });
         grid.Rows.Add(new string[]
         {
-            IGManager.Resources.GetString("$SchKey_sza_s", IGManager.Culture),
+            IGManager.Strings.GetString("$SchKey_sza_s", IGManager.Culture),
             this.weight
         });
         grid.Rows.Add(new string[]
         {
-            IGManager.Resources.GetString("$SchKey_szm_s", IGManager.Culture),
+            IGManager.Strings.GetString("$SchKey_szm_s", IGManager.Culture),
             this.spacing
         });
         grid.Rows.Add(new string[]
         {
-            IGManager.Resources.GetString("$SchKey_szl_s", IGManager.Culture),
+            IGManager.Strings.GetString("$SchKey_szl_s", IGManager.Culture),
             this.angle
         });
         grid.Rows.Add(new string[]
         {
-            IGManager.Resources.GetString("$SchKey_szs_s", IGManager.Culture),
+            IGManager.Strings.GetString("$SchKey_szs_s", IGManager.Culture),
             this.direction.ToString()
         });
     }
@@ -427,11 +427,11 @@ internal sealed class LayerSettings : IDrawingSurfaceProvider
                 flag = true;
                 if (this.isEnabled)
                 {
-                    initialPrompt = IGManager.Resources.GetString("$SchKey_j31_s", IGManager.Culture);
+                    initialPrompt = IGManager.Strings.GetString("$SchKey_j31_s", IGManager.Culture);
                 }
                 else
                 {
-                    initialPrompt = IGManager.Resources.GetString("$SchKey_j4s_s", IGManager.Culture);
+                    initialPrompt = IGManager.Strings.GetString("$SchKey_j4s_s", IGManager.Culture);
                 }
             }
             // The summary is read after the field flags are set, so it reflects them. A non-empty

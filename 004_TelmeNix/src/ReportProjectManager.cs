@@ -866,7 +866,7 @@ internal sealed class ReportProjectManager
         // whatever it loaded.
         if (!errMsg.Equals(string.Empty))
         {
-            errMsg = TelmeNix.IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831853083), TelmeNix.IGManager.Culture) +
+            errMsg = TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831853083), TelmeNix.IGManager.Culture) +
                 StringResolver.DecodeString(-1831853168) + errMsg;
             MessageBox.Show(errMsg);
         }
@@ -1210,9 +1210,9 @@ internal sealed class ReportProjectManager
     {
         ReportTemplate revTemplate = LoadTemplateRevision(revision, revPath);
 
-        string measStr = TelmeNix.IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831809983), TelmeNix.IGManager.Culture);
-        string bublesStr = TelmeNix.IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831853138), TelmeNix.IGManager.Culture);
-        string locationStr = TelmeNix.IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831853478), TelmeNix.IGManager.Culture);
+        string measStr = TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831809983), TelmeNix.IGManager.Culture);
+        string bublesStr = TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831853138), TelmeNix.IGManager.Culture);
+        string locationStr = TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831853478), TelmeNix.IGManager.Culture);
         MeasurementNode bubles;
         bool redOut;
         MeasurementNode location;
@@ -1297,7 +1297,7 @@ internal sealed class ReportProjectManager
         // changes.
         if (DrawingObjects == null || shape.SWName.Trim().Equals(string.Empty))
         {
-            MessageBox.Show(TelmeNix.IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831853499), TelmeNix.IGManager.Culture));
+            MessageBox.Show(TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831853499), TelmeNix.IGManager.Culture));
             return false;
         }
 
@@ -1429,7 +1429,7 @@ internal sealed class ReportProjectManager
         // level.
         if (template.FindBySWName(parentSwName) != null && template.GetDimensionAt(dimId).IsInFirstLevel)
         {
-            MessageBox.Show(TelmeNix.IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831853459), TelmeNix.IGManager.Culture));
+            MessageBox.Show(TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831853459), TelmeNix.IGManager.Culture));
             return false;
         }
         return true;
@@ -1593,7 +1593,7 @@ internal sealed class ReportProjectManager
             }
         }
 
-        if (relevantObj.GetType().Equals(typeof(ShapeData)) && report != null && !TelmeNix.IGManager.Design.useLocations)
+        if (relevantObj.GetType().Equals(typeof(ShapeData)) && report != null && !TelmeNix.IGManager.Options.useLocations)
         {
             ShapeData shape = (ShapeData)relevantObj;
             // Takes the first location. A shape with no locations throws here.
@@ -1637,7 +1637,7 @@ internal sealed class ReportProjectManager
         {
             return null;
         }
-        string filters = TelmeNix.IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831853548), TelmeNix.IGManager.Culture);
+        string filters = TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831853548), TelmeNix.IGManager.Culture);
         int iNdex = 1;
         MeasurementNode includedFilters = new MeasurementNode(filters, iNdex++, MeasurementNode.NodeKind.FilterNode, -1, true);
         ReportTemplate rev = LoadTemplateRevision(revision, prefix);

@@ -311,13 +311,13 @@ internal sealed class ThreadInfoItem : ItemBase
     internal override void FillGrid(ref DataGridView TargetGridView, string fieldName)
     {
         int index = TargetGridView.Rows.Add();
-        TargetGridView[0, index].Value = TelmeNix.IGManager.RM.GetString(StringResolver.DecodeString(-1831796938), TelmeNix.IGManager.Culture);
+        TargetGridView[0, index].Value = TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831796938), TelmeNix.IGManager.Culture);
         // Unlike GetFormattedValue, the grid always shows the class part, even when the class is
         // not set.
         TargetGridView[1, index].Value = valueText + StringResolver.DecodeString(-1831859256) + classInt + classChar;
 
         index = TargetGridView.Rows.Add();
-        TargetGridView[0, index].Value = TelmeNix.IGManager.RM.GetString(StringResolver.DecodeString(-1831859261), TelmeNix.IGManager.Culture);
+        TargetGridView[0, index].Value = TelmeNix.IGManager.Strings.GetString(StringResolver.DecodeString(-1831859261), TelmeNix.IGManager.Culture);
         TargetGridView[1, index] = new DataGridViewCheckBoxCell();
         ((DataGridViewCheckBoxCell)TargetGridView[1, index]).Value = isGoNoGo;
         base.FillGrid(ref TargetGridView, fieldName);

@@ -209,18 +209,18 @@ internal sealed class SurfaceTextureSettings : IDrawingSurfaceProvider
         string[] row;
 
         row = new string[]{
-            IGManager.m_resMgr.GetString(StringResolver.DecodeString(-1831809263),
-            IGManager.m_culture), texture.ToString()};
+            IGManager.Strings.GetString(StringResolver.DecodeString(-1831809263),
+            IGManager.Culture), texture.ToString()};
         grid.Rows.Add(row);
 
         row = new string[]{
-            IGManager.m_resMgr.GetString(StringResolver.DecodeString(-1831809223),
-            IGManager.m_culture), upperText};
+            IGManager.Strings.GetString(StringResolver.DecodeString(-1831809223),
+            IGManager.Culture), upperText};
         grid.Rows.Add(row);
 
         row = new string[]{
-            IGManager.m_resMgr.GetString(StringResolver.DecodeString(-1831809063),
-            IGManager.m_culture), lowerText};
+            IGManager.Strings.GetString(StringResolver.DecodeString(-1831809063),
+            IGManager.Culture), lowerText};
         grid.Rows.Add(row);
     }
 
@@ -282,23 +282,23 @@ internal sealed class SurfaceTextureSettings : IDrawingSurfaceProvider
                 changed = true;
                 if (GetTexture() == TelmeNix_Definitions.EJisSurfaceTexture.One)
                 {
-                    message = IGManager.m_resMgr.GetString(
-                        StringResolver.DecodeString(-1831809027), IGManager.m_culture) + StringResolver.DecodeString(-1831809127);
+                    message = IGManager.Strings.GetString(
+                        StringResolver.DecodeString(-1831809027), IGManager.Culture) + StringResolver.DecodeString(-1831809127);
                 }
                 else if (GetTexture() == TelmeNix_Definitions.EJisSurfaceTexture.Two)
                 {
-                    message = IGManager.m_resMgr.GetString(
-                        StringResolver.DecodeString(-1831809027), IGManager.m_culture) + StringResolver.DecodeString(-1831809135);
+                    message = IGManager.Strings.GetString(
+                        StringResolver.DecodeString(-1831809027), IGManager.Culture) + StringResolver.DecodeString(-1831809135);
                 }
                 else if (GetTexture() == TelmeNix_Definitions.EJisSurfaceTexture.Three)
                 {
-                    message = IGManager.m_resMgr.GetString(
-                        StringResolver.DecodeString(-1831809027), IGManager.m_culture) + StringResolver.DecodeString(-1831809143);
+                    message = IGManager.Strings.GetString(
+                        StringResolver.DecodeString(-1831809027), IGManager.Culture) + StringResolver.DecodeString(-1831809143);
                 }
                 else if (GetTexture() == TelmeNix_Definitions.EJisSurfaceTexture.Four)
                 {
-                    message = IGManager.m_resMgr.GetString(
-                        StringResolver.DecodeString(-1831809027), IGManager.m_culture) + StringResolver.DecodeString(-1831809151);
+                    message = IGManager.Strings.GetString(
+                        StringResolver.DecodeString(-1831809027), IGManager.Culture) + StringResolver.DecodeString(-1831809151);
                 }
             }
 

@@ -19,25 +19,25 @@ namespace TelmeNix.Controls
             InitializeComponent();
             updateInformation = updateInfo;
 
-            projectSplitButton.Text = IGManager.azx.GetString(az.un(-501131190), IGManager.azw);
-            projectFilesMenuItem.Text = IGManager.azx.GetString(az.un(-501131184), IGManager.azw);
-            externalFilesMenuItem.Text = IGManager.azx.GetString(az.un(-501131166), IGManager.azw);
-            settingsMenuItem.Text = IGManager.azx.GetString(az.un(-501131146), IGManager.azw);
-            printMenuItem.Text = IGManager.azx.GetString(az.un(-501131257), IGManager.azw);
-            printDrawingMenuItem.Text = IGManager.azx.GetString(az.un(-501131223), IGManager.azw);
-            printPdfMenuItem.Text = IGManager.azx.GetString(az.un(-501131203), IGManager.azw);
-            printDrwMenuItem.Text = IGManager.azx.GetString(az.un(-501131323), IGManager.azw);
-            revisionSplitButton.Text = IGManager.azx.GetString(az.un(-501131283), IGManager.azw);
-            newRevisionMenuItem.Text = IGManager.azx.GetString(az.un(-501131265), IGManager.azw);
-            newRevisionWithDrawingMenuItem.Text = IGManager.azx.GetString(az.un(-501131389), IGManager.azw);
-            versionLabel.Text = IGManager.azx.GetString(az.un(-501131350), IGManager.azw);
-            revisionLabel.Text = IGManager.azx.GetString(az.un(-501131333), IGManager.azw);
-            templateButton.Text = IGManager.azx.GetString(az.un(-501131441), IGManager.azw);
-            reportsButton.Text = IGManager.azx.GetString(az.un(-501131435), IGManager.azw);
-            limitedLabel.Text = IGManager.azx.GetString(az.un(-501131398), IGManager.azw);
-            supportRichTextBox.Text = IGManager.azx.GetString(az.un(-501131516), IGManager.azw);
-            updateButton.Text = IGManager.azx.GetString(az.un(-501131477), IGManager.azw);
-            historyButton.Text = IGManager.azx.GetString(az.un(-501131457), IGManager.azw);
+            projectSplitButton.Text = IGManager.Strings.GetString(az.un(-501131190), IGManager.Culture);
+            projectFilesMenuItem.Text = IGManager.Strings.GetString(az.un(-501131184), IGManager.Culture);
+            externalFilesMenuItem.Text = IGManager.Strings.GetString(az.un(-501131166), IGManager.Culture);
+            settingsMenuItem.Text = IGManager.Strings.GetString(az.un(-501131146), IGManager.Culture);
+            printMenuItem.Text = IGManager.Strings.GetString(az.un(-501131257), IGManager.Culture);
+            printDrawingMenuItem.Text = IGManager.Strings.GetString(az.un(-501131223), IGManager.Culture);
+            printPdfMenuItem.Text = IGManager.Strings.GetString(az.un(-501131203), IGManager.Culture);
+            printDrwMenuItem.Text = IGManager.Strings.GetString(az.un(-501131323), IGManager.Culture);
+            revisionSplitButton.Text = IGManager.Strings.GetString(az.un(-501131283), IGManager.Culture);
+            newRevisionMenuItem.Text = IGManager.Strings.GetString(az.un(-501131265), IGManager.Culture);
+            newRevisionWithDrawingMenuItem.Text = IGManager.Strings.GetString(az.un(-501131389), IGManager.Culture);
+            versionLabel.Text = IGManager.Strings.GetString(az.un(-501131350), IGManager.Culture);
+            revisionLabel.Text = IGManager.Strings.GetString(az.un(-501131333), IGManager.Culture);
+            templateButton.Text = IGManager.Strings.GetString(az.un(-501131441), IGManager.Culture);
+            reportsButton.Text = IGManager.Strings.GetString(az.un(-501131435), IGManager.Culture);
+            limitedLabel.Text = IGManager.Strings.GetString(az.un(-501131398), IGManager.Culture);
+            supportRichTextBox.Text = IGManager.Strings.GetString(az.un(-501131516), IGManager.Culture);
+            updateButton.Text = IGManager.Strings.GetString(az.un(-501131477), IGManager.Culture);
+            historyButton.Text = IGManager.Strings.GetString(az.un(-501131457), IGManager.Culture);
 
             InitTemplateViewEvents();
             InitReportsViewEvents();
@@ -868,10 +868,10 @@ namespace TelmeNix.Controls
 
             measurementsTreeView.Nodes.Clear();
 
-            measurementsTreeView.Nodes.Add(IGManager.azx.GetString(az.un(-501131525), IGManager.azw));
-            measurementsTreeView.Nodes.Add(IGManager.azx.GetString(az.un(-501131635), IGManager.azw));
-            measurementsTreeView.Nodes.Add(IGManager.azx.GetString(az.un(-501131620), IGManager.azw));
-            measurementsTreeView.Nodes.Add(IGManager.azx.GetString(az.un(-501131605), IGManager.azw));
+            measurementsTreeView.Nodes.Add(IGManager.Strings.GetString(az.un(-501131525), IGManager.Culture));
+            measurementsTreeView.Nodes.Add(IGManager.Strings.GetString(az.un(-501131635), IGManager.Culture));
+            measurementsTreeView.Nodes.Add(IGManager.Strings.GetString(az.un(-501131620), IGManager.Culture));
+            measurementsTreeView.Nodes.Add(IGManager.Strings.GetString(az.un(-501131605), IGManager.Culture));
 
             if (measurements != null)
             {
@@ -926,7 +926,7 @@ namespace TelmeNix.Controls
 
             // Moving focus into the detail control happens only when the allowReselectTreeView
             // setting allows it.
-            if (!IGManager.azu.allowReselectTreeView)
+            if (!IGManager.Options.allowReselectTreeView)
             {
                 return null;
             }

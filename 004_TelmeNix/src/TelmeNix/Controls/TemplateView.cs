@@ -173,11 +173,11 @@ namespace TelmeNix.Controls
             if (LicenseManager.UsageMode == LicenseUsageMode.Designtime) return;
 
             InitializeComponent();
-            deleteBalloonMenuItem.Text = IGManager.RM.GetString("BstrAddDimension", IGManager.CurLang);
-            copyLocationsMenuItem.Text = IGManager.RM.GetString("BstrAddStructure", IGManager.CurLang);
-            pasteLocationsMenuItem.Text = IGManager.RM.GetString("BstrBalloon", IGManager.CurLang);
-            reanalyzeMenuItem.Text = IGManager.RM.GetString("BstrDeleteDimensionLocation", IGManager.CurLang);
-            deleteMeasurmentItem.Text = IGManager.RM.GetString("BstrAddDimension", IGManager.CurLang);
+            deleteBalloonMenuItem.Text = IGManager.Strings.GetString("BstrAddDimension", IGManager.Culture);
+            copyLocationsMenuItem.Text = IGManager.Strings.GetString("BstrAddStructure", IGManager.Culture);
+            pasteLocationsMenuItem.Text = IGManager.Strings.GetString("BstrBalloon", IGManager.Culture);
+            reanalyzeMenuItem.Text = IGManager.Strings.GetString("BstrDeleteDimensionLocation", IGManager.Culture);
+            deleteMeasurmentItem.Text = IGManager.Strings.GetString("BstrAddDimension", IGManager.Culture);
 
             workingSection = new CustomCategory();
             highlightToRestore = new BallonHighlightingliTEMP();
@@ -437,7 +437,7 @@ namespace TelmeNix.Controls
         {
             // The tooltip is shown once per armed reselect, and only if the last tree selection
             // was remembered and the setting allows it.
-            if (isTreeViewSelection && rememberInTreeView && IGManager.Settings.showDimToolTip)
+            if (isTreeViewSelection && rememberInTreeView && IGManager.Options.showDimToolTip)
             {
                 Trace.WriteLine("templateView::treeView_Click SHOW TOOLTIP");
                 isTreeViewSelection = false;
@@ -719,7 +719,7 @@ namespace TelmeNix.Controls
         {
             return selectedNodeItem.GetItemType() != CustomCategory.CategoryTypes.SECTIONS
                    && selectedNodeItem.GetItemType() != CustomCategory.CategoryTypes.GENERAL_INFO
-                   && !selectedNodeItem.Text.Equals(IGManager.RM.GetString("BstrLocations", IGManager.CurLang));
+                   && !selectedNodeItem.Text.Equals(IGManager.Strings.GetString("BstrLocations", IGManager.Culture));
         }
 
         private bool IsNodeOnLevelOfType(CustomCategory node, int level, CustomCategory.CategoryTypes type)

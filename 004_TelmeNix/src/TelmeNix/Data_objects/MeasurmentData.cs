@@ -612,7 +612,7 @@ namespace TelmeNix.Data_objects
             List<string[]> rows_data = new List<string[]>();
             List<int[]> rows_pattern = new List<int[]>();
 
-            string balloon_name = IGManager.General.GetString("Report_InspectionReqString", IGManager.Culture) + ":";
+            string balloon_name = IGManager.Strings.GetString("Report_InspectionReqString", IGManager.Culture) + ":";
             // A negative repIndex, like first level, uses this measurement's own balloon and not a
             // prefixed index.
             if (IsInFirstLevel || repIndex < 0)
@@ -658,8 +658,8 @@ namespace TelmeNix.Data_objects
             if (rep == null)
             {
                 rows_data.Add(new string[]{
-                        IGManager.General.GetString("Report_Result", IGManager.Culture) + StringResolver.DecodeString(-1831805914),
-                        IGManager.General.GetString("Report_Outofrange", IGManager.Culture) + StringResolver.DecodeString(-1831805914) });
+                        IGManager.Strings.GetString("Report_Result", IGManager.Culture) + StringResolver.DecodeString(-1831805914),
+                        IGManager.Strings.GetString("Report_Outofrange", IGManager.Culture) + StringResolver.DecodeString(-1831805914) });
                 rows_pattern.Add(new int[] { 2, 2 });
                 tempNumBallons = 0;
                 return XmlFoGenerator.table(values, size, rows_data, rows_pattern, 0);
@@ -667,9 +667,9 @@ namespace TelmeNix.Data_objects
             else
             {
                 rows_data.Add(new string[]{
-                        IGManager.General.GetString("Report_Result", IGManager.Culture) +
+                        IGManager.Strings.GetString("Report_Result", IGManager.Culture) +
                         ":" + dim_result.result,
-                        IGManager.General.GetString("Report_Outofrange", IGManager.Culture) +
+                        IGManager.Strings.GetString("Report_Outofrange", IGManager.Culture) +
                         ":" + dim_result.outOfRange });
                 rows_pattern.Add(new int[] { 2, 2 });
                 tempNumBallons = 0;
@@ -708,7 +708,7 @@ namespace TelmeNix.Data_objects
                 requirement = CheckAndAddType(typeString, new List<string>());
             }
 
-            string typeCell = IGManager.General.GetString(StringResolver.DecodeString(-1831804625), IGManager.Culture) + ":";
+            string typeCell = IGManager.Strings.GetString(StringResolver.DecodeString(-1831804625), IGManager.Culture) + ":";
             typeCell += typeTitle.Equals(string.Empty) ? string.Empty : typeTitle + ":";
             typeCell += requirement;
             tempNumBallons = 2;
@@ -717,7 +717,7 @@ namespace TelmeNix.Data_objects
             // 95-wide cells, and the outer cell pattern becomes 0.
             if (!mType.GetAdditionalText().Equals(string.Empty))
             {
-                string additionalText = IGManager.General.GetString(StringResolver.DecodeString(-1831803162), IGManager.Culture) + ":" + mType.GetAdditionalText();
+                string additionalText = IGManager.Strings.GetString(StringResolver.DecodeString(-1831803162), IGManager.Culture) + ":" + mType.GetAdditionalText();
                 string[] his_nor = { };
                 int[] pd_size = { 95, 95 };
 
@@ -760,7 +760,7 @@ namespace TelmeNix.Data_objects
         {
             remarksBalloons = 2;
             // The remarks label alone is returned when there are no remarks.
-            string remarks = IGManager.General.GetString("Report_Remarks", IGManager.Culture) + StringResolver.DecodeString(-1831805724);
+            string remarks = IGManager.Strings.GetString("Report_Remarks", IGManager.Culture) + StringResolver.DecodeString(-1831805724);
             if (!Remarks.Equals(string.Empty))
             {
                 remarks = StringResolver.DecodeString(-1831805112) + Remarks + StringResolver.DecodeString(-1831805066) + remarks + StringResolver.DecodeString(-1831805087);
@@ -811,7 +811,7 @@ namespace TelmeNix.Data_objects
             int[] size = { 63, 63, 64 };
             List<string[]> rows_data = new List<string[]>();
             List<int[]> rows_pattern = new List<int[]>();
-            string equipmentNameString = IGManager.General.GetString("Report_LocXLocY", IGManager.Culture) + ":";
+            string equipmentNameString = IGManager.Strings.GetString("Report_LocXLocY", IGManager.Culture) + ":";
             // Location reads "X - Y", or only Y when X is empty, for example "B - 3" or "3".
             if (!mLocX.Equals(string.Empty) || mLocY != 0)
             {
@@ -849,9 +849,9 @@ namespace TelmeNix.Data_objects
                 tmp_equipStr = isGage ? tmp_ary[1] : tmp_ary[0];
             }
 
-            string equipString = IGManager.General.GetString("Report_Equipment", IGManager.Culture) + ":"
+            string equipString = IGManager.Strings.GetString("Report_Equipment", IGManager.Culture) + ":"
                 + ((tmp_equipStr.Equals(string.Empty)) ? StringResolver.DecodeString(-1831804932) : tmp_equipStr);
-            string appearanceString = IGManager.General.GetString("Report_Appearance", IGManager.Culture) + ":"
+            string appearanceString = IGManager.Strings.GetString("Report_Appearance", IGManager.Culture) + ":"
                 + (mAppearance < 1 ? StringResolver.DecodeString(-1831804932) : mAppearance + String.Empty);
 
             rows_data.Add(new string[] { equipmentNameString, equipString, appearanceString });
@@ -1418,28 +1418,28 @@ namespace TelmeNix.Data_objects
             // The link is removed first so CheckValid is already true when the manager is
             // notified.
             DeleteLinkedMD();
-            IGManager.UpdateMeasurment(this, new KeyValuePair<int, int>(mId, 2));
+            IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(mId, 2));
             return null;
         }
         private void GenInfo_AppearanceChanged(object sender, EventArgs e)
         {
             mAppearance = ((MeasurementUserControl)sender).Appearance;
-            IGManager.UpdateMeasurment(this, new KeyValuePair<int, int>(mId, 0));
+            IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(mId, 0));
         }
         private void GenInfo_EquipmentChanged(object sender, EventArgs e)
         {
             mEquipment = ((MeasurementUserControl)sender).Equipment.EquipmentFullString;
-            IGManager.UpdateMeasurment(this, new KeyValuePair<int, int>(mId, 0));
+            IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(mId, 0));
         }
         private void GenInfo_LocXChanged(object sender, EventArgs e)
         {
             mLocX = ((MeasurementUserControl)sender).LocX;
-            IGManager.UpdateMeasurment(this, new KeyValuePair<int, int>(mId, 0));
+            IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(mId, 0));
         }
         private void GenInfo_LocYChanged(object sender, EventArgs e)
         {
             mLocY = ((MeasurementUserControl)sender).LocY;
-            IGManager.UpdateMeasurment(this, new KeyValuePair<int, int>(mId, 0));
+            IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(mId, 0));
         }
         #endregion
         #endregion

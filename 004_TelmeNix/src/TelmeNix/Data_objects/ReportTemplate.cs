@@ -1318,13 +1318,13 @@ namespace TelmeNix.Data_objects
         internal string BuildReportTable(ref Report aRep, int rowCollection, string[] tabSpecs)
         {
             string[] headerStr = new string[] {
-                IGManager.ResourceManager.GetString(IGResourceString.MASTER_LIST_HEADER_COL1, IGManager.Culture),
-                IGManager.ResourceManager.GetString(IGResourceString.MASTER_LIST_HEADER_COL3, IGManager.Culture),
-                IGManager.ResourceManager.GetString(IGResourceString.MASTER_LIST_HEADER_COL2, IGManager.Culture),
-                IGManager.ResourceManager.GetString(IGResourceString.MASTER_LIST_HEADER_COL4, IGManager.Culture),
-                IGManager.ResourceManager.GetString(IGResourceString.MASTER_LIST_HEADER_COL5, IGManager.Culture),
-                IGManager.ResourceManager.GetString(IGResourceString.MASTER_LIST_HEADER_COL6, IGManager.Culture),
-                IGManager.ResourceManager.GetString(IGResourceString.MASTER_LIST_HEADER_COL7, IGManager.Culture)
+                IGManager.Strings.GetString(IGResourceString.MASTER_LIST_HEADER_COL1, IGManager.Culture),
+                IGManager.Strings.GetString(IGResourceString.MASTER_LIST_HEADER_COL3, IGManager.Culture),
+                IGManager.Strings.GetString(IGResourceString.MASTER_LIST_HEADER_COL2, IGManager.Culture),
+                IGManager.Strings.GetString(IGResourceString.MASTER_LIST_HEADER_COL4, IGManager.Culture),
+                IGManager.Strings.GetString(IGResourceString.MASTER_LIST_HEADER_COL5, IGManager.Culture),
+                IGManager.Strings.GetString(IGResourceString.MASTER_LIST_HEADER_COL6, IGManager.Culture),
+                IGManager.Strings.GetString(IGResourceString.MASTER_LIST_HEADER_COL7, IGManager.Culture)
             };
             // One width per header column. Both arrays must stay the same length (7).
             int[] colSize = new int[] { 30, 20, 40, 22, 22, 44, 12 };
@@ -1373,11 +1373,11 @@ namespace TelmeNix.Data_objects
             List<int[]> colSizesFirst = new List<int[]>();
 
             rowCollectionFirst.Add(new string[1] { DateTime.Today.ToShortDateString() });
-            rowCollectionFirst.Add(new string[1] { IGManager.ResourceManager.GetString(IGResourceString.REPORT_BOX_COMPANY_INFO, IGManager.Culture) + XMLStringTables.LINE_END });
-            rowCollectionFirst.Add(new string[1] { IGManager.ResourceManager.GetString(IGResourceString.XML_BOX_INFO_ITEM, IGManager.Culture) + XMLStringTables.LINE_END + generalFields[XMLStringTables.XML_ITEM_NO_TAG_STRING].GetUserValue() });
-            rowCollectionFirst.Add(new string[1] { IGManager.ResourceManager.GetString(IGResourceString.XML_BOX_INFO_RE, IGManager.Culture) + XMLStringTables.LINE_END + generalFields[XMLStringTables.XML_RE_TAG_STRING].GetUserValue() });
-            rowCollectionFirst.Add(new string[1] { IGManager.ResourceManager.GetString(IGResourceString.XML_BOX_INFO_CAT, IGManager.Culture) + XMLStringTables.LINE_END + generalFields[XMLStringTables.XML_CAT_NO_TAG_STRING].GetUserValue() });
-            rowCollectionFirst.Add(new string[1] { IGManager.ResourceManager.GetString(IGResourceString.XML_BOX_INFO_DRG, IGManager.Culture) });
+            rowCollectionFirst.Add(new string[1] { IGManager.Strings.GetString(IGResourceString.REPORT_BOX_COMPANY_INFO, IGManager.Culture) + XMLStringTables.LINE_END });
+            rowCollectionFirst.Add(new string[1] { IGManager.Strings.GetString(IGResourceString.XML_BOX_INFO_ITEM, IGManager.Culture) + XMLStringTables.LINE_END + generalFields[XMLStringTables.XML_ITEM_NO_TAG_STRING].GetUserValue() });
+            rowCollectionFirst.Add(new string[1] { IGManager.Strings.GetString(IGResourceString.XML_BOX_INFO_RE, IGManager.Culture) + XMLStringTables.LINE_END + generalFields[XMLStringTables.XML_RE_TAG_STRING].GetUserValue() });
+            rowCollectionFirst.Add(new string[1] { IGManager.Strings.GetString(IGResourceString.XML_BOX_INFO_CAT, IGManager.Culture) + XMLStringTables.LINE_END + generalFields[XMLStringTables.XML_CAT_NO_TAG_STRING].GetUserValue() });
+            rowCollectionFirst.Add(new string[1] { IGManager.Strings.GetString(IGResourceString.XML_BOX_INFO_DRG, IGManager.Culture) });
             // One size entry per row. The table builder expects the row and size lists to be the
             // same length.
             for (int i = 0; i < rowCollectionFirst.Count; i++)
@@ -1393,7 +1393,7 @@ namespace TelmeNix.Data_objects
             List<int[]> headerColSizes = new List<int[]>();
             string pictureStr = StringResolver.DecodeString(-1831805744) + picturePath + StringResolver.DecodeString(-1831833061);
             headerRowCollection.Add(new string[3] {
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803016), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803016), IGManager.Culture),
                 topBox,
                 pictureStr });
             // The nested table and the picture cells get 0 instead of 2.
@@ -1408,24 +1408,24 @@ namespace TelmeNix.Data_objects
             List<string[]> sumRowCollection = new List<string[]>();
             List<int[]> sumSizes = new List<int[]>();
             sumRowCollection.Add(new string[4] {
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803141), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803141), IGManager.Culture),
                 valuePrefix + generalFields[XMLStringTables.XML_VERSION_TAG_STRING].GetUserValue(),
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803188), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803188), IGManager.Culture),
                 valuePrefix });
             sumRowCollection.Add(new string[4] {
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803043), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803043), IGManager.Culture),
                 valuePrefix + generalFields[XMLStringTables.XML_DRG_NO_TAG_STRING].GetUserValue(),
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803764), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803764), IGManager.Culture),
                 valuePrefix + generalFields[XMLStringTables.XML_CUST_NAME_TAG_STRING].GetUserValue() });
             sumRowCollection.Add(new string[4] {
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803099), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803099), IGManager.Culture),
                 valuePrefix + generalFields[XMLStringTables.XML_ORDER_NO_TAG_STRING].GetUserValue(),
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803677), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803677), IGManager.Culture),
                 valuePrefix });
             sumRowCollection.Add(new string[4] {
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803335), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803335), IGManager.Culture),
                 valuePrefix + string.Empty,
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803718), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803718), IGManager.Culture),
                 valuePrefix + generalFields[XMLStringTables.XML_DESCRIPTION_TAG_STRING].GetUserValue() });
             for (int i = 0; i < sumRowCollection.Count; i++)
                 sumSizes.Add(new int[] { 2, 2, 2, 2 });
@@ -1439,19 +1439,19 @@ namespace TelmeNix.Data_objects
             List<string[]> signRowCollection = new List<string[]>();
             List<int[]> signSizes = new List<int[]>();
             signRowCollection.Add(new string[6] {
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831802928), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831802928), IGManager.Culture),
                 string.Empty, string.Empty, string.Empty, string.Empty, string.Empty });
             signRowCollection.Add(new string[6] {
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831802977), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831802977), IGManager.Culture),
                 valuePrefix,
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831802882), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831802882), IGManager.Culture),
                 valuePrefix,
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831802948), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831802948), IGManager.Culture),
                 valuePrefix });
             signRowCollection.Add(new string[6] {
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803058), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803058), IGManager.Culture),
                 valuePrefix,
-                IGManager.ResourceManager.GetString(StringResolver.DecodeString(-1831803354), IGManager.Culture),
+                IGManager.Strings.GetString(StringResolver.DecodeString(-1831803354), IGManager.Culture),
                 valuePrefix,
                 string.Empty, string.Empty });
             for (int i = 0; i < signRowCollection.Count; i++)
@@ -1482,10 +1482,10 @@ namespace TelmeNix.Data_objects
             List<string[]> footerRowCollectionSecond = new List<string[]>();
             List<int[]> footerColSizesSecond = new List<int[]>();
             footerRowCollectionSecond.Add(new string[1] {
-                IGManager.ResourceManager.GetString(IGResourceString.XML_FOOTER_REPORT_BUILT, IGManager.Culture) + XMLStringTables.LINE_END});
+                IGManager.Strings.GetString(IGResourceString.XML_FOOTER_REPORT_BUILT, IGManager.Culture) + XMLStringTables.LINE_END});
             footerRowCollectionSecond.Add(new string[1] {
-                IGManager.ResourceManager.GetString(IGResourceString.XML_FOOTER_DELIVERED_BY, IGManager.Culture) + XMLStringTables.LINE_END +
-                IGManager.ResourceManager.GetString(IGResourceString.XML_FOOTER_APPROVED_BY, IGManager.Culture) + XMLStringTables.LINE_END});
+                IGManager.Strings.GetString(IGResourceString.XML_FOOTER_DELIVERED_BY, IGManager.Culture) + XMLStringTables.LINE_END +
+                IGManager.Strings.GetString(IGResourceString.XML_FOOTER_APPROVED_BY, IGManager.Culture) + XMLStringTables.LINE_END});
             for (int i = 0; i < footerRowCollectionSecond.Count; i++)
                 footerColSizesSecond.Add(new int[] { 2 });
             retStr2 = XmlFoGenerator.table(footerHeaderStr, footerSheetSecond, footerRowCollectionSecond, footerColSizesSecond, 1);

@@ -597,8 +597,8 @@ namespace TelmeNix.Data_objects
                         List<string[]> data = new List<string[]>();
                         List<int[]> span = new List<int[]>();
 
-                        string locationStr = IGManager.Captions.GetString(@"Location_Caption", IGManager.Culture);
-                        string idStr = IGManager.Captions.GetString(@"Id_Caption", IGManager.Culture);
+                        string locationStr = IGManager.Strings.GetString(@"Location_Caption", IGManager.Culture);
+                        string idStr = IGManager.Strings.GetString(@"Id_Caption", IGManager.Culture);
                         data.Add(new string[] { locationStr + @": " + ftphisical_path +
                         @" - " + idStr + @": " + locationIndex});
                         span.Add(new int[] { 2 });
@@ -623,7 +623,7 @@ namespace TelmeNix.Data_objects
 
                 // The caption key is "Location_Caption" in this branch as well, so changing the
                 // key affects both places.
-                string dimensionStr = IGManager.Captions.GetString(@"Location_Caption", IGManager.Culture);
+                string dimensionStr = IGManager.Strings.GetString(@"Location_Caption", IGManager.Culture);
                 data.Add(new string[] {  dimensionStr+@": " + ftphisical_path});
                 span.Add(new int[] { 2 });
                 data.Add(new string[] { report_table });

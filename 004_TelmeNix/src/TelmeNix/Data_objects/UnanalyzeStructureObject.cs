@@ -198,7 +198,7 @@ namespace TelmeNix.Data_objects
         {
             // Approval clears the original, which makes CheckValid return true.
             SetAsNew();
-            IGManager.driveEvent((object)this, (object)new KeyValuePair<int, int>(this.mId, (int)MeasurmentData.ApprovalSystem.ApprovOptions.Approved));
+            IGManager.RaiseItemChanged((object)this, (object)new KeyValuePair<int, int>(this.mId, (int)MeasurmentData.ApprovalSystem.ApprovOptions.Approved));
             return null;
         }
 

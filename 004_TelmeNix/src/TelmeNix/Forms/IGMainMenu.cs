@@ -2711,7 +2711,7 @@ namespace TelmeNix.Forms
 
             // Focus moves into the details control only when the setting allows reselecting the
             // tree.
-            if (!IGManager.CurrentSettings.allowReselectTreeView)
+            if (!IGManager.Options.allowReselectTreeView)
                 return null;
 
             Type newControlType = newUserControl != null ? newUserControl.GetType() : null;

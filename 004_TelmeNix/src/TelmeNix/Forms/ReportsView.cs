@@ -443,7 +443,7 @@ namespace TelmeNix.Forms
                     break;
                 case MeasurementNode.NodeKind.Shape:
                     // Shapes are reported only when the configuration does not use locations.
-                    if (!IGManager.cfc.useLocations)
+                    if (!IGManager.Options.useLocations)
                     {
                         this.OnShapeStructureChosen(this, e);
                     }

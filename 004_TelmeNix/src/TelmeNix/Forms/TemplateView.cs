@@ -1226,7 +1226,7 @@ namespace TelmeNix.Forms
         {
             // The tooltip event fires at most once per pending request. It needs the last
             // selection to have been made by the user and the setting to be on.
-            if (showToolTipPending && userSelected && IGManager.Settings.showDimToolTip)
+            if (showToolTipPending && userSelected && IGManager.Options.showDimToolTip)
             {
                 Trace.WriteLine("tv_Click");
                 showToolTipPending = false;

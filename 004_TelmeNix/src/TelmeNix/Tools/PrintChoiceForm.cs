@@ -127,21 +127,21 @@ namespace TelmeNix.Tools
 
             // Labels are set after InitializeComponents, so these localized strings replace the
             // placeholder texts set there.
-            this.CancelButton.Text = BrivoTo.Strings.GetString(QuaneVia.STR_CANCEL_BUTTON, BrivoTo.Culture);
-            this.OKButton.Text = BrivoTo.Strings.GetString(QuaneVia.STR_VALRAFEN_OK_BUTTON, BrivoTo.Culture);
+            this.CancelButton.Text = IGManager.Strings.GetString(QuaneVia.STR_CANCEL_BUTTON, IGManager.Culture);
+            this.OKButton.Text = IGManager.Strings.GetString(QuaneVia.STR_VALRAFEN_OK_BUTTON, IGManager.Culture);
 
-            this.Text = BrivoTo.Strings.GetString(QuaneVia.STR_PRINT_REPORT_OPTIONS, BrivoTo.Culture);
-            this.groupBox1.Text = BrivoTo.Strings.GetString(QuaneVia.STR_REVISION_RANGE, BrivoTo.Culture);
-            this.groupBox2.Text = BrivoTo.Strings.GetString(QuaneVia.STR_EQ_ID_RANGE, BrivoTo.Culture);
-            this.groupBox3.Text = BrivoTo.Strings.GetString(QuaneVia.STR_EXTRA_INFO, BrivoTo.Culture);
-            allRevs.Text = BrivoTo.Strings.GetString(QuaneVia.STR_ALL_REVISIONS, BrivoTo.Culture);
-            gapOfRevs.Text = BrivoTo.Strings.GetString(QuaneVia.STR_GAP_REVISIONS, BrivoTo.Culture);
-            label1.Text = BrivoTo.Strings.GetString(QuaneVia.STR_GAP_REVISIONS_LBL, BrivoTo.Culture);
+            this.Text = IGManager.Strings.GetString(QuaneVia.STR_PRINT_REPORT_OPTIONS, IGManager.Culture);
+            this.groupBox1.Text = IGManager.Strings.GetString(QuaneVia.STR_REVISION_RANGE, IGManager.Culture);
+            this.groupBox2.Text = IGManager.Strings.GetString(QuaneVia.STR_EQ_ID_RANGE, IGManager.Culture);
+            this.groupBox3.Text = IGManager.Strings.GetString(QuaneVia.STR_EXTRA_INFO, IGManager.Culture);
+            allRevs.Text = IGManager.Strings.GetString(QuaneVia.STR_ALL_REVISIONS, IGManager.Culture);
+            gapOfRevs.Text = IGManager.Strings.GetString(QuaneVia.STR_GAP_REVISIONS, IGManager.Culture);
+            label1.Text = IGManager.Strings.GetString(QuaneVia.STR_GAP_REVISIONS_LBL, IGManager.Culture);
 
-            this.groupBox5.Text = BrivoTo.Strings.GetString(QuaneVia.STR_EMPTY_ROWS, BrivoTo.Culture);
-            this.groupBox4.Text = BrivoTo.Strings.GetString(QuaneVia.STR_TEMPLATES, BrivoTo.Culture);
+            this.groupBox5.Text = IGManager.Strings.GetString(QuaneVia.STR_EMPTY_ROWS, IGManager.Culture);
+            this.groupBox4.Text = IGManager.Strings.GetString(QuaneVia.STR_TEMPLATES, IGManager.Culture);
 
-            string devices = BrivoTo.Strings.GetString(QuaneVia.STR_DEVICES, BrivoTo.Culture);
+            string devices = IGManager.Strings.GetString(QuaneVia.STR_DEVICES, IGManager.Culture);
 
             // set the values that were chosen by the user the last time a report was printed. Use the given object
             // to retrieve the values.
@@ -713,7 +713,7 @@ namespace TelmeNix.Tools
             if (!checkGap())
             {
                 // display an error message since the gap isn't correct
-                MessageBox.Show(BrivoTo.Strings.GetString(QuaneVia.STR_RESTORE_TEMPLATE_TXT_BOX, BrivoTo.Culture));
+                MessageBox.Show(IGManager.Strings.GetString(QuaneVia.STR_RESTORE_TEMPLATE_TXT_BOX, IGManager.Culture));
                 // The rejected text is cleared, so a bad range can never reach OKButton_Click. An
                 // empty gap text can still be stored if the user leaves the box blank.
                 this.revGapTextBox.Text = string.Empty;

@@ -82,12 +82,12 @@ namespace TelmeNix.Controls.InfoControls
             
             // These captions replace the designer's placeholder texts with the active culture's
             // strings. That only works after InitializeComponent has created the labels.
-            this.label4.Text = IGManager.ActiveRMgr.GetString("TELMENIX_SC_MIN", IGManager.ActiveCulture);
-            this.label3.Text = IGManager.ActiveRMgr.GetString("TELMENIX_SC_MAX", IGManager.ActiveCulture);
-            this.label5.Text = IGManager.ActiveRMgr.GetString("TELMENIX_SC_TOLERANCE", IGManager.ActiveCulture);
-            this.label1.Text = IGManager.ActiveRMgr.GetString("TELMENIX_SC_ANGLE", IGManager.ActiveCulture);
-            this.label2.Text = IGManager.ActiveRMgr.GetString("TELMENIX_SC_TOLERANCE", IGManager.ActiveCulture);
-            this.label6.Text = IGManager.ActiveRMgr.GetString("TELMENIX_SC_MAX", IGManager.ActiveCulture);
+            this.label4.Text = IGManager.Strings.GetString("TELMENIX_SC_MIN", IGManager.Culture);
+            this.label3.Text = IGManager.Strings.GetString("TELMENIX_SC_MAX", IGManager.Culture);
+            this.label5.Text = IGManager.Strings.GetString("TELMENIX_SC_TOLERANCE", IGManager.Culture);
+            this.label1.Text = IGManager.Strings.GetString("TELMENIX_SC_ANGLE", IGManager.Culture);
+            this.label2.Text = IGManager.Strings.GetString("TELMENIX_SC_TOLERANCE", IGManager.Culture);
+            this.label6.Text = IGManager.Strings.GetString("TELMENIX_SC_MAX", IGManager.Culture);
         }
 
         /// <summary>

@@ -360,25 +360,25 @@ namespace TelmeNix.Controls.InfoControls
 
             // Multilingual
             this.gb_equipment.Text =
-                IGManager.RM.GetString(Lang_Spec_Set.equipment_str,IGManager.Culture);
+                IGManager.Strings.GetString(Lang_Spec_Set.equipment_str,IGManager.Culture);
             this.gb_equip.Text =
-                IGManager.RM.GetString(Lang_Spec_Set.switch_str,IGManager.Culture);
+                IGManager.Strings.GetString(Lang_Spec_Set.switch_str,IGManager.Culture);
             this.btnEnabled.Text =
-                IGManager.RM.GetString(Lang_Spec_Set.delete_str,IGManager.Culture);
+                IGManager.Strings.GetString(Lang_Spec_Set.delete_str,IGManager.Culture);
             this.gb_location.Text =
-                IGManager.RM.GetString(Lang_Spec_Set.location_str,IGManager.Culture);
+                IGManager.Strings.GetString(Lang_Spec_Set.location_str,IGManager.Culture);
             this.lbl_Locx.Text =
-                IGManager.RM.GetString(Lang_Spec_Set.locX_str,IGManager.Culture);
+                IGManager.Strings.GetString(Lang_Spec_Set.locX_str,IGManager.Culture);
             this.lbl_Locy.Text =
-                IGManager.RM.GetString(Lang_Spec_Set.locY_str,IGManager.Culture);
+                IGManager.Strings.GetString(Lang_Spec_Set.locY_str,IGManager.Culture);
             this.gb_name.Text =
-                IGManager.RM.GetString(Lang_Spec_Set.name_str,IGManager.Culture);
+                IGManager.Strings.GetString(Lang_Spec_Set.name_str,IGManager.Culture);
             this.gb_locY.Text =
-                IGManager.RM.GetString(Lang_Spec_Set.measurmentName_str,IGManager.Culture);
+                IGManager.Strings.GetString(Lang_Spec_Set.measurmentName_str,IGManager.Culture);
             this.gb_MeasResult.Text =
-                IGManager.RM.GetString(Lang_Spec_Set.measVal_str,IGManager.Culture);
+                IGManager.Strings.GetString(Lang_Spec_Set.measVal_str,IGManager.Culture);
             this.lbl_measResult.Text =
-                IGManager.RM.GetString(Lang_Spec_Set.type_str,IGManager.Culture);
+                IGManager.Strings.GetString(Lang_Spec_Set.type_str,IGManager.Culture);
 
             // Initialisation der Instanzvariables
             this.measId = measId;

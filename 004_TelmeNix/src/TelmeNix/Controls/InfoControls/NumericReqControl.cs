@@ -18,11 +18,11 @@ namespace TelmeNix.Controls.InfoControls
         {
             InitializeComponent();
 
-            this.lbl2D_Tx.Text = IGManager.LM.GetString("2dMeasurmentReqNumericLblValue", IGManager.CurrUICulture);
-            this.lbl2D_Tx2.Text = IGManager.LM.GetString("2dMeasurmentReqNumericLblMinTol", IGManager.CurrUICulture);
-            this.lbl2D_Ty.Text = IGManager.LM.GetString("2dMeasurmentReqNumericLblMaxTol", IGManager.CurrUICulture);
-            this.TempC.HeaderText = IGManager.LM.GetString("2dMeasurmentReqNumericDgvNumCol", IGManager.CurrUICulture);
-            this.Tolerance.HeaderText = IGManager.LM.GetString("2dMeasurmentReqNumericDgvTolCol", IGManager.CurrUICulture);
+            this.lbl2D_Tx.Text = IGManager.Strings.GetString("2dMeasurmentReqNumericLblValue", IGManager.Culture);
+            this.lbl2D_Tx2.Text = IGManager.Strings.GetString("2dMeasurmentReqNumericLblMinTol", IGManager.Culture);
+            this.lbl2D_Ty.Text = IGManager.Strings.GetString("2dMeasurmentReqNumericLblMaxTol", IGManager.Culture);
+            this.TempC.HeaderText = IGManager.Strings.GetString("2dMeasurmentReqNumericDgvNumCol", IGManager.Culture);
+            this.Tolerance.HeaderText = IGManager.Strings.GetString("2dMeasurmentReqNumericDgvTolCol", IGManager.Culture);
 
             // DecimalPlaces must be assigned before Value; reversing the order would display the
             // value rounded to the designer default of 2 places.

@@ -26,10 +26,10 @@ namespace TelmeNix.Controls.InfoControls
                                          ShapeData sd)
         {
             InitializeComponent();
-            this.reportNumLbl.Text = IGManager.LM.GetString("reportDataInfoControlLblReportNum", IGManager.CurrUICulture);
-            this.STagDescLoc.HeaderText = IGManager.LM.GetString("reportDataInfoControlDgvStagCol", IGManager.CurrUICulture);
-            this.ltTempT.HeaderText = IGManager.LM.GetString("reportDataInfoControlDgvReqCol", IGManager.CurrUICulture);
-            this.TolDescLoc.HeaderText = IGManager.LM.GetString("reportDataInfoControlDgvTolCol", IGManager.CurrUICulture);
+            this.reportNumLbl.Text = IGManager.Strings.GetString("reportDataInfoControlLblReportNum", IGManager.Culture);
+            this.STagDescLoc.HeaderText = IGManager.Strings.GetString("reportDataInfoControlDgvStagCol", IGManager.Culture);
+            this.ltTempT.HeaderText = IGManager.Strings.GetString("reportDataInfoControlDgvReqCol", IGManager.Culture);
+            this.TolDescLoc.HeaderText = IGManager.Strings.GetString("reportDataInfoControlDgvTolCol", IGManager.Culture);
             
             // Guards the SelectedIndex assignment below so that filling the combo box does not
             // raise ReportNumber_Changed.

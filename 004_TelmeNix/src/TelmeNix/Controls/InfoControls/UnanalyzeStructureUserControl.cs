@@ -33,10 +33,10 @@ namespace TelmeNix.Controls.InfoControls
 
             // The group box captions and button text are set after InitializeComponent, so these
             // localized strings replace the designer's defaults.
-            analyzeUserControl.Text = IGManager.ResMgr.GetString("AnalyzeStructure", IGManager.Culture);
-            swGroupBox.Text = IGManager.ResMgr.GetString("Structure", IGManager.Culture);
-            textGroupBox.Text = IGManager.ResMgr.GetString("Text", IGManager.Culture);
-            analyzeBtn.Text = IGManager.ResMgr.GetString("Analyze", IGManager.Culture);
+            analyzeUserControl.Text = IGManager.Strings.GetString("AnalyzeStructure", IGManager.Culture);
+            swGroupBox.Text = IGManager.Strings.GetString("Structure", IGManager.Culture);
+            textGroupBox.Text = IGManager.Strings.GetString("Text", IGManager.Culture);
+            analyzeBtn.Text = IGManager.Strings.GetString("Analyze", IGManager.Culture);
 
             id = sid;
             userNameTextBox.Text = userName;
