@@ -124,7 +124,7 @@ internal sealed class AngularMeasurementValue : ItemBase
         XmlElement upperLimitNode = xmldoc.CreateElement(DefinitionStrings.UPPER_LIMIT);
         // Dimensional limits are cast to double and written invariantly. Any other type is written
         // through the default string concatenation.
-        if (ValueTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional)
+        if (ValueTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular)
         {
             double minValue = (double)ValueTolerance.GetMinValue();
             double maxValue = (double)ValueTolerance.GetMaxValue();
@@ -147,7 +147,7 @@ internal sealed class AngularMeasurementValue : ItemBase
         valueToleranceNode.AppendChild(angleBasicNode);
         XmlElement lowerLimitAngleNode = xmldoc.CreateElement(DefinitionStrings.ANGLE_LOWER_LIMIT);
         XmlElement upperLimitAngleNode = xmldoc.CreateElement(DefinitionStrings.ANGLE_UPPER_LIMIT);
-        if (AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional)
+        if (AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular)
         {
             double minValue = (double)AngleTolerance.GetMinValue();
             double maxValue = (double)AngleTolerance.GetMaxValue();
@@ -360,7 +360,7 @@ internal sealed class AngularMeasurementValue : ItemBase
         string angleTolerance = string.Empty;
         bool valueDefault = false;
         bool angleDefault = false;
-        if (ValueTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional)
+        if (ValueTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular)
         {
             double minVal = (double)ValueTolerance.GetMinValue();
             double maxVal = (double)ValueTolerance.GetMaxValue();
@@ -383,7 +383,7 @@ internal sealed class AngularMeasurementValue : ItemBase
             // Non-dimensional tolerances use their own string form, without a sign or symbol.
             valueTolerance = ValueTolerance + string.Empty;
         }
-        if (AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional)
+        if (AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular)
         {
             double minVal = (double)AngleTolerance.GetMinValue();
             double maxVal = (double)AngleTolerance.GetMaxValue();
@@ -454,7 +454,7 @@ internal sealed class AngularMeasurementValue : ItemBase
 
         if (!ValueTolerance.IsEmpty())
         {
-           valueString += ValueTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional ? "\n" + ValueTolerance + CONSTANT.DIMMENTION_SYMBOL : "\n" + ValueTolerance;
+           valueString += ValueTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? "\n" + ValueTolerance + CONSTANT.DIMMENTION_SYMBOL : "\n" + ValueTolerance;
         }
         else if(ValueFit.isEmpty)
         {
@@ -474,7 +474,7 @@ internal sealed class AngularMeasurementValue : ItemBase
             valueString += "\n" + AngleFit;
         if (!AngleTolerance.IsEmpty())
         {
-            valueString += AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional ? "\n" + AngleTolerance + CONSTANT.DIMMENTION_SYMBOL : "\n" + AngleTolerance;
+            valueString += AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? "\n" + AngleTolerance + CONSTANT.DIMMENTION_SYMBOL : "\n" + AngleTolerance;
         }
         else if (AngleFit.isEmpty)
         {
@@ -536,15 +536,15 @@ internal sealed class AngularMeasurementValue : ItemBase
         string valueMax = (valueToleranceToPopulate.IsEmpty() ? string.Empty : valueToleranceToPopulate.GetMaxValue() + string.Empty) + constans.DASH_SEPARATOR;
         if (!angleToleranceToPopulate.IsEmpty())
         {
-            valueMin += angleToleranceToPopulate.GetMinValue() + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional ? CONSTANT.DEGREE_SYMBOL : string.Empty);
-            valueMax += angleToleranceToPopulate.GetMaxValue() + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional ? CONSTANT.DEGREE_SYMBOL : string.Empty);
+            valueMin += angleToleranceToPopulate.GetMinValue() + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? CONSTANT.DEGREE_SYMBOL : string.Empty);
+            valueMax += angleToleranceToPopulate.GetMaxValue() + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? CONSTANT.DEGREE_SYMBOL : string.Empty);
         }
         // The independent limits are the nominal plus the signed limit. For example, 2 with
         // -0.1/+0.1 gives 1.9 and 2.1. Non-dimensional tolerances add 0.
-        double valueindependentMin = Value + (valueToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional ? (double)ValueTolerance.GetMinValue() : 0);
-        double valueindependentMax = Value + (valueToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional ? (double)ValueTolerance.GetMaxValue() : 0);
-        double angleindependentMin = AngleValue + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional ? (double)AngleTolerance.GetMinValue() : 0);
-        double angleindependentMax = AngleValue + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional ? (double)AngleTolerance.GetMaxValue() : 0);
+        double valueindependentMin = Value + (valueToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)ValueTolerance.GetMinValue() : 0);
+        double valueindependentMax = Value + (valueToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)ValueTolerance.GetMaxValue() : 0);
+        double angleindependentMin = AngleValue + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)AngleTolerance.GetMinValue() : 0);
+        double angleindependentMax = AngleValue + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)AngleTolerance.GetMaxValue() : 0);
         string indepTableDataMin = valueindependentMin + CONSTANT.DASH_SEPARATOR + angleindependentMin + CONSTANT.DEGREE_SYMBOL;
         string indepTableDataMax = valueindependentMax + CONSTANT.DASH_SEPARATOR + angleindependentMax + CONSTANT.DEGREE_SYMBOL;
         ReportTemplate.AddExcelFieldRows(i, fiveTagVal, (DefinitionStrings.VALUE_TOLERANCE), ref properties, ref values);
@@ -639,8 +639,8 @@ internal sealed class AngularMeasurementValue : ItemBase
         maxText = (valueToleranceToPopulate.IsEmpty() ? string.Empty : valueToleranceToPopulate.GetMaxValue() + string.Empty) + constans.DASH_SEPARATOR;
         if (!angleToleranceToPopulate.IsEmpty())
         {
-            minText += angleToleranceToPopulate.GetMinValue() + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional ? CONSTANT.DEGREE_SYMBOL : string.Empty);
-            maxText += angleToleranceToPopulate.GetMaxValue() + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional ? CONSTANT.DEGREE_SYMBOL : string.Empty);
+            minText += angleToleranceToPopulate.GetMinValue() + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? CONSTANT.DEGREE_SYMBOL : string.Empty);
+            maxText += angleToleranceToPopulate.GetMaxValue() + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? CONSTANT.DEGREE_SYMBOL : string.Empty);
         }
         // The default texts repeat the same min and max texts whenever either part uses a default.
         if (valueDefault || angleDefault)
@@ -658,7 +658,7 @@ internal sealed class AngularMeasurementValue : ItemBase
     internal override System.Windows.Forms.Control CreateControl(List<string> list, string culture, List<string> ftScharacteristics, bool editable, bool includeTolerancesForReq)
     {
         double valueMinTol=0, valueMaxTol=0, angleMinTol=0,angleMaxTol=0;
-        if (!ValueTolerance.IsEmpty() && ValueTolerance.GetToleranceType()==MeasurmentFamilies.ToleranceType.Dimensional)
+        if (!ValueTolerance.IsEmpty() && ValueTolerance.GetToleranceType()==MeasurmentFamilies.ToleranceType.Regular)
         {
             valueMinTol = (double)ValueTolerance.GetMinValue(); valueMaxTol = (double)ValueTolerance.GetMaxValue();
         } 
@@ -667,7 +667,7 @@ internal sealed class AngularMeasurementValue : ItemBase
             bool valueDefault = false;
             GetDefaultTolerance(ref culture, ref valueMinTol, ref valueMaxTol, ref valueDefault, Value, ValuePrecision, false);
         }
-        if (!AngleTolerance.IsEmpty() && AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional)
+        if (!AngleTolerance.IsEmpty() && AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular)
         {
             angleMinTol = (double)AngleTolerance.GetMinValue(); angleMaxTol = (double)AngleTolerance.GetMaxValue();
         }
@@ -713,7 +713,7 @@ internal sealed class AngularMeasurementValue : ItemBase
             else if (!(tmpObject.ValueTolerance.IsEmpty()) && !ValueTolerance.IsEmpty())
             {
                 toleranceTypeChanged = (ValueTolerance.GetToleranceType() != tmpObject.ValueTolerance.GetToleranceType());
-                if (!toleranceTypeChanged && ValueTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional)
+                if (!toleranceTypeChanged && ValueTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular)
                 {
                     valueMinChanged = (ValueTolerance.GetMinValue() != tmpObject.ValueTolerance.GetMinValue()) && (!(double.IsNaN((double)ValueTolerance.GetMinValue()) && double.IsNaN((double)tmpObject.ValueTolerance.GetMinValue())));
                     valueMaxChanged = (ValueTolerance.GetMaxValue() != tmpObject.ValueTolerance.GetMaxValue()) && (!(double.IsNaN((double)ValueTolerance.GetMaxValue()) && double.IsNaN((double)tmpObject.ValueTolerance.GetMaxValue())));
@@ -726,7 +726,7 @@ internal sealed class AngularMeasurementValue : ItemBase
             else if (!(tmpObject.AngleTolerance.IsEmpty()) && !AngleTolerance.IsEmpty())
             {
                 angleTolChanged = (tmpObject.AngleTolerance.GetToleranceType() != AngleTolerance.GetToleranceType());
-                if (!angleTolChanged && AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional)
+                if (!angleTolChanged && AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular)
                 {
                     angleMinChanged = (AngleTolerance.GetMinValue() != tmpObject.AngleTolerance.GetMinValue()) && (!(double.IsNaN((double)AngleTolerance.GetMinValue()) && double.IsNaN((double)tmpObject.AngleTolerance.GetMinValue())));
                     angleMaxChanged = (AngleTolerance.GetMaxValue() != tmpObject.AngleTolerance.GetMaxValue()) && (!(double.IsNaN((double)AngleTolerance.GetMaxValue()) && double.IsNaN((double)tmpObject.AngleTolerance.GetMaxValue())));
@@ -739,7 +739,7 @@ internal sealed class AngularMeasurementValue : ItemBase
             angleMaxChanged = valueDescChanged = angleChanged = toleranceTypeChanged = angleTolChanged = true;
         }
         double minValueTolerance = 0, maxValueTolerance = 0, minAngleTolerance = 0, maxAngleTolerance = 0;
-        if (!ValueTolerance.IsEmpty() && ValueTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional)
+        if (!ValueTolerance.IsEmpty() && ValueTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular)
         {
             minValueTolerance = (double)ValueTolerance.GetMinValue();
             maxValueTolerance = (double)ValueTolerance.GetMaxValue();
@@ -749,7 +749,7 @@ internal sealed class AngularMeasurementValue : ItemBase
             bool valueDefault = false;
             GetDefaultTolerance(ref culture, ref minValueTolerance, ref maxValueTolerance, ref valueDefault, Value, ValuePrecision, false);
         }
-        if (!AngleTolerance.IsEmpty() && AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Dimensional)
+        if (!AngleTolerance.IsEmpty() && AngleTolerance.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular)
         {
             minAngleTolerance = (double)AngleTolerance.GetMinValue();
             maxAngleTolerance = (double)AngleTolerance.GetMaxValue();
@@ -895,7 +895,7 @@ internal sealed class AngularMeasurementValue : ItemBase
         toleranceType = ValueTolerance.GetToleranceType();
         minTolerance = new decimal(0);
         maxTolerance = new decimal(0);
-        if (ValueTolerance.GetToleranceType() != MeasurmentFamilies.ToleranceType.Dimensional)
+        if (ValueTolerance.GetToleranceType() != MeasurmentFamilies.ToleranceType.Regular)
             return;
         if (!ValueTolerance.IsEmpty() || !ValueFit.isEmpty)
         {
@@ -921,7 +921,7 @@ internal sealed class AngularMeasurementValue : ItemBase
         toleranceType = AngleTolerance.GetToleranceType();
         minTolerance = new decimal(0);
         maxTolerance = new decimal(0);
-        if (AngleTolerance.GetToleranceType() != MeasurmentFamilies.ToleranceType.Dimensional)
+        if (AngleTolerance.GetToleranceType() != MeasurmentFamilies.ToleranceType.Regular)
             return;
         if (!AngleTolerance.IsEmpty() || !AngleFit.isEmpty)
         {

@@ -132,7 +132,7 @@ internal sealed class SurfaceDiagramControl : UserControl
         // The panel is cleared every paint, so a None surface type leaves an empty background with
         // no symbol.
         g.Clear(SystemColors.Control);
-        if (TelmeNix.Definitions.TelmeNix_Definitions.ESurfaceType.None == getType())
+        if (TelmeNix.Definitions.TelmeNix_Definitions.ESurfaceType.Unknown == getType())
         {
             return;
         }

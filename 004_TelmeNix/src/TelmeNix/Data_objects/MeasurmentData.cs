@@ -431,7 +431,7 @@ namespace TelmeNix.Data_objects
             {
                 case DrawingObject.ObjectKind.Dimension:
                     // Non-angular dimensions are looked up in the Results family.
-                    MeasurmentFamilies.mfamilies family = ((NumericDimension)DObject).IsAngular ? MeasurmentFamilies.mfamilies.Angular : MeasurmentFamilies.mfamilies.Results;
+                    MeasurmentFamilies.mfamilies family = ((NumericDimension)DObject).IsAngular ? MeasurmentFamilies.mfamilies.Angular : MeasurmentFamilies.mfamilies.Numeric;
                     mReqTypeString = GetDefaultTitle(family, StringResolver.DecodeString(-1831815782), default_title);
                     mType = new DimensionBehavior(mId);
                     break;
