@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 
 // ReSharper disable once CheckNamespace
-internal static class StringTable
+internal static partial class StringTable
 {
 	/// <summary>
 	/// Looked-up strings keyed by int; capacity 178 is preallocated.

@@ -298,24 +298,24 @@ namespace ExcelEntriesDefinitionSetting
         {
             InitializeComponent();
 
-            Text = ExcelEntriesDefinitionForm.translator.GetString("FormNewTemplateText", 
+            Text = ExcelEntriesDefinitionForm.rm.GetString("FormNewTemplateText", 
                                                                    ExcelEntriesDefinitionForm.culture);
-            _buttonCancel.Text = ExcelEntriesDefinitionForm.translator.GetString("ButtonCancelText",
+            _buttonCancel.Text = ExcelEntriesDefinitionForm.rm.GetString("ButtonCancelText",
                                                                     ExcelEntriesDefinitionForm.culture);
-            _buttonAccept.Text = ExcelEntriesDefinitionForm.translator.GetString("ButtonOkText",
+            _buttonAccept.Text = ExcelEntriesDefinitionForm.rm.GetString("ButtonOkText",
                                                                     ExcelEntriesDefinitionForm.culture);
-            _browseButton.Text = ExcelEntriesDefinitionForm.translator.GetString("ButtonBrowseText",
+            _browseButton.Text = ExcelEntriesDefinitionForm.rm.GetString("ButtonBrowseText",
                                                                     ExcelEntriesDefinitionForm.culture);
-            _groupBoxTemplate.Text = ExcelEntriesDefinitionForm.translator.GetString("FormNewTemplateText",
+            _groupBoxTemplate.Text = ExcelEntriesDefinitionForm.rm.GetString("FormNewTemplateText",
                                                                     ExcelEntriesDefinitionForm.culture);
-            _groupBoxType.Text = ExcelEntriesDefinitionForm.translator.GetString("FormNewTemplateType",
+            _groupBoxType.Text = ExcelEntriesDefinitionForm.rm.GetString("FormNewTemplateType",
                                                                     ExcelEntriesDefinitionForm.culture);
-            _groupBoxFiles.Text = ExcelEntriesDefinitionForm.translator.GetString("FormNewTemplateFile",
+            _groupBoxFiles.Text = ExcelEntriesDefinitionForm.rm.GetString("FormNewTemplateFile",
                                                                     ExcelEntriesDefinitionForm.culture);
-            _groupBoxCompanies.Text = ExcelEntriesDefinitionForm.translator.GetString("FormNewTemplateCompany",
+            _groupBoxCompanies.Text = ExcelEntriesDefinitionForm.rm.GetString("FormNewTemplateCompany",
                                                                     ExcelEntriesDefinitionForm.culture);
             _templatesDirectory = templatesDirectory;
-            _allCompanies = ExcelEntriesDefinitionForm.translator.GetString("FormNewTemplateCompanyAll",
+            _allCompanies = ExcelEntriesDefinitionForm.rm.GetString("FormNewTemplateCompanyAll",
                                                                      ExcelEntriesDefinitionForm.culture);
            
             // The "all clients" entry goes in first and is selected by default, ahead of the given
@@ -441,7 +441,7 @@ namespace ExcelEntriesDefinitionSetting
             bool error = _manageError();
             if (error)
             {
-                string errorString = ExcelEntriesDefinitionForm.translator.GetString("FormNewTemplateErrorText",
+                string errorString = ExcelEntriesDefinitionForm.rm.GetString("FormNewTemplateErrorText",
                                                                        ExcelEntriesDefinitionForm.culture);
                 _errorProvider.SetError(_nameTxt, errorString);
                 int width = _errorProvider.Icon.Width;

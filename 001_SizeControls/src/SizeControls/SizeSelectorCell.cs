@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace SizeControls
 {
     /// <summary>
-    /// Grid cell holding a Size that is edited through SizeSelectorEditingControl.
+    /// Grid cell holding a Size that is edited through SizeEditingControl.
     /// </summary>
     public class SizeSelectorCell : DataGridViewTextBoxCell
     {
@@ -17,7 +17,7 @@ namespace SizeControls
 
             // With any other editing control the "as" cast gives null and the next assignment
             // throws.
-            SizeSelectorEditingControl control = DataGridView.EditingControl as SizeSelectorEditingControl;
+            SizeEditingControl control = DataGridView.EditingControl as SizeEditingControl;
 
             // A new or empty cell starts the editor at 0x0 instead of passing null.
             if (Value == null)
@@ -37,7 +37,7 @@ namespace SizeControls
             get
             {
                 // this cell uses the size selector editing control
-                return typeof(SizeSelectorEditingControl);
+                return typeof(SizeEditingControl);
             }
         }
 

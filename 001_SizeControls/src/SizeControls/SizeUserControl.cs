@@ -30,10 +30,10 @@ namespace SizeControls
             InitializeComponent();
 
             // localize strings
-            LabelHeight.Text=ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm.resmanager.GetString("Height", ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm.resCulture);
+            LabelHeight.Text=ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm.rm.GetString("Height", ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm.culture);
             // Label texts come from the form's resource manager, so that manager must be set up
             // before this control is built.
-            LAbelWidth.Text=ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm.resmanager.GetString("Width", ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm.resCulture);
+            LAbelWidth.Text=ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm.rm.GetString("Width", ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm.culture);
 
             value = new Size();
             refreshValue();
