@@ -1172,7 +1172,7 @@ internal sealed class ReportProjectManager
         ReportTemplate template = GetCurrentTemplate();
         if (template != null)
         {
-            return template.GetDimensionAt(dimId).FindChild(childId);
+            return template.GetDimensionAt(dimId).GetBalloonName(childId);
         }
         return string.Empty;
     }

@@ -81,7 +81,7 @@ namespace TelmeNix.Data_objects
         public abstract Control GetMeasurmentInfoControl(ref List<Equipment> equipList,
                                                  List<string> tolStrList, bool isLocPart, bool isReadOnly);
         internal abstract bool CheckValid();
-        internal abstract void Refresh();
+        internal virtual void Refresh() { }
         #endregion
 
         #region Constructors
@@ -616,6 +616,18 @@ namespace TelmeNix.Data_objects
         {
             return null;
         }
+
+        internal virtual void Clear() { Reset(); }
+        internal virtual void Terminate() { Clear(); }
+        internal void clean() { Terminate(); }
+        internal virtual string GetBalloonName(int index) { return GetIndexInReportText(index); }
+        internal virtual bool IsMeasurmentEqual() { return false; }
+        internal virtual bool IsToleranceEqual() { return false; }
+        internal virtual void DeleteLinkedMD() { }
+        internal virtual List<int> getMeasIdList() { return GetChildIndexes(); }
+        internal virtual List<int> GetChildIds() { return getMeasIdList(); }
+        internal virtual void SetAsNew() { }
+        internal List<int> Items { get { return GetChildIds(); } }
         #endregion
 
         #region overrided methods

@@ -33,6 +33,14 @@ namespace TelmeNix.Data_objects
             }
         }
 
+        /// <summary>
+        /// A terminated location is kept in its shape but left out of reports until merged again.
+        /// </summary>
+        bool terminated;
+        internal void TerminateProperty() { terminated = true; }
+        internal void UnTerminate() { terminated = false; }
+        internal bool IsTerminated() { return terminated; }
+
         internal LocationData CloneWithId(int newid)
         {
             return new LocationData(newid, this);
@@ -181,7 +189,7 @@ namespace TelmeNix.Data_objects
         /// </summary>
         internal bool HasNoReqCells()
         {
-            foreach (DimentionObject d in measList.Values)
+            foreach (MeasurmentData d in measList.Values)
             {
                 if (!d.ReqCellStr.Trim().Equals(string.Empty))
                     return false;

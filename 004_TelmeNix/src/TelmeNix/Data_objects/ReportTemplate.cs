@@ -1144,7 +1144,7 @@ namespace TelmeNix.Data_objects
         {
             string above, under, prefix, surfix;
 
-            if (dims.getToleXmlInfo())
+            if (dims.IsMeasurmentEqual())
             {
                 // Objects flagged by getToleXmlInfo are expected to be GeometricDimension,
                 // otherwise the cast throws.
@@ -1152,7 +1152,7 @@ namespace TelmeNix.Data_objects
                 return new SWGEOBallonDetail(dims.SWName, dims.Sheet, dims.View, gDim.Position, gDim.ToleranceValues, gDim.Datums, dims.Ballon);
             }
 
-            if (dims._3DDImMeasure())
+            if (dims.IsToleranceEqual())
                 return new SWAnnonBalloonDetails(dims.SWName, dims.Sheet, dims.View, 
                     swObject.Position, swObject.Ballon, XMLStringTables.REFRENCE_MODEL_TEXT);
 

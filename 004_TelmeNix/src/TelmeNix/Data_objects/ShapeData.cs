@@ -200,7 +200,7 @@ namespace TelmeNix.Data_objects
             foreach (int k in mConnectionPointsList.Keys)
             {
                 LocationData cp = mConnectionPointsList[k];
-                LocationData cpcopy = cp.Copy(ref newObjs);
+                LocationData cpcopy = cp.CloneWithDimensions(ref newObjs);
                 // newObjs.Add throws if a location ID is already present, so each location ID must
                 // be unique across the whole copy operation.
                 newObjs.Add(cpcopy.ID, cpcopy);
@@ -312,7 +312,7 @@ namespace TelmeNix.Data_objects
                 int ind = shape.mConnectionPointsList.Keys[i];
                 mConnectionPointsList[ind].UnTerminate();
                 int localId = mConnectionPointsList[ind].ID;
-                LocationData locData = shape.mConnectionPointsList[ind].GetCopy(localId);
+                LocationData locData = shape.mConnectionPointsList[ind].CloneWithId(localId);
                 mConnectionPointsList[ind] = locData;
             }
         }
@@ -911,7 +911,7 @@ namespace TelmeNix.Data_objects
                 }
 
                 //add location measurments
-                loc.CollectResults(ref mdimResults);
+                loc.CollectDimResults(ref mdimResults);
 
             }
         }
@@ -1134,7 +1134,7 @@ namespace TelmeNix.Data_objects
             foreach (int k in mConnectionPointsList.Keys)
             {
                 LocationData cp = mConnectionPointsList[k];
-                LocationData cpcopy = cp.GetCopy(cp.ID, ref oldObjects, ref newObjects, oldSuffix, newSuffix, ref newObjs);
+                LocationData cpcopy = cp.CloneWithDrawings(cp.ID, ref oldObjects, ref newObjects, oldSuffix, newSuffix, ref newObjs);
                 newObjs.Add(cpcopy.ID, cpcopy);
                 shape.mConnectionPointsList.Add(k, cpcopy);
             }

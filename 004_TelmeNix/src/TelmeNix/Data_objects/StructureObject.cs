@@ -89,11 +89,11 @@ namespace TelmeNix.Data_objects
         /// Creates child controls, then drops the list; any later call that touches measList on
         /// this instance will throw.
         /// </summary>
-        internal override void CreateInfoControl()
+        internal override void Terminate()
         {
-            base.CreateInfoControl();
+            base.Terminate();
             foreach (MeasurmentData mData in measList.Values)
-                mData.CreateInfoControl();
+                mData.Terminate();
             measList.Clear();
             measList = null;
         }

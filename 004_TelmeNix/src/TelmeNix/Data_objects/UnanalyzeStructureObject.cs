@@ -128,9 +128,9 @@ namespace TelmeNix.Data_objects
         /// After this call the lists are null, so methods that use them (ToXmlElement, Analyze)
         /// will throw.
         /// </summary>
-        internal override void CreateInfoControl()          
+        internal override void Terminate()          
         {
-            base.CreateInfoControl();
+            base.Terminate();
             tag_list.Clear();
             suggestions.Clear();
             tag_list = null;

@@ -101,7 +101,7 @@ namespace TelmeNix.Forms
         public int CurrentMeasurementNumber {
             get { 
                 MeasurementNode c = (MeasurementNode)measurementsTree.SelectedNode;
-                return c.ng();
+                return c.GetMeasurementId();
             }
         }
 
@@ -391,13 +391,13 @@ namespace TelmeNix.Forms
             MeasurementNode curent = (MeasurementNode)e.Node;
             if (curent.Checked)
             {
-                if (!checkedNodes.Contains(curent.nh()))
-                    checkedNodes.Add(curent.nh()); 
+                if (!checkedNodes.Contains(curent.GetNodeId()))
+                    checkedNodes.Add(curent.GetNodeId()); 
             }
             else
             {
-                if (checkedNodes.Contains(curent.nh()))
-                    checkedNodes.Remove(curent.nh()); 
+                if (checkedNodes.Contains(curent.GetNodeId()))
+                    checkedNodes.Remove(curent.GetNodeId()); 
             }
 
             if (this.updatingChecks)
@@ -408,7 +408,7 @@ namespace TelmeNix.Forms
             bool is_Checked = e.Node.Checked;
             // A node for which nl() holds spreads its state to every marked measurement.
             // updatingChecks stops those changes from linking or cascading again.
-            if (e.Node.GetType().Equals(typeof(MeasurementNode)) && ((MeasurementNode)e.Node).nl())
+            if (e.Node.GetType().Equals(typeof(MeasurementNode)) && ((MeasurementNode)e.Node).IsFilterHighlighted())
             {
                 this.updatingChecks = true;
                 foreach (int ui__Index in this.markedMeasurements)
@@ -451,9 +451,9 @@ namespace TelmeNix.Forms
                 }
             }
             else
-                if (checkItem.Level == STRUCTURE_LV && checkedNodes.Contains(checkItem.nh()))
+                if (checkItem.Level == STRUCTURE_LV && checkedNodes.Contains(checkItem.GetNodeId()))
                 {
-                   curent.Add(checkItem.ng(), checkItem.Index); 
+                   curent.Add(checkItem.GetMeasurementId(), checkItem.Index); 
                 }
         }
 
@@ -474,7 +474,7 @@ namespace TelmeNix.Forms
             else
                 if (checkItem.Level == STRUCTURE_LV && checkItem.Checked)
                 {
-                    curent.Add(checkItem.ng(), checkItem.Index);
+                    curent.Add(checkItem.GetMeasurementId(), checkItem.Index);
                 }
         }
 
@@ -513,12 +513,12 @@ namespace TelmeNix.Forms
                 return;
             }
 
-            if (!currentNode.Checked && checkedNodes.Contains(currentNode.nh()))
+            if (!currentNode.Checked && checkedNodes.Contains(currentNode.GetNodeId()))
             {
                 currentNode.Checked = true;
             }
 
-            if (currentNode.Checked && !checkedNodes.Contains(currentNode.nh()))
+            if (currentNode.Checked && !checkedNodes.Contains(currentNode.GetNodeId()))
             {
                 currentNode.Checked = false;
             }
@@ -596,7 +596,7 @@ namespace TelmeNix.Forms
                 this.ResetMarkedMeasurements();
             }
 
-            switch (currentNode.ni())
+            switch (currentNode.GetKind())
             {
                 case MeasurementNode.NodeKind.Shape:
                 case MeasurementNode.NodeKind.StationNow:
@@ -608,7 +608,7 @@ namespace TelmeNix.Forms
                     this.selectingMeasurement = false;
                     if (this.notifySelection)
                     {
-                        int tui__MeasurementNumber = currentNode.ng();
+                        int tui__MeasurementNumber = currentNode.GetMeasurementId();
                         this.OnNodeSelected(this, tui__MeasurementNumber);
                     }
                     break;
@@ -628,7 +628,7 @@ namespace TelmeNix.Forms
                 MeasurementNode apr = GlobalControlFunctions.FindNode(ipr, (MeasurementNode)measurementsTree.Nodes[0]);
                 if (apr != null)
                 {
-                    apr.nm(false);
+                    apr.SetFilterHighlighted(false);
                     markedMeasurements.Remove(ipr);
                 }
             }
@@ -680,7 +680,7 @@ namespace TelmeNix.Forms
                     if (a_m != null)
                     {
                         markedMeasurements.Remove(ui_m);
-                        a_m.nm(false);
+                        a_m.SetFilterHighlighted(false);
                     }
                 }
             }
@@ -692,7 +692,7 @@ namespace TelmeNix.Forms
                 a_m1 = GlobalControlFunctions.FindNode(ui_m1, (MeasurementNode)measurementsTree.Nodes[0]);
                 if (a_m1 != null)
                 {
-                    a_m1.nm(true);
+                    a_m1.SetFilterHighlighted(true);
                     markedMeasurements.Add(ui_m1);
                 }
             }

@@ -56,14 +56,14 @@ namespace TelmeNix.Forms
             get
             {
                 MeasurementNode curentItem = (MeasurementNode)navTree.SelectedNode;
-                if (curentItem.ni() != MeasurementNode.NodeKind.Measurement && 
-                    curentItem.ni() != MeasurementNode.NodeKind.Location &&  
-                    curentItem.ni() != MeasurementNode.NodeKind.Shape)
+                if (curentItem.GetKind() != MeasurementNode.NodeKind.Measurement && 
+                    curentItem.GetKind() != MeasurementNode.NodeKind.Location &&  
+                    curentItem.GetKind() != MeasurementNode.NodeKind.Shape)
                 {
                     return -1;
                 }
 
-                return curentItem.ng();
+                return curentItem.GetMeasurementId();
             }
         }
 
@@ -436,7 +436,7 @@ namespace TelmeNix.Forms
                 return;
             }
 
-            switch (tn.ni())
+            switch (tn.GetKind())
             {
                 case MeasurementNode.NodeKind.Location:
                     this.OnReportLocationChosen(this, e);
