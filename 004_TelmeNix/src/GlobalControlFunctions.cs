@@ -675,3 +675,100 @@ internal sealed class ComboBoxEditCell : DataGridViewComboBoxCell
         }
     }
 }
+
+namespace TelmeNix.Forms
+{
+    /// <summary>
+    /// Helpers shared by the main pane's trees and info panels: the "needs approval" colour, tree
+    /// node drawing and lookup, focus helpers and gradient title painting.
+    /// </summary>
+    internal static class GlobalControlFunctions
+    {
+        /// <summary>
+        /// Back colour of a field or node whose value changed and waits for approval.
+        /// </summary>
+        public static readonly Color NEED_2_APPROVED_BKCOLOR = Color.LightSalmon;
+
+        /// <summary>
+        /// Draws a node's text for trees in OwnerDrawText mode: the selected node in the
+        /// highlight colours (also when the tree has no focus), others in the node's own colours.
+        /// </summary>
+        public static void DrawNode(DrawTreeNodeEventArgs e, NoToolTipTreeView treeView)
+        {
+            if (e.Node == null || e.Bounds.Width == 0 || e.Bounds.Height == 0)
+                return;
+            bool selected = (e.State & TreeNodeStates.Selected) != 0;
+            Color back = selected ? SystemColors.Highlight : (e.Node.BackColor.IsEmpty ? treeView.BackColor : e.Node.BackColor);
+            Color fore = selected ? SystemColors.HighlightText : (e.Node.ForeColor.IsEmpty ? treeView.ForeColor : e.Node.ForeColor);
+            Font font = e.Node.NodeFont ?? treeView.Font;
+            using (SolidBrush brush = new SolidBrush(back))
+            {
+                e.Graphics.FillRectangle(brush, e.Bounds);
+            }
+            TextRenderer.DrawText(e.Graphics, e.Node.Text, font, e.Bounds, fore,
+                TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+        }
+
+        /// <summary>
+        /// Gives the tree the input focus, as a click on it would.
+        /// </summary>
+        public static void ClickControl(NoToolTipTreeView treeView)
+        {
+            treeView.Focus();
+        }
+
+        /// <summary>
+        /// Depth-first search from root for the first node that carries the measurement id.
+        /// </summary>
+        public static MeasurementNode FindNode(int id, MeasurementNode root)
+        {
+            if (root == null)
+                return null;
+            if (root.GetMeasurementId() == id)
+                return root;
+            foreach (TreeNode child in root.Nodes)
+            {
+                MeasurementNode found = FindNode(id, child as MeasurementNode);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Fills the panel with a vertical gradient from the first brush's colour to the second's.
+        /// </summary>
+        public static void PaintTYPGradient(PaintEventArgs e, TableLayoutPanel tableLayoutPanel, Brush top, Brush bottom)
+        {
+            Rectangle rect = new Rectangle(0, 0, tableLayoutPanel.Width - 1, tableLayoutPanel.Height - 1);
+            if (rect.Width <= 0 || rect.Height <= 0)
+                return;
+            Color topColor = top is SolidBrush ? ((SolidBrush)top).Color : Color.WhiteSmoke;
+            Color bottomColor = bottom is SolidBrush ? ((SolidBrush)bottom).Color : Color.Gainsboro;
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, topColor, bottomColor, System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+            {
+                e.Graphics.FillRectangle(brush, rect);
+            }
+        }
+
+        /// <summary>
+        /// Focuses a text box and selects its whole text.
+        /// </summary>
+        public static void SelectField(TextBox textBox)
+        {
+            textBox.Focus();
+            textBox.SelectAll();
+        }
+
+        /// <summary>
+        /// Focuses the control; a text box also gets its whole text selected.
+        /// </summary>
+        public static void SelectTextBox(Control entry)
+        {
+            if (entry is TextBox)
+                SelectField((TextBox)entry);
+            else
+                entry.Focus();
+        }
+    }
+}

@@ -1,4 +1,4 @@
-namespace TelmeNix.Controls.InfoControls
+namespace TelmeNix.Forms.InfoControls
 {
     using System;
     using System.Collections.Generic;

@@ -1,4 +1,4 @@
-namespace TelmeNix.Controls.InfoControls
+namespace TelmeNix.Forms.InfoControls
 {
     using System;
     using System.Collections.Generic;
@@ -287,13 +287,13 @@ namespace TelmeNix.Controls.InfoControls
         /// <summary>
         /// Ruft das Equipment ab, dass mit diesem Messobjekt verbunden ist.
         /// </summary>
-        public doubleValueItem Equipment
+        public Equipment Equipment
         {
             get
             {
                 // Unboxing a null SelectedItem throws, so this needs an equipment entry to be
                 // selected.
-                return ((doubleValueItem)this.cb_equip.SelectedItem);
+                return ((Equipment)this.cb_equip.SelectedItem);
             }
         }
         /// <summary>

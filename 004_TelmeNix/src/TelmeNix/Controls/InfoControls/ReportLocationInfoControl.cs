@@ -1,5 +1,5 @@
 using TelmeNix.Data_objects;
-using TelmeNix.Data_objects.Report;
+using static TelmeNix.Data_objects.Report;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -4,9 +4,9 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-namespace TelmeNix.Controls.InfoControls
+namespace TelmeNix.Forms.InfoControls
 {
-    public class UnanalyzeStructureUserControl : UserControl
+    public partial class UnanalyzeStructureUserControl : UserControl
     {
         int id;
 
