@@ -10,6 +10,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 
 using SldWorks;
+using TextFormat = SldWorks.TextFormat;
 using SwConst;
 using SolidWorksTools;
 using SolidWorksTools.File;
