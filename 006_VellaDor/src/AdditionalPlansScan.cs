@@ -67,7 +67,7 @@ internal sealed class TextObject : DrawingObject
 		if( xnCurrentValue.Name.Equals( StringPool.GetString( 1108736476 ) ) )
 		{
 			XmlNode xnText = xnCurrentValue.SelectSingleNode( StringPool.GetString( 1108736793 ) );
-			pattern = TextExtractor.eh( ref xnText );
+			pattern = text.CompareTexts( ref xnText );
 		}
 
 		// An empty pattern means no difference was found, so nothing is appended and the history
@@ -152,7 +152,7 @@ internal sealed class BalloonObject : DrawingObject
 		if( xnCurrentValue.Name.Equals( StringPool.GetString( 1108734412 ) ) )
 		{
 			XmlNode xnText = xnCurrentValue.SelectSingleNode( StringPool.GetString( 1108736793 ) );
-			pattern = TextExtractor.eh( ref xnText );
+			pattern = text.CompareTexts( ref xnText );
 
 			XmlNode xnRef = xnCurrentValue.SelectSingleNode( StringPool.GetString( 1108734393 ) );
 			// A missing reference node is treated as unchanged, so older records written before
@@ -271,6 +271,52 @@ internal abstract class MatchedObject : DrawingObject
 		: base( fullName, name, competitorName, type, mateRef1, mateRef2, mateRef3, upperText, memPoint, hidden )
 	{
 		_controlType		= controlType;
+	}
+
+	#endregion
+
+	#region Static helpers
+
+	/// <summary>
+	/// Matching mode of a surface finish symbol type (swSFSymType_e); the JIS kinds map to the
+	/// same modes as the plain ones.
+	/// </summary>
+	internal static MatchingMode GetMatchingMode( int symbolType )
+	{
+		switch( symbolType )
+		{
+			case 0:		// swSFBasic
+			case 8:		// swSFJIS_Basic
+				return MatchingMode.Basic;
+			case 1:		// swSFMachining_Req
+			case 9:		// swSFJIS_Machining_Req
+				return MatchingMode.MachingRequired;
+			case 2:		// swSFDont_Machine
+			case 7:		// swSFJIS_No_Machining
+				return MatchingMode.MachingProhibited;
+			default:
+				return MatchingMode.None;
+		}
+	}
+
+	/// <summary>
+	/// Kind of a JIS surface texture symbol (swSFJIS_Surface_Texture_1..4 = 3..6).
+	/// </summary>
+	internal static DatumObject.DatumKind GetDatumKind( int surfaceTexture )
+	{
+		switch( surfaceTexture )
+		{
+			case 3:
+				return DatumObject.DatumKind.One;
+			case 4:
+				return DatumObject.DatumKind.Two;
+			case 5:
+				return DatumObject.DatumKind.Three;
+			case 6:
+				return DatumObject.DatumKind.Four;
+			default:
+				return DatumObject.DatumKind.None;
+		}
 	}
 
 	#endregion
@@ -428,7 +474,7 @@ internal sealed class PatternObject : MatchedObject
 		if( xnCurrentValue.Name.Equals( StringPool.GetString( 1108733024 ) ) )
 		{
 			XmlNode xnText = xnCurrentValue.SelectSingleNode( StringPool.GetString( 1108736793 ) );
-			pattern = TextExtractor.eh( ref xnText );
+			pattern = text.CompareTexts( ref xnText );
 
 			xnText = xnCurrentValue.SelectSingleNode( StringPool.GetString( 1108733003 ) );
 			// Booleans are compared in their text form, True or False, matching how WriteXml
@@ -658,7 +704,7 @@ internal sealed class ToleranceObject : DrawingObject
 		if( xnCurrentValue.Name.Equals( StringPool.GetString( 1108732166 ) ) )
 		{
 			XmlNode xnText = xnCurrentValue.SelectSingleNode( StringPool.GetString( 1108736793 ) );
-			pattern = TextExtractor.eh( ref xnText );
+			pattern = text.CompareTexts( ref xnText );
 
 			xnText = xnCurrentValue.SelectSingleNode( StringPool.GetString( 1108732516 ) );
 			if( ( xnText != null ) && ( !xnText.InnerText.Equals( _primaryValue ) ) )

@@ -143,7 +143,7 @@ internal sealed class MeasurementObject : DrawingObject
 		if( xnCurrentValue.Name.Equals( StringPool.GetString( 1108733483 ) ) )
 		{
 			XmlNode xn = xnCurrentValue.SelectSingleNode( StringPool.GetString( 1108736793 ) );
-			pattern = TextExtractor.eh( ref xn );
+			pattern = text.CompareTexts( ref xn );
 
 			XmlNode xnText = xnCurrentValue.SelectSingleNode( StringPool.GetString( 1108733688 ) );
 			if( ( xnText != null ) && !xnText.InnerText.Equals( _displayValue ) )

@@ -200,7 +200,7 @@ namespace VellaDor
             // identifiers they were given before.
             m_igManager.GetProjectHistoryInformation(ref current_Version_Number, ref dim_id_name_list, ref seedIds, ref viewAdditions, ref nameAdditions);
 
-            DrawingScan.Scanner scanner = new DrawingScan.Scanner();
+            global::DrawingScan.Scanner scanner = new global::DrawingScan.Scanner();
             scanner.ScanAndSaveXml(m_SwApp, (SldWorks.DrawingDoc)(object)m_current_drw_doc, drw_xml_path, dims_xml_path, drw_path, ref this.progressBar, ref dim_id_name_list, ref seedIds, m_Drawing_rev_name, current_Version_Number, out m_New_Rev_Scan_successful, ref viewAdditions, ref nameAdditions);
 
             scanner = null;
@@ -261,7 +261,7 @@ namespace VellaDor
             List<string> nameAdditions = new List<string>();
             m_igManager.GetProjectHistoryInformation(ref current_Version_Number, ref dim_id_name_list, ref seedIds, ref viewAdditions, ref nameAdditions);
 
-            DrawingScan.Scanner scanner = new DrawingScan.Scanner();
+            global::DrawingScan.Scanner scanner = new global::DrawingScan.Scanner();
             scanner.ScanAndSaveXml(m_SwApp, (SldWorks.DrawingDoc)(object)m_current_drw_doc, drw_xml_path, dims_xml_path, drw_path, ref this.progressBar, ref dim_id_name_list, ref seedIds, m_Drawing_rev_name, current_Version_Number, out m_New_Rev_Scan_successful, ref viewAdditions, ref nameAdditions);
             scanner = null;
             dim_id_name_list.Clear();

@@ -96,7 +96,7 @@ namespace VellaDor
             String dims_xml_path = m_igManager.GetDimAndBaloonXmlFile(dir_name, des_dwg_nam);
             var current_Path = m_current_drw_doc.GetPathName();
  
-            DrawingScan.Scanner scanner = new DrawingScan.Scanner();
+            global::DrawingScan.Scanner scanner = new global::DrawingScan.Scanner();
             scanner.ScanToFile(m_SwApp, (SldWorks.DrawingDoc)(object)m_current_drw_doc, drw_xml_path, dims_xml_path, drw_path, ref this.progressBar, m_First_Drawing_rev_name);
             scanner = null;
             this.checkBox3.Checked = true;
@@ -148,7 +148,7 @@ namespace VellaDor
             String dims_xml_path = m_igManager.GetDimAndBaloonXmlFile(dir_name, des_dwg_nam);
             
             String drw_path = m_igManager.GetDrawingName(dir_name, des_dwg_nam, "LFO", m_First_Drawing_rev_name);
-            DrawingScan.Scanner scanner = new DrawingScan.Scanner();
+            global::DrawingScan.Scanner scanner = new global::DrawingScan.Scanner();
             scanner.ScanToFile(m_SwApp, (SldWorks.DrawingDoc)(object)m_current_drw_doc, drw_xml_path, dims_xml_path, drw_path, ref this.progressBar, m_First_Drawing_rev_name); 
             scanner =null;
             this.checkBox2.Checked = true;

@@ -19,6 +19,20 @@ namespace VellaDor
 			mod_doc = doc;
 		}
 
+		public bool AttachEventHandlers()
+		{
+			view.DestroyNotify2 += new SldWorks.DModelViewEvents_DestroyNotify2EventHandler(OnDestroy);
+			view.RepaintNotify += new SldWorks.DModelViewEvents_RepaintNotifyEventHandler(OnRepaint);
+			return true;
+		}
+
+		public bool DetachEventHandlers()
+		{
+			view.DestroyNotify2 -= new SldWorks.DModelViewEvents_DestroyNotify2EventHandler(OnDestroy);
+			view.RepaintNotify -= new SldWorks.DModelViewEvents_RepaintNotifyEventHandler(OnRepaint);
+			return true;
+		}
+
 		public int OnDestroy(int destroyType)
 		{
 			return 0;

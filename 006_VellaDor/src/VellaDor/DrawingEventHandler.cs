@@ -18,6 +18,26 @@ namespace VellaDor
             last_sel_dim_name = string.Empty;
         }
 
+        public override bool AttachEventHandlers()
+        {
+            doc.DestroyNotify += new SldWorks.DDrawingDocEvents_DestroyNotifyEventHandler(OnDestroy);
+            doc.NewSelectionNotify += new SldWorks.DDrawingDocEvents_NewSelectionNotifyEventHandler(OnNewSelection);
+            ConnectModelViews();
+            return true;
+        }
+
+        /// <summary>
+        /// Also drops the document from the add-in's table of open documents.
+        /// </summary>
+        public override bool DetachEventHandlers()
+        {
+            doc.DestroyNotify -= new SldWorks.DDrawingDocEvents_DestroyNotifyEventHandler(OnDestroy);
+            doc.NewSelectionNotify -= new SldWorks.DDrawingDocEvents_NewSelectionNotifyEventHandler(OnNewSelection);
+            DisconnectModelViews();
+            userAddin.DetachModelEventHandler(document);
+            return true;
+        }
+
         /// <summary>
         /// Only closing the current revision drawing disposes the feature manager panels and closes
         /// the project. The project is left open while the add-in is closing all documents itself.

@@ -396,6 +396,23 @@ namespace DrawingScan.Objects
                 Upper = 0;
                 Lower = 0;
             }
+
+            /// <summary>
+            /// No tolerance (a basic dimension).
+            /// </summary>
+            public void Export_Empty()
+            {
+                IsSet = false;
+                Upper = 0;
+                Lower = 0;
+            }
+
+            public void Export(double lower, double upper)
+            {
+                IsSet = true;
+                Lower = lower;
+                Upper = upper;
+            }
         }
 
         /// <summary>

@@ -19,6 +19,13 @@ namespace DrawingScan.Objects
         public const string MODS_NODE = "Modifiers";
         public const string DATUM_NODE = "Datum";
 
+        // The item-file names DrawingObject and the other scan objects use, under this class's names.
+        static string SAVE_NODE { get { return StringPool.GetString(1108736363); } }
+        static string PT_NAME_NODE { get { return StringPool.GetString(1108736728); } }
+        static string BALLON_NODE { get { return StringPool.GetString(1108736660); } }
+        static string DOC_NODE { get { return StringPool.GetString(1108736332); } }
+        static string DESCRIPTIVE_NODE { get { return StringPool.GetString(1108736453); } }
+
         string symbol;
         double[] toleranceVal;
         string[] tolMod;
@@ -167,10 +174,10 @@ namespace DrawingScan.Objects
             // Otherwise s keeps DESCRIPTIVE_NODE and that is appended as is.
             if (xPoint.Name.Equals(NODE_NAME))
             {
-                var xTemp = xPoint.SelectSingleNode(TEXT_NODE);
+                var xTemp = xPoint.SelectSingleNode(DimText.TEXT_NODE);
                 // The stored text replaces the default, and each mismatch message below is added
                 // to it.
-                s = TextExtractor.ParseXmlText(ref xTemp);
+                s = text.CompareTexts(ref xTemp);
 
                 var xTemp1 = xPoint.SelectSingleNode(SYMBOL_NODE);
                 if (xTemp1 != null && !xTemp1.InnerText.Equals(symbol))
