@@ -681,7 +681,7 @@ internal sealed class AngularMeasurementValue : ItemBase
         ChamferReqControl tmpControl = new ChamferReqControl(Value, ValuePrecision, valueMinTol, valueMaxTol, AngleValue, AnglePrecision, angleMinTol, angleMaxTol, ValueFit + string.Empty, AngleFit + string.Empty, ValueTolerance.GetToleranceType(), AngleTolerance.GetToleranceType(), includeTolerancesForReq, includeTolerancesForReq, includeTolerancesForReq, includeTolerancesForReq, includeTolerancesForReq, includeTolerancesForReq, includeTolerancesForReq, includeTolerancesForReq, includeTolerancesForReq, includeTolerancesForReq);
         AssignEvents(ref tmpControl);
         if (editable)
-            tmpControl.DisableEdit();
+            tmpControl.DisableInputs();
         return tmpControl;
     }
 
@@ -763,7 +763,7 @@ internal sealed class AngularMeasurementValue : ItemBase
         tmpControl = new ChamferReqControl(Value, ValuePrecision, minValueTolerance, maxValueTolerance, AngleValue, AnglePrecision, minAngleTolerance, maxAngleTolerance, ValueFit + string.Empty, AngleFit+string.Empty, ValueTolerance.GetToleranceType(), AngleTolerance.GetToleranceType(), valuePrecChanged, valueMinChanged, valueMaxChanged, angleDescChanged, angleMinChanged, angleMaxChanged, valueDescChanged, angleChanged, toleranceTypeChanged, angleTolChanged);
         AssignEvents(ref tmpControl);
         if (editable)
-            tmpControl.DisableEdit();
+            tmpControl.DisableInputs();
         return tmpControl;
     }
     /// <summary>

@@ -1538,7 +1538,7 @@ namespace TelmeNix.Controls
                 nudAngPrecMinVal.Value = filterObject.AnglePrecisionMin;
                 nudAngPrecMaxVal.Value = filterObject.AnglePrecisionMax;
             }
-            if (filterObject.UseAccuracyFilter != ObjectFilter.AccuracyFilterUse.None)
+            if (filterObject.UseAccuracyFilter != ObjectFilter.AccuracyFilterUse.NoUse)
             {
                 cbTolAccFltUse.Checked = true;
                 switch (filterObject.UseAccuracyFilter)
@@ -1574,7 +1574,7 @@ namespace TelmeNix.Controls
             {
                 cbTolAccFltUse.Checked = false;
             }
-            if (filterObject.UseAngleAccuracyFilter != ObjectFilter.AccuracyFilterUse.None)
+            if (filterObject.UseAngleAccuracyFilter != ObjectFilter.AccuracyFilterUse.NoUse)
             {
                 cbAngTolAccFltUse.Checked = true;
                 switch (filterObject.UseAngleAccuracyFilter)
