@@ -678,7 +678,7 @@ namespace ExcelEntriesDefinitionSetting {
 			string[] ary = Directory.GetDirectories(path);
 			foreach (string strDir in ary) {
 				try {
-					string lastFolderName = strDir.Substring(strDir.LastIndexOf(@"\") + 1);
+					string lastFolderName = Path.GetFileName(strDir);
 					string xmlPath = strDir + @"\" + lastFolderName + ".xml";
 
 
@@ -1102,7 +1102,7 @@ namespace ExcelEntriesDefinitionSetting {
 		/// </summary>
 		private void templateDefGrid_CellValueChanged(object sender, DataGridViewCellEventArgs e) {
 			//会社名の行が変更された場合
-			if (!changeable && e.RowIndex == 2) {
+			if (!changeable && e.RowIndex == 2 && e.ColumnIndex == 1) {	// the value cell: Mono also reports the label cell when DeployView adds the row
 				ChangeCompany();
 				submitButton.Enabled = true;
 			}
