@@ -127,7 +127,7 @@ namespace TelmeNix.Settings
             // error is shown and nothing is written.
             if (!System.IO.File.Exists(file))
             {
-                if (!XmlIO.CreateXmlDoc(file, topElementName, out errorString))
+                if (!XmlIO.CreateXmlDoc(file, topElementName, ref errorString))
                 {
                     MessageBox.Show(errorString);
                     return;
@@ -165,7 +165,7 @@ namespace TelmeNix.Settings
             // This reload must come after all the XmlIO inserts. Otherwise the elements appended
             // below would be built on a document that lacks those values, and doc.Save would
             // overwrite them.
-            XmlDocument doc = XmlIO.LoadXmlDoc(file, out errorString);
+            XmlDocument doc = XmlIO.LoadXmlDoc(file, ref errorString);
 
             //save list of equipments
             XmlElement eqListxmlElement = doc.CreateElement(StringResolver.DecodeString(-1831833355));
