@@ -45,7 +45,7 @@ namespace TelmeNix.Controls
         /// <summary>
         /// Shows the history tree; null shows an empty view.
         /// </summary>
-        internal void SetHistory(MeasurementNode history)
+        public void SetHistory(MeasurementNode history)
         {
             Clear();
             if (history == null)
