@@ -294,7 +294,7 @@ namespace VellaDor
             // IGManager must exist before the UI culture is read and before AddCommandMgr and
             // AddMenus run, because both look up localized strings through uiCulture.
             igManager = new IGManager(msgRcvFrm.Handle, swVersion);
-            uiCulture = new CultureInfo(igManager.Culture);
+            uiCulture = new CultureInfo(IGManager.Culture.Name);
 
             addinID = cookie;
             // The add-in instance is registered as the callback target, so the callback names
