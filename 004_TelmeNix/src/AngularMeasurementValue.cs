@@ -52,7 +52,7 @@ internal sealed class AngularMeasurementValue : ItemBase
     public override object Clone()
     {
         AngularMeasurementValue newObject = new AngularMeasurementValue(ID);
-        newObject.Active = Active;
+        newObject.Name = Name;
         newObject.Value = this.Value;
         newObject.AngleValue = this.AngleValue;
         newObject.ValuePrecision = this.ValuePrecision;
@@ -464,12 +464,12 @@ internal sealed class AngularMeasurementValue : ItemBase
             GetDefaultTolerance(ref culture, ref minVal, ref maxVal, ref valueDefault, Value, ValuePrecision, false);
             if (valueDefault)
             {
-                valueString += constans.LOWER_STRING + minVal + constans.UPPER_STRING + maxVal + constans.TOLERANCE_SUFFIX;
+                valueString += CONSTANT.LOWER_STRING + minVal + CONSTANT.UPPER_STRING + maxVal + CONSTANT.TOLERANCE_SUFFIX;
             }
 
         }
         string angleString = GlobalFunctions.GetIntString(AngleValue, AnglePrecision);
-        valueString += constans.DASH_SEPARATOR + angleString + CONSTANT.DEGREE_SYMBOL;
+        valueString += CONSTANT.DASH_SEPARATOR + angleString + CONSTANT.DEGREE_SYMBOL;
         if (!AngleFit.isEmpty)
             valueString += "\n" + AngleFit;
         if (!AngleTolerance.IsEmpty())
@@ -484,7 +484,7 @@ internal sealed class AngularMeasurementValue : ItemBase
             GetDefaultTolerance(ref culture, ref minVal, ref maxVal, ref valueDefault, AngleValue, AnglePrecision, true);
             if (valueDefault)
             {
-                valueString += constans.LOWER_STRING + minVal + constans.UPPER_STRING + maxVal + constans.TOLERANCE_SUFFIX;
+                valueString += CONSTANT.LOWER_STRING + minVal + CONSTANT.UPPER_STRING + maxVal + CONSTANT.TOLERANCE_SUFFIX;
             }
         }
         return valueString;
@@ -498,7 +498,7 @@ internal sealed class AngularMeasurementValue : ItemBase
     {
         string valueString = GlobalFunctions.GetIntString(Value, ValuePrecision);
         string angleString = GlobalFunctions.GetIntString(AngleValue, AnglePrecision);
-        return valueString + constans.DASH_SEPARATOR + angleString + CONSTANT.DEGREE_SYMBOL;
+        return valueString + CONSTANT.DASH_SEPARATOR + angleString + CONSTANT.DEGREE_SYMBOL;
     }
 
     /// <summary>
@@ -520,20 +520,20 @@ internal sealed class AngularMeasurementValue : ItemBase
         if (!valueToleranceToPopulate.IsEmpty() || !angleToleranceToPopulate.IsEmpty())
         {
             fiveTagVal = valueDefault ? "[" + valueToleranceToPopulate + "]" : "(" + valueToleranceToPopulate + ")";
-            fiveTagVal += constans.DASH_SEPARATOR;
+            fiveTagVal += CONSTANT.DASH_SEPARATOR;
             fiveTagVal += angleDefault ? "[" + angleToleranceToPopulate + "]" : "(" + angleToleranceToPopulate + ")";
         }
         string valueString = GlobalFunctions.GetIntString(Value, ValuePrecision);
         valueString += ValueFit.isEmpty ? string.Empty : "\n" + ValueFit;
         valueString += valueToleranceToPopulate.IsEmpty() ? string.Empty : valueDefault ? "[" + valueToleranceToPopulate + "]" : "(" + valueToleranceToPopulate + ")";
         string angleString = GlobalFunctions.GetIntString(AngleValue, AnglePrecision);
-        valueString = valueString + constans.DASH_SEPARATOR + angleString + CONSTANT.DEGREE_SYMBOL;
+        valueString = valueString + CONSTANT.DASH_SEPARATOR + angleString + CONSTANT.DEGREE_SYMBOL;
         valueString += AngleFit.isEmpty ? string.Empty : "\n" + AngleFit;
         valueString += angleToleranceToPopulate.IsEmpty() ? string.Empty : angleDefault ? "[" + angleToleranceToPopulate + "]" : "(" + angleToleranceToPopulate + ")";
         // The min and max texts are always split by the separator, even when the length part is
         // empty, so the angle always sits after it.
-        string valueMin = (valueToleranceToPopulate.IsEmpty() ? string.Empty : valueToleranceToPopulate.GetMinValue() + string.Empty) + constans.DASH_SEPARATOR;
-        string valueMax = (valueToleranceToPopulate.IsEmpty() ? string.Empty : valueToleranceToPopulate.GetMaxValue() + string.Empty) + constans.DASH_SEPARATOR;
+        string valueMin = (valueToleranceToPopulate.IsEmpty() ? string.Empty : valueToleranceToPopulate.GetMinValue() + string.Empty) + CONSTANT.DASH_SEPARATOR;
+        string valueMax = (valueToleranceToPopulate.IsEmpty() ? string.Empty : valueToleranceToPopulate.GetMaxValue() + string.Empty) + CONSTANT.DASH_SEPARATOR;
         if (!angleToleranceToPopulate.IsEmpty())
         {
             valueMin += angleToleranceToPopulate.GetMinValue() + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? CONSTANT.DEGREE_SYMBOL : string.Empty);
@@ -635,8 +635,8 @@ internal sealed class AngularMeasurementValue : ItemBase
         GetUsedTolerance(ref culture, ref valueDefault, ref angleDefault, ref valueToleranceToPopulate, ref angleToleranceToPopulate);
         if (valueToleranceToPopulate.IsEmpty() && angleToleranceToPopulate.IsEmpty())
             return;
-        minText = (valueToleranceToPopulate.IsEmpty() ? string.Empty : valueToleranceToPopulate.GetMinValue() + string.Empty) + constans.DASH_SEPARATOR;
-        maxText = (valueToleranceToPopulate.IsEmpty() ? string.Empty : valueToleranceToPopulate.GetMaxValue() + string.Empty) + constans.DASH_SEPARATOR;
+        minText = (valueToleranceToPopulate.IsEmpty() ? string.Empty : valueToleranceToPopulate.GetMinValue() + string.Empty) + CONSTANT.DASH_SEPARATOR;
+        maxText = (valueToleranceToPopulate.IsEmpty() ? string.Empty : valueToleranceToPopulate.GetMaxValue() + string.Empty) + CONSTANT.DASH_SEPARATOR;
         if (!angleToleranceToPopulate.IsEmpty())
         {
             minText += angleToleranceToPopulate.GetMinValue() + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? CONSTANT.DEGREE_SYMBOL : string.Empty);

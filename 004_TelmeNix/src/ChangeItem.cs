@@ -146,7 +146,7 @@ internal sealed class InsertedDrawingItem : ChangeItem
         // A surface exports its text behind a prefix, or an empty string when it has none.
         if (drawing.GetObjectKind() == DrawingObject.ObjectKind.Surface || drawing.GetObjectKind() == DrawingObject.ObjectKind.JisSurface)
         {
-            string surfaceText = ((DrawingSurface)drawing).GetSurfaceText();
+            string surfaceText = ((DrawingSurface)drawing).GetSurfaceCode();
             if (!surfaceText.Equals(string.Empty))
             {
                 return StringResolver.DecodeString(-1831799621) + surfaceText;
@@ -202,7 +202,7 @@ internal sealed class InsertedDrawingItem : ChangeItem
             int rowIndex = grid.Rows.Add();
             grid[0, rowIndex].Value = name;
             grid[1, rowIndex].Value = kind.ToString();
-            Image surfaceImage = ((DrawingSurface)drawing).GetSurfaceImage();
+            Image surfaceImage = ((DrawingSurface)drawing).CreateImageTypeFromSurface();
             if (surfaceImage != null)
             {
                 grid[2, rowIndex] = new DataGridViewImageCell();

@@ -29,6 +29,7 @@ sealed class DimensionBehavior : ItemBase
 {
 	public double Value;
 	public int Precision;
+    public int ValuePrecision { get { return Precision; } }
 	public Tolerance2 Tolerance;
 	public TelmeNix_Definitions.Fit Fit;
 
@@ -49,7 +50,7 @@ sealed class DimensionBehavior : ItemBase
 
     public override object Clone()
     {
-        DimensionBehavior newMeasurment = new DimensionBehavior(Id);
+        DimensionBehavior newMeasurment = new DimensionBehavior(ID);
 
         newMeasurment.Name = Name;
         newMeasurment.Value = Value;
@@ -327,7 +328,7 @@ sealed class DimensionBehavior : ItemBase
         base.FillGrid(ref dataGridView, measurmentUnitSymbol);
     }
 
-    internal override string GetDisplayText(string measurmentUnitSymbol)
+    internal override string BuildDisplayText(string measurmentUnitSymbol)
     {
         // formatting values
         string toleranceString      = "";
@@ -379,9 +380,9 @@ sealed class DimensionBehavior : ItemBase
     /// The first branch serves an explicit tolerance or a fit, and the second uses the default
     /// tolerance.
     /// </summary>
-    internal override void FillReport(string measurmentUnitSymbol, ref int order, ref SortedList<string, List<string>> calculations, ref SortedList<string, string[]> values)
+    internal override void AddReportFields(string measurmentUnitSymbol, ref int order, ref SortedList<string, List<string>> calculations, ref SortedList<string, string[]> values)
     {
-        base.FillReport(measurmentUnitSymbol, ref order, ref calculations, ref values);
+        base.AddReportFields(measurmentUnitSymbol, ref order, ref calculations, ref values);
         string numbersInString      = GlobalFunctions.GetIntString(Value, Precision);
 
         // filling general
@@ -495,9 +496,9 @@ sealed class DimensionBehavior : ItemBase
     /// what the base wrote. Otherwise only tolMinAbs and tolMaxAbs are set from the default
     /// tolerance, and they become "0" when none is found.
     /// </summary>
-    internal override void FillReportFields(string measurmentUnitIdentification, ref string general, ref string min, ref string max, ref string tolMinAbs, ref string tolMaxAbs, ref string toleranceType, ref string fit, ref string custom)
+    internal override void ReadReportFields(string measurmentUnitIdentification, ref string general, ref string min, ref string max, ref string tolMinAbs, ref string tolMaxAbs, ref string toleranceType, ref string fit, ref string custom)
     {
-        base.FillReportFields(measurmentUnitIdentification, ref general, ref min, ref max, ref tolMinAbs, ref tolMaxAbs, ref toleranceType, ref fit, ref custom);
+        base.ReadReportFields(measurmentUnitIdentification, ref general, ref min, ref max, ref tolMinAbs, ref tolMaxAbs, ref toleranceType, ref fit, ref custom);
 
         general     = GlobalFunctions.GetIntString(Value, Precision);
         fit         = Fit + "";
@@ -523,7 +524,7 @@ sealed class DimensionBehavior : ItemBase
         }
     }
 
-    internal override string GetValueText()
+    internal override string GetRangeText()
     {
         return GlobalFunctions.GetIntString(Value, Precision);
     }
@@ -788,7 +789,7 @@ sealed class DimensionBehavior : ItemBase
         Tolerance.SetLimits(valueTolMin, valueTolMax);
         Tolerance.SetEmpty(false);
 
-        IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(Id, 1));
+        IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ID, 1));
     }
 
     private void OnValueChanged(object sender, EventArgs e)
@@ -798,10 +799,10 @@ sealed class DimensionBehavior : ItemBase
         // Precision is recomputed from the entered value, replacing any precision read from XML or
         // imported.
         Precision            = GlobalFunctions.GetDecimalPlaces(Value);
-        IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(Id, 1));
+        IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ID, 1));
     }
 
-	internal override void ImportDimension(DrawingObject drawingObject)
+	internal override void LoadFromDrawing(DrawingObject drawingObject)
 	{
 		NumericDimension numericDimension = (NumericDimension)drawingObject; 
 		
@@ -830,11 +831,11 @@ sealed class DimensionBehavior : ItemBase
 		};
 	}
 
-    internal override void Restore(string dataFileName, string reportPath)
+    internal override void ParseFromText(string dataFileName, string reportPath)
     {
-        base.Restore(dataFileName, reportPath);
+        base.ParseFromText(dataFileName, reportPath);
 
-        ReadNumericValue(dataFileName, ref Value, ref Tolerance, ref Precision, ref Fit);
+        GetMeasurementFromText(dataFileName, ref Value, ref Tolerance, ref Precision, ref Fit);
     }
 
     /// <summary>
@@ -842,7 +843,7 @@ sealed class DimensionBehavior : ItemBase
     /// tolerance, or are 0 and 0 without one. Otherwise type is the tolerance's own, and the limits
     /// are filled only for Regular.
     /// </summary>
-    internal void GetLimits(string measurmentUnitSymbol, out decimal TolMin, out decimal TolMax, out ToleranceType type)
+    internal void GetValueTolerance(string measurmentUnitSymbol, out decimal TolMin, out decimal TolMax, out ToleranceType type)
     {
         type        = ToleranceType.Regular;
         TolMin      = 0;
@@ -877,7 +878,7 @@ sealed class DimensionBehavior : ItemBase
     /// True only when no tolerance or fit is set and a default tolerance type matches the unit
     /// definition.
     /// </summary>
-    internal bool HasDefaultTolerance(string measurmentName)
+    internal bool HasValueTolerance(string measurmentName)
     {
         if (Tolerance.IsEmpty() && Fit.isEmpty)
         {

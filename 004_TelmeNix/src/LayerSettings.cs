@@ -452,4 +452,12 @@ internal sealed class LayerSettings : IDrawingSurfaceProvider
         // Whatever the comparison found, the control itself is built by the two-argument overload.
         return this.GetControl(surfaceType, flagSetter);
     }
+
+    void IDrawingSurfaceProvider.XmlBuilding(TelmeNix.Drawing.DrawingObject drawData) { Deserialize(drawData); }
+    void IDrawingSurfaceProvider.XmlBuilding(ref XmlNode node) { Deserialize(ref node); }
+    XmlElement IDrawingSurfaceProvider.XmlTranslator(ref XmlDocument xDoc) { return Serialize(ref xDoc); }
+    void IDrawingSurfaceProvider.XmlBuilding(ref DataGridView dgv, string header) { CopyTo(ref dgv, header); }
+    Control IDrawingSurfaceProvider.CreateDefaultMeasureCheckPanel(TelmeNix_Definitions.ESurfaceType type, IFlagSetter rc) { return GetControl(type, rc); }
+    Control IDrawingSurfaceProvider.CreateDefaultMeasureCheckPanel(TelmeNix_Definitions.ESurfaceType type, IDrawingSurfaceProvider rc, IFlagSetter rcRefTol) { return GetControl(type, rc, rcRefTol); }
+    string IDrawingSurfaceProvider.CreatePictureForMeasureUpdateXml(TelmeNix_Definitions.ESurfaceType eType) { return GetQuotationString(eType); }
 }

@@ -27,6 +27,7 @@ internal sealed class ReportProjectManager
     /// </summary>
     Queue<ReportTemplate> _templates;
     internal static DrawingObjectCollection DrawingObjects;
+    internal static readonly string emptyString = string.Empty;
     internal RevisionRegistry Revisions;
     internal ExternalPropertyStore ExternalProperties;
     internal static List<Equipment> Equipments;
@@ -1468,7 +1469,7 @@ internal sealed class ReportProjectManager
         ReportTemplate template = LoadTemplateRevision(revision, prefVer);
         if (template != null)
         {
-            template.AddExternalFile(fileName, filePath);
+            template.addDimObject(fileName, filePath);
             template.SaveExternalFiles(BuildRevisionKey(revision, prefVer, projectName));
         }
     }

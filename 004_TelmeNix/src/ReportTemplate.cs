@@ -231,8 +231,8 @@ internal sealed class ThreadInfoItem : ItemBase
 
     public override object Clone()
     {
-        ThreadInfoItem clone = new ThreadInfoItem(ObjectId);
-        clone.Description = Description;
+        ThreadInfoItem clone = new ThreadInfoItem(ID);
+        clone.Name = Name;
         clone.valueText = valueText;
         clone.isGoNoGo = isGoNoGo;
         clone.classInt = classInt;
@@ -255,9 +255,9 @@ internal sealed class ThreadInfoItem : ItemBase
     /// <param name="doc">The XML document to which the object is added</param>
     /// <param name="pNode">The parrent XML node</param>
     /// <returns>THe XML cerated</returns>
-    internal override XmlElement SaveToXml(ref XmlDocument doc, ref XmlElement pNode)
+    internal override XmlElement WriteXml(ref XmlDocument doc, ref XmlElement pNode)
     {
-        XmlElement xmlObj = base.SaveToXml(ref doc, ref pNode);
+        XmlElement xmlObj = base.WriteXml(ref doc, ref pNode);
 
         XmlElement XmlPro = doc.CreateElement(StringResolver.DecodeString(-1831823562));
         XmlPro.InnerText = valueText;
@@ -284,9 +284,9 @@ internal sealed class ThreadInfoItem : ItemBase
     /// Imports all data by XmlNode
     /// </summary>
     /// <param name="node">Data node</param>
-    internal override void LoadFromXml(ref XmlNode node)
+    internal override void ReadXml(ref XmlNode node)
     {
-        base.LoadFromXml(ref node);
+        base.ReadXml(ref node);
         XmlNode DbNode = node.SelectSingleNode(StringResolver.DecodeString(-1831823562));
         if (DbNode != null)
             valueText = DbNode.InnerText.Trim();
@@ -323,7 +323,7 @@ internal sealed class ThreadInfoItem : ItemBase
         base.FillGrid(ref TargetGridView, fieldName);
     }
 
-    internal override string GetFormattedValue(string fieldName)
+    internal override string BuildDisplayText(string fieldName)
     {
         string classText = string.Empty;
         // The class suffix is added only when both parts are set, so a value with no class is
@@ -333,9 +333,9 @@ internal sealed class ThreadInfoItem : ItemBase
         return valueText + classText;
     }
 
-    internal override void AddReportTemplates(string fieldName, ref int rowNo, ref SortedList<string, List<string>> rows, ref SortedList<string, string[]> fields)
+    internal override void AddReportFields(string fieldName, ref int rowNo, ref SortedList<string, List<string>> rows, ref SortedList<string, string[]> fields)
     {
-        base.AddReportTemplates(fieldName, ref rowNo, ref rows, ref fields);
+        base.AddReportFields(fieldName, ref rowNo, ref rows, ref fields);
         string[] fieldNames = new string[]
         {
             StringResolver.DecodeString(-1831823562),
@@ -349,19 +349,19 @@ internal sealed class ThreadInfoItem : ItemBase
             StringResolver.DecodeString(-1831798787),
             StringResolver.DecodeString(-1831798812)
         };
-        string value = GetFormattedValue(fieldName);
+        string value = BuildDisplayText(fieldName);
         // The same formatted value goes into every report field named in the list.
         foreach (string field in fieldNames)
             ReportTemplate.AddExcelFieldRows(rowNo, value, field, ref fields, ref rows);
     }
 
-    internal override void FillReportFields(string fieldName, ref string value, ref string field1, ref string field2, ref string field3, ref string field4, ref string field5, ref string field6, ref string field7)
+    internal override void ReadReportFields(string fieldName, ref string value, ref string field1, ref string field2, ref string field3, ref string field4, ref string field5, ref string field6, ref string field7)
     {
-        base.FillReportFields(fieldName, ref value, ref field1, ref field2, ref field3, ref field4, ref field5, ref field6, ref field7);
-        value = GetFormattedValue(fieldName);
+        base.ReadReportFields(fieldName, ref value, ref field1, ref field2, ref field3, ref field4, ref field5, ref field6, ref field7);
+        value = BuildDisplayText(fieldName);
     }
 
-    internal override string GetValue()
+    internal override string GetRangeText()
     {
         return valueText;
     }
@@ -381,7 +381,7 @@ internal sealed class ThreadInfoItem : ItemBase
         return control;
     }
 
-    internal override Control CreateControlFrom(List<string> ds, string fieldName, List<string> extra, ItemBase reference, bool readOnly)
+    internal override Control CreateControlFor(List<string> ds, string fieldName, List<string> extra, ItemBase reference, bool readOnly)
     {
         if (RtfHelpers.SameTextAndFormatting(fieldName, StringResolver.DecodeString(-1831816343)))
         {
@@ -419,31 +419,31 @@ internal sealed class ThreadInfoItem : ItemBase
     {
         classChar = ((ThreadInfoUserControl)sender).ClassChar;
         // Class and go/no-go edits report change code 0, while value edits report 1.
-        TelmeNix.IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ObjectId, 0));
+        TelmeNix.IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ID, 0));
     }
 
     private void OnClassIntChanged(object sender, EventArgs e)
     {
         classInt = ((ThreadInfoUserControl)sender).ClassInt;
-        TelmeNix.IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ObjectId, 0));
+        TelmeNix.IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ID, 0));
     }
 
     private void OnGoNoGoChanged(object sender, EventArgs e)
     {
         isGoNoGo = ((ThreadInfoUserControl)sender).IsGoNoTGO;
-        TelmeNix.IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ObjectId, 0));
+        TelmeNix.IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ID, 0));
     }
 
     private void OnValueChanged(object sender, EventArgs e)
     {
         valueText = ((ThreadInfoUserControl)sender).Value;
-        TelmeNix.IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ObjectId, 1));
+        TelmeNix.IGManager.RaiseItemChanged(this, new KeyValuePair<int, int>(ID, 1));
     }
 
-    internal override void ParseValue(string text, string fieldName)
+    internal override void ParseFromText(string text, string fieldName)
     {
         // The base receives the stored valueText, not the incoming text.
-        base.ParseValue(valueText, fieldName);
+        base.ParseFromText(valueText, fieldName);
         string pattern = StringResolver.DecodeString(-1831859224);
         Match valueMatch = new Regex(pattern).Match(text);
         valueText = valueMatch.Value;

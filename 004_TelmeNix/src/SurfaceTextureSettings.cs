@@ -96,9 +96,9 @@ internal sealed class SurfaceTextureSettings : IDrawingSurfaceProvider
     {
         // Throws InvalidCastException unless the object is a JisSurfaceObject.
         JisSurfaceObject surface = (JisSurfaceObject)drawingObject;
-        texture = surface.dp();
-        upperText = surface.dbn();
-        lowerText = surface.dq();
+        texture = surface.GetTexture();
+        upperText = surface.GetUpperText();
+        lowerText = surface.GetLowerText();
     }
 
     /// <summary>
@@ -322,6 +322,14 @@ internal sealed class SurfaceTextureSettings : IDrawingSurfaceProvider
     }
 
     #endregion
+
+    void IDrawingSurfaceProvider.XmlBuilding(TelmeNix.Drawing.DrawingObject drawData) { LoadFromDrawingObject(drawData); }
+    void IDrawingSurfaceProvider.XmlBuilding(ref XmlNode node) { LoadFromXml(ref node); }
+    XmlElement IDrawingSurfaceProvider.XmlTranslator(ref XmlDocument xDoc) { return SaveToXml(ref xDoc); }
+    void IDrawingSurfaceProvider.XmlBuilding(ref DataGridView dgv, string header) { ShowInGrid(ref dgv, header); }
+    Control IDrawingSurfaceProvider.CreateDefaultMeasureCheckPanel(TelmeNix_Definitions.ESurfaceType type, IFlagSetter rc) { return CreateEditControl(type, rc); }
+    Control IDrawingSurfaceProvider.CreateDefaultMeasureCheckPanel(TelmeNix_Definitions.ESurfaceType type, IDrawingSurfaceProvider rc, IFlagSetter rcRefTol) { return CreateEditControl(type, rc, rcRefTol); }
+    string IDrawingSurfaceProvider.CreatePictureForMeasureUpdateXml(TelmeNix_Definitions.ESurfaceType eType) { return GetImagePath(eType); }
 }
 
 #endregion

@@ -57,6 +57,14 @@ namespace TelmeNix.Data_objects
         #endregion
         #endregion
 
+        /// <summary>
+        /// Change codes sent with IGManager.RaiseItemChanged: an edit, a value change, an approval.
+        /// </summary>
+        internal static class ApprovalSystem
+        {
+            internal enum ApprovOptions { Changed = 0, ValueChanged = 1, Approved = 2 }
+        }
+
         #region Properties
         public string LocX { get { return mLocX; } set { mLocX = value; } }
         public int LocY { get { return mLocY; } set { mLocY = value; } }
@@ -1053,7 +1061,7 @@ namespace TelmeNix.Data_objects
 
                 // Custom type names get ":" and the requirement appended; the requirement's RTF is
                 // pasted in, or plain text is set in the default font.
-                if (!RtfHelpers.MatchesAny(ref MFamiliesToSearchForCegRefTypes, ref mReqTypeString))
+                if (!RtfHelpers.FindMeasurementDefinition(ref MFamiliesToSearchForCegRefTypes, ref mReqTypeString))
                 {
                     RichTextBox tmpRich = new RichTextBox();
                     Font def_font = tmpRich.Font;

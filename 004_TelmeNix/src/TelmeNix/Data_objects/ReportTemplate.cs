@@ -596,6 +596,12 @@ namespace TelmeNix.Data_objects
             externalFiles.Add(tempEx);
         }
 
+        internal void AddExternalFiles(List<string> files)
+        {
+            foreach (string file in files)
+                addDimObject(file, string.Empty);
+        }
+
         /// <summary>
         /// Each file is handled independently. Any exception is swallowed so one failing path does
         /// not stop the others.

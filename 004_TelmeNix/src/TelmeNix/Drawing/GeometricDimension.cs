@@ -225,7 +225,7 @@ namespace TelmeNix.Drawing
             dataGridView[0, rtfBoxIndex].Value = rows[rtfBoxIndex][0];
             // The default text cell would show the RTF markup literally, so the cell is replaced
             // before its value is set.
-            dataGridView[1, rtfBoxIndex] = new RichTextDataCell();
+            dataGridView[1, rtfBoxIndex] = new RichTextBoxCell();
             dataGridView[1, rtfBoxIndex].Value = rows[rtfBoxIndex][1];
 
             #endregion

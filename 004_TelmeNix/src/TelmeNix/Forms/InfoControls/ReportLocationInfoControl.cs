@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using TelmeNix.Data_objects;
-using TelmeNix.Data_objects.Report;
+using static TelmeNix.Data_objects.Report;
 using TelmeNix.Tools;
 namespace TelmeNix.Forms.InfoControls
 {    
