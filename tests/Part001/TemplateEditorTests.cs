@@ -88,7 +88,7 @@ namespace Tests.Part001
         /// Enters a value in a cell and commits it, which raises the grid's CellValidated (under Mono only
         /// CommitEdit raises it, where Windows raises it on leaving the cell).
         /// </summary>
-        private static void Type(DataGridView grid, int col, int row, object value)
+        internal static void Type(DataGridView grid, int col, int row, object value)
         {
             grid.CurrentCell = grid[col, row];
             grid[col, row].Value = value;

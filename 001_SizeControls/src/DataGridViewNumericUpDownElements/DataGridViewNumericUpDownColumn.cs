@@ -52,10 +52,15 @@ namespace DataGridViewNumericUpDownElements
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
-            NumericUpDown control = (NumericUpDown)DataGridView.EditingControl;
-            control.Maximum = maximum;
-            object value = GetValue(rowIndex);
-            control.Value = value == null ? 0m : Convert.ToDecimal(value);
+            // Mono's text-box cell puts its own text box in as the editing control; the number is then
+            // typed as text and parsed to decimal.
+            NumericUpDown control = DataGridView.EditingControl as NumericUpDown;
+            if (control != null)
+            {
+                control.Maximum = maximum;
+                object value = GetValue(rowIndex);
+                control.Value = value == null ? 0m : Convert.ToDecimal(value);
+            }
         }
     }
 
