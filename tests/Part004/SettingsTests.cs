@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TelmeNix;
+using TelmeNix.Settings;
+using TelmeNix.Settings.Data_objects;
+using TelmeNix.Settings.Setting_Group_Forms;
+using Tests.Helpers;
+using Xunit;
+
+namespace Tests.Part004
+{
+    /// <summary>
+    /// The settings dialog and the language dialog, opened through IGManager as the add-in's
+    /// menu commands open them, and answered through their own controls.
+    /// </summary>
+    public class SettingsTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "p004s-" + Guid.NewGuid().ToString("N"));
+        private readonly string oldLocation = IGManager.ProgramLocation;
+        private readonly CultureInfo oldCulture = IGManager.Culture;
+
+        public SettingsTests()
+        {
+            Directory.CreateDirectory(dir);
+            IGManager.ProgramLocation = dir;
+        }
+
+        public void Dispose()
+        {
+            IGManager.ProgramLocation = oldLocation;
+            IGManager.Culture = oldCulture;
+            Directory.Delete(dir, true);
+        }
+
+        private string SettingsFile
+        {
+            get { return IGManager.ProgramLocation + TelmeNix.Properties.Settings.Default.SetFile; }
+        }
+
+        internal static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c))
+                    yield return d;
+            }
+        }
+
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        internal static Button Button(Control parent, string text)
+        {
+            return All(parent).OfType<Button>().First(b => b.Text == text);
+        }
+
+        /// <summary>
+        /// Pages are chosen by their (hidden) names in the tree, which the stand-in leaves empty, so
+        /// the test edits each page where the dialog keeps it, then presses OK.
+        /// </summary>
+        private void ChangeEveryPage(SettingsManager settings, string projects)
+        {
+            DataGridView equipment = All(All(settings).OfType<EQValListSettingsForm>().Single()).OfType<DataGridView>().First();
+            equipment.Rows.Add("Caliper", "Schieblehre", false);
+
+            MeasTypeListsForm.measurmentList.Single(m => m.Name == "Diameter").DefaultToleranceName = "Linear";
+
+            DefaultTolerancesForm tolerances = All(settings).OfType<DefaultTolerancesForm>().Single();
+            Field<Button>(tolerances, "mEditPanelsButton").PerformClick();
+
+            CompaniesCustomPropertiesForm companies = All(settings).OfType<CompaniesCustomPropertiesForm>().Single();
+            All(companies).OfType<TextBox>().Single().Text = "ACME";
+            Button(companies, "Add").PerformClick();
+
+            All(All(settings).OfType<BalloonPropForm>().Single()).OfType<RadioButton>().Single(r => r.Text == "Note balloon").Checked = true;
+            All(All(settings).OfType<ProjHomeDirSettingsForm>().Single()).OfType<TextBox>().Single().Text = projects;
+
+            Field<Button>(settings, "okButton").PerformClick();
+        }
+
+        [Fact]
+        public void SettingsDialogWritesTheSettingsFileAndANewSettingsDbReadsTheSameValues()
+        {
+            IGManager manager = new IGManager(IntPtr.Zero, 21);
+            Assert.False(File.Exists(SettingsFile));
+            IGManager.Options.measlist.Add(new MeasurmentTypeDefintion("Diameter", "Diameter"));
+            string projects = Path.Combine(dir, "projects");
+
+            Dialogs.Run(() => manager.EditSetting(), f =>
+            {
+                SettingsManager settings = f as SettingsManager;
+                if (settings != null)
+                {
+                    settings.BeginInvoke((Action)(() => ChangeEveryPage(settings, projects)));
+                }
+                else if (f is EditDTConfigListForm)
+                {
+                    All(f).OfType<TextBox>().Single().Text = "Shop";
+                    Button(f, "Add").PerformClick();
+                    Button(f, "OK").PerformClick();
+                }
+                else if (Dialogs.IsMessageBox(f))
+                {
+                    f.Close();
+                }
+            });
+
+            Assert.True(File.Exists(SettingsFile));
+            SettingsDB loaded = new SettingsDB();
+            loaded.UploadProgramSettingFromFile(SettingsFile);
+            Assert.Equal(projects, loaded.projectHomeDirectory);
+            Assert.Equal(SettingsDB.BalloonType.NoteBalloon, loaded.balloonType);
+            Assert.Equal("Caliper", loaded.eqList.Single().ToString());
+            Assert.Equal("Linear", loaded.measlist.Single(m => m.Name == "Diameter").DefaultToleranceName);
+            Assert.True(loaded.otherDefaultTolConfigs.ContainsKey("Shop"));
+            Assert.Equal("ACME", loaded.companysList.Single().Name);
+        }
+
+        [Fact]
+        public void MissingSettingsFileGivesTheDefaults()
+        {
+            SettingsDB settings = new SettingsDB();
+            settings.balloonType = SettingsDB.BalloonType.Balloon;
+            settings.eqList.Add(new Equipment("\tCaliper\tnull\tFalse\t"));
+
+            settings.UploadProgramSettingFromFile(SettingsFile);
+
+            Assert.Equal(SettingsDB.BalloonType.Bracket, settings.balloonType);
+            Assert.Empty(settings.eqList);
+            Assert.Equal(3500, settings.timeWaitingBetweenRevisions);
+        }
+
+        [Fact]
+        public void LanguageDialogOffersItsLanguagesAndTheChoiceBecomesTheCulture()
+        {
+            IGManager manager = new IGManager(IntPtr.Zero, 21);
+            IGManager.Culture = new CultureInfo("en");
+            List<string> offered = null;
+
+            Dialogs.Run(() => manager.ChangeLanguage(), f =>
+            {
+                LangSettingsForm form = f as LangSettingsForm;
+                if (form == null)
+                    return;
+                ComboBox languages = All(form).OfType<ComboBox>().Single();
+                offered = languages.Items.Cast<object>().Select(i => i.ToString()).ToList();
+                languages.SelectedIndex = 2;
+                Field<Button>(form, "btnOk").PerformClick();
+            });
+
+            Assert.Equal(new[] { "English", "עברית", "Português" }, offered);
+            Assert.Equal("pt", IGManager.Culture.Name);
+        }
+    }
+}
