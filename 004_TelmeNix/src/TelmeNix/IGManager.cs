@@ -197,7 +197,7 @@ namespace TelmeNix
             foreach (object value in project.Revisions.GetProjects(lastName).Values)
                 lastRevision = Math.Max(lastRevision, ((ItemInfo)value).GetIndex());
             SetCurrentRevision(lastRevision);
-            currentDrawingPath = GetRevDrawingFile(lastRevision);
+            currentDrawingPath = GetRevDrawingFile(lastRevision) ?? string.Empty;
             IsJustOpen = true;
             IGMessages.Post(msgWindow, IGMessages.OpenRevisionDrawing, lastRevision, 1);
             return projectPath;
@@ -807,7 +807,9 @@ namespace TelmeNix
                     header.Add(new Field(tag, Field.FieldTypes.Text, string.Empty));
                 List<Field> table = new List<Field> { new Field(AlbIO.XMLStringTables.XML_VIEW_TAG_STRING, Field.FieldTypes.Text, string.Empty) };
                 form.LoadParam(Options.xlsTemplatesDefaultDir, Path.GetTempPath(), header, table, Options.BuildExcelFieldMap());
-                if (form.ShowDialog() != DialogResult.OK)
+                // The editor has no OK button: the folder the user chose is kept when it closes.
+                form.ShowDialog();
+                if (form.TemplateDirectory.Equals(string.Empty) || form.TemplateDirectory.Equals(Options.xlsTemplatesDefaultDir))
                     return;
                 Options.xlsTemplatesDefaultDir = form.TemplateDirectory;
                 Options.SaveSettingToFile(ProgramLocation + TelmeNix.Properties.Settings.Default.SetFile);
@@ -857,12 +859,6 @@ namespace TelmeNix
                 if (!menu.IsDisposed)
                     menu.SetLogoState(limited, limited ? 0 : 1);
             }
-        }
-
-        /// <summary>True while the program runs unlicensed.</summary>
-        public bool IsLimited()
-        {
-            return limited;
         }
 
         /// <summary>Milliseconds the add-in waits between closing and reopening drawings.</summary>

@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TelmeNix;
+using TelmeNix.Forms;
+using Tests.Helpers;
+using Xunit;
+
+namespace Tests.Part004
+{
+    /// <summary>
+    /// IGManager driven as the add-in drives it (006 SwAddin, CreateNewProjectForm), unlicensed, with
+    /// the program folder and the project in a temporary folder. The test writes the drawing objects
+    /// file the scanner would write.
+    /// </summary>
+    public class IGManagerTests : IDisposable
+    {
+        private const string DimName = "D1@Drawing View1";
+
+        private const string DrawingXml =
+            "<Drawing>" +
+            "<CustomProperties><Property><Name>Revision</Name><Value>A</Value></Property></CustomProperties>" +
+            "<Dimension><FullName>" + DimName + "</FullName><Name>D1</Name><Sheet>Sheet1</Sheet><View>Drawing View1</View>" +
+            "<Ballon>1</Ballon><ToBeInspected>True</ToBeInspected><Rozm-value>10.5</Rozm-value><Precision-round>2</Precision-round>" +
+            "<Position><X>0.1</X><Y>0.2</Y></Position></Dimension>" +
+            "</Drawing>";
+
+        private readonly string root = Path.Combine(Path.GetTempPath(), "p004ig-" + Guid.NewGuid().ToString("N"));
+        private readonly string projectPath;
+        private readonly Form window = new Form();
+
+        public IGManagerTests()
+        {
+            string program = Path.Combine(root, "program");
+            Directory.CreateDirectory(program);
+            Directory.CreateDirectory(Path.Combine(root, "projects", "work"));
+            IGManager.ProgramLocation = program;
+            projectPath = Path.Combine(root, "projects", "work", "P100");
+        }
+
+        public void Dispose()
+        {
+            window.Dispose();
+            Directory.Delete(root, true);
+        }
+
+        /// <summary>NewProject as SwAddin and CreateNewProjectForm run it, the scan replaced by DrawingXml.</summary>
+        private IGManager CreateProject(out IGMainMenu pane)
+        {
+            IGManager ig = new IGManager(window.Handle, 20);
+            ig.CreateNewProject(projectPath, "D-100", "A", root, IGManager.Options.defaultToleraceDefaultConfig.Name);
+            string[] paths = ig.GetNextDrawingPathComponents();
+            File.WriteAllText(ig.GetDrawingXmlFile(paths[0], paths[1], "A"), DrawingXml);
+            string drawing = ig.GetDrawingName(paths[0], paths[1], "LFO", "A");
+            File.WriteAllText(drawing, string.Empty);
+            ig.AddNewDrawing(drawing);
+            ig.AddDrwRev("A");
+            ig.SaveProject();
+            ig.LoadDrawingDB(drawing);
+            ig.AddCustomProperties();
+            ig.AllDimToTemplate(true);
+            ig.RefreshMainMenu(false, 20);
+            pane = (IGMainMenu)ig.GetProjectMenu(false, -1, false);
+            return ig;
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
+        private static int TreeNodeCount(Control pane)
+        {
+            return All(pane).OfType<TreeView>().Sum(t => t.GetNodeCount(true));
+        }
+
+        [Fact]
+        public void ProjectIsCreatedRevisedSavedClosedAndReopened()
+        {
+            IGMainMenu pane;
+            IGManager ig = CreateProject(out pane);
+            Assert.True(ig.IsProjectOpen());
+            Assert.True(TreeNodeCount(pane) > 0);
+            Assert.Equal("A", pane.CurrentDrawingRevision);
+
+            ig.AddDrwRev("B");
+            ig.SaveProject();
+            ig.CloseProject();
+            Assert.False(ig.IsProjectOpen());
+            Assert.Null(ig.GetProjectMenu(false, -1, false));
+
+            Assert.Equal(projectPath, ig.OpenProject(false, projectPath, 20));
+            Assert.True(ig.IsJustOpen);
+            IGMainMenu reopened = (IGMainMenu)ig.GetProjectMenu(false, -1, false);
+            Assert.Equal("B", reopened.CurrentDrawingRevision);
+            Assert.Null(new IGManager(window.Handle, 20).OpenProject(false, Path.Combine(root, "projects", "work", "none"), 20));
+        }
+
+        [Fact]
+        public void SelectionIsSyncedByName()
+        {
+            IGMainMenu pane;
+            IGManager ig = CreateProject(out pane);
+            Assert.True(ig.ContainSWDim(DimName));
+            Assert.Equal("Sheet1", ig.GetSheet(DimName));
+            Assert.Equal(0.2, ig.GetPosition(DimName)[1]);
+
+            ig.ExternalDimWasSelected(DimName);
+            Assert.True(pane.CurrentMeasurementId >= 0);
+            Assert.Equal(DimName, ig.GetSelectedDimentionSWName());
+            Assert.False(ig.ContainSWDim("D9@Drawing View1"));
+        }
+
+        [Fact]
+        public void SettingsExcelTemplatesAndLanguageKeepWhatTheUserSet()
+        {
+            IGManager ig = new IGManager(window.Handle, 20);
+
+            bool[] before = Flags(IGManager.Options);
+            Dialogs.Run(ig.EditSetting, f =>
+            {
+                CheckBox box = All(f).OfType<CheckBox>().First(c => c.Visible && c.Enabled);
+                box.Checked = !box.Checked;
+                ((Button)f.GetType().GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).PerformClick();
+            });
+            bool[] edited = Flags(IGManager.Options);
+            Assert.NotEqual(before, edited);
+
+            string templates = Path.Combine(root, "xls");
+            Directory.CreateDirectory(templates);
+            Dialogs.Run(ig.SetXlsTemplates, f =>
+            {
+                All(f).First(c => c.Name == "tempDir").Text = templates;
+                f.Close();
+            });
+
+            Dialogs.Run(ig.ChangeLanguage, f =>
+            {
+                ComboBox languages = All(f).OfType<ComboBox>().First();
+                languages.SelectedIndex = 1;
+                All(f).OfType<Button>().First(b => b.Name == "ok").PerformClick();
+            });
+            Assert.Equal("he", IGManager.Culture.Name);
+
+            IGManager.Culture = new System.Globalization.CultureInfo("en");
+            new IGManager(window.Handle, 20);
+            Assert.Equal(edited, Flags(IGManager.Options));
+            Assert.Equal(templates, IGManager.Options.xlsTemplatesDefaultDir);
+            Assert.Equal("he", IGManager.Culture.Name);
+            IGManager.Culture = new System.Globalization.CultureInfo("en");
+        }
+
+        private static bool[] Flags(TelmeNix.Settings.SettingsDB settings)
+        {
+            return new[] { settings.autoAnalyze, settings.autoInsert, settings.showDimToolTip, settings.zoom2Select,
+                settings.showLimitMsgs, settings.allowReselectTreeView, settings.useDefultNameForFstTemplate, settings.balloonDatumTag };
+        }
+
+        [Fact]
+        public void RegisterShowsTheKeyAndLeavesTheProgramLimited()
+        {
+            IGMainMenu pane;
+            IGManager ig = CreateProject(out pane);
+            string shown = null;
+            Dialogs.Run(() => ig.Register("00AABBCCDDEE1234", "13ABCDEFGH12XYZ"), f =>
+            {
+                shown = f.GetType().Name;
+                f.Close();
+            });
+            Assert.Equal("ConForm", shown);
+
+            using (Form host = new Form())
+            {
+                IGMainMenu after = (IGMainMenu)ig.GetProjectMenu(false, -1, false);
+                host.Controls.Add(after);
+                host.Show();
+                Assert.True(All(after).First(c => c.Name == "labelNoAnalyzed").Visible);
+            }
+        }
+    }
+}
