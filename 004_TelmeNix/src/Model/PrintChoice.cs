@@ -46,7 +46,7 @@ namespace TelmeNix.Tools
     /// the equipment chosen, the revision range (STR_ALL_REVISIONS for all), empty rows and the
     /// Excel template. Cancelled is set when the dialog is cancelled.
     /// </summary>
-    internal sealed class PrintChoiceDialog
+    public sealed class PrintChoiceDialog
     {
         public List<string> PrintOptions { get; set; } = new List<string>();
         public List<int> CheckedOptions { get; } = new List<int>();

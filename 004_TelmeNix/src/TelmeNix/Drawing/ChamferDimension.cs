@@ -53,7 +53,7 @@ namespace TelmeNix.Drawing
                 this.angleFit.isEmpty = (this.angleFit.holeFit.Equals(string.Empty) && this.angleFit.shaftFit.Equals(string.Empty));
                 // Sets the shared Text flag only when both the value and the angle were read.
                 if (!double.IsNaN(this.chamferValue) && !double.IsNaN(this.angle))
-                    Text.aub = true;
+                    Text.includeValue = true;
             }
 
             public double Angle

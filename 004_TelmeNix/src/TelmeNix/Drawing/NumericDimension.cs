@@ -63,7 +63,7 @@ namespace TelmeNix.Drawing
 
             // A parsed value sets a flag on the shared Text member.
             if (!double.IsNaN(this.DimensionValue))
-                Text.IsAlreadyCheckedZamechZaglav = true;
+                Text.includeValue = true;
 
             FillField(ref xnode, out this.IsAngularDimension, "Ugol");
         }
