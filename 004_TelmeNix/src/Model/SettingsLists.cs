@@ -20,7 +20,7 @@ namespace TelmeNix.Settings.Data_objects
     /// </summary>
     public static class MeasurmentsDataRow
     {
-        public static readonly string CONST_STRUCTURE = "Structure";
+        public static readonly string CONST_STRUCTURE = StringResolver.DecodeString(-1831799249);
         /// <summary>
         /// The family whose definitions carry an "other" symbol list (threads).
         /// </summary>
