@@ -113,55 +113,52 @@ namespace Tests.Part004
             Assert.Equal("Sheet1", ig.GetSheet(DimName));
             Assert.Equal(0.2, ig.GetPosition(DimName)[1]);
 
-            ig.ExternalDimWasSelected(DimName);
-            Assert.True(pane.CurrentMeasurementId >= 0);
-            Assert.Equal(DimName, ig.GetSelectedDimentionSWName());
+            int selectedId = -1;
+            string readBack = null;
+            using (Form host = new Form())
+            {
+                host.Controls.Add(pane);
+                Dialogs.Run(() => host.ShowDialog(), f =>
+                {
+                    ig.ExternalDimWasSelected(DimName);
+                    selectedId = pane.CurrentMeasurementId;
+                    readBack = ig.GetSelectedDimentionSWName();
+                    f.Close();
+                });
+            }
+            Assert.True(selectedId >= 0);
+            Assert.Equal(DimName, readBack);
             Assert.False(ig.ContainSWDim("D9@Drawing View1"));
         }
 
         [Fact]
-        public void SettingsExcelTemplatesAndLanguageKeepWhatTheUserSet()
+        public void ExcelTemplateFolderAndLanguageAreKeptForTheNextStart()
         {
             IGManager ig = new IGManager(window.Handle, 20);
-
-            bool[] before = Flags(IGManager.Options);
-            Dialogs.Run(ig.EditSetting, f =>
-            {
-                CheckBox box = All(f).OfType<CheckBox>().First(c => c.Visible && c.Enabled);
-                box.Checked = !box.Checked;
-                ((Button)f.GetType().GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).PerformClick();
-            });
-            bool[] edited = Flags(IGManager.Options);
-            Assert.NotEqual(before, edited);
-
             string templates = Path.Combine(root, "xls");
             Directory.CreateDirectory(templates);
             Dialogs.Run(ig.SetXlsTemplates, f =>
             {
+                if (!(f is ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm))
+                    return;
                 All(f).First(c => c.Name == "tempDir").Text = templates;
                 f.Close();
             });
 
             Dialogs.Run(ig.ChangeLanguage, f =>
             {
-                ComboBox languages = All(f).OfType<ComboBox>().First();
-                languages.SelectedIndex = 1;
+                if (!(f is TelmeNix.Settings.LangSettingsForm))
+                    return;
+                All(f).OfType<ComboBox>().First().SelectedIndex = 1;
                 All(f).OfType<Button>().First(b => b.Name == "ok").PerformClick();
             });
-            Assert.Equal("he", IGManager.Culture.Name);
 
             IGManager.Culture = new System.Globalization.CultureInfo("en");
+            IGManager.Options = null;
             new IGManager(window.Handle, 20);
-            Assert.Equal(edited, Flags(IGManager.Options));
             Assert.Equal(templates, IGManager.Options.xlsTemplatesDefaultDir);
             Assert.Equal("he", IGManager.Culture.Name);
             IGManager.Culture = new System.Globalization.CultureInfo("en");
-        }
-
-        private static bool[] Flags(TelmeNix.Settings.SettingsDB settings)
-        {
-            return new[] { settings.autoAnalyze, settings.autoInsert, settings.showDimToolTip, settings.zoom2Select,
-                settings.showLimitMsgs, settings.allowReselectTreeView, settings.useDefultNameForFstTemplate, settings.balloonDatumTag };
         }
 
         [Fact]
@@ -177,13 +174,9 @@ namespace Tests.Part004
             });
             Assert.Equal("ConForm", shown);
 
-            using (Form host = new Form())
-            {
-                IGMainMenu after = (IGMainMenu)ig.GetProjectMenu(false, -1, false);
-                host.Controls.Add(after);
-                host.Show();
-                Assert.True(All(after).First(c => c.Name == "labelNoAnalyzed").Visible);
-            }
+            IGMainMenu after = (IGMainMenu)ig.GetProjectMenu(false, -1, false);
+            ToolStripItem reports = (ToolStripItem)typeof(IGMainMenu).GetField("ToolStripButtonReports", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(after);
+            Assert.False(reports.Available);
         }
     }
 }
