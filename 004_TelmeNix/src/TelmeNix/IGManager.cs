@@ -13,6 +13,7 @@ using TelmeNix.Filters;
 using TelmeNix.Forms;
 using TelmeNix.Settings;
 using TelmeNix.Settings.Data_objects;
+using TelmeNix.Settings.Setting_Group_Forms;
 
 namespace TelmeNix
 {
@@ -81,6 +82,7 @@ namespace TelmeNix
         private int rewireId = -1;
         private string futureDrawingPath = string.Empty;
         private string futureRevision = string.Empty;
+        private ExternalPropsDefaultNameListEditorForm importForm;
 
         /// <summary>True after a project was opened until the add-in has loaded its drawing.</summary>
         public bool IsJustOpen { get; set; }
@@ -100,6 +102,7 @@ namespace TelmeNix
             Options.UploadProgramSettingFromFile(ProgramLocation + TelmeNix.Properties.Settings.Default.SetFile);
             limited = !LicenceServer.IsLicensed(string.Empty, string.Empty);
             ItemChanged += OnItemChanged;
+            ExternalPropsDefaultNameListEditorForm.ImportButtonClicked += OnImportButtonClicked;
         }
 
         #region Project lifecycle
@@ -465,6 +468,30 @@ namespace TelmeNix
             menu.OkButtonInDisconnectedDim_Click += Menu_OkButtonInDisconnectedDim_Click;
             menu.ProjectSetting_Clicked += delegate { EditSetting(); };
             menu.ReAnalyzeStructure_Clicked += Menu_ReAnalyzeStructure_Clicked;
+            menu.ExternalFilesClicked += Menu_ExternalFilesClicked;
+        }
+
+        /// <summary>The current revision's external files: added and removed files are saved at once.</summary>
+        private void Menu_ExternalFilesClicked(object sender, EventArgs e)
+        {
+            using (ExternalFilesForm form = project.OpenExternalFilesForm(projectFolder))
+            {
+                if (form == null)
+                    return;
+                form.FilesAdded += delegate (object s, object files)
+                {
+                    project.AddExternalFileList((List<string>)files, projectFolder);
+                    return null;
+                };
+                form.FilesRemoved += delegate (object s, object names)
+                {
+                    ReportTemplate template = project.GetCurrentTemplate();
+                    template.removeDimObject((List<string>)names);
+                    template.SaveExternalFiles(ReportProjectManager.BuildRevisionKey(template.Revision, projectFolder, projectName));
+                    return null;
+                };
+                form.ShowDialog();
+            }
         }
 
         private object Menu_CurrentRevisionChanged(object sender)
@@ -751,34 +778,32 @@ namespace TelmeNix
 
         public void AddExternalFile(int revision, string path, string description)
         {
-            project.LoadTemplateRevision(revision, projectFolder);
-            project.AddExternalFileList(new List<string> { path }, projectFolder);
+            project.RegisterTemplateFile(revision, path, description, projectFolder);
         }
 
         #endregion
 
         #region Imports
 
-        /// <summary>Asks for a drawing whose custom property names are to be imported ("" when cancelled).</summary>
-        public string GetDrwFilePathToImportFrom()
+        /// <summary>The editor of default property names asked for the names of a drawing: the add-in reads them.</summary>
+        private void OnImportButtonClicked(object sender, EventArgs e)
         {
-            using (OpenFileDialog dialog = new OpenFileDialog())
-            {
-                return dialog.ShowDialog() == DialogResult.OK ? dialog.FileName : string.Empty;
-            }
+            importForm = (ExternalPropsDefaultNameListEditorForm)sender;
+            IGMessages.Post(msgWindow, IGMessages.ImportPropertyNames, 0, 0);
         }
 
-        /// <summary>Imported names join the open project's default property names.</summary>
+        /// <summary>The drawing chosen in the editor of default property names ("" when none).</summary>
+        public string GetDrwFilePathToImportFrom()
+        {
+            return importForm == null || importForm.GetSelectedFilePath() == null ? string.Empty : importForm.GetSelectedFilePath();
+        }
+
+        /// <summary>The drawing's property names are selected (added where missing) in the editor that asked.</summary>
         public void FinishImportOfPropertyNameList(string[] propertyNames)
         {
-            if (project == null)
-                return;
-            foreach (string name in propertyNames)
-            {
-                if (!ReportProjectManager.CompanySettings.ExternalPropertiesDefaultNames.Contains(name))
-                    ReportProjectManager.CompanySettings.ExternalPropertiesDefaultNames.Add(name);
-            }
-            SaveProject();
+            if (importForm != null && !importForm.IsDisposed)
+                importForm.SelectItems(propertyNames);
+            importForm = null;
         }
 
         #endregion
