@@ -34,7 +34,7 @@ namespace TelmeNix
         public static TelmeNix.Settings.SettingsDB Options { get; set; }
 
         /// <summary>Folder the program runs from; file names are appended to it.</summary>
-        public static string ProgramLocation { get; set; } = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+        public static string ProgramLocation { get; set; } = Path.GetDirectoryName(typeof(IGManager).Assembly.Location);
 
         /// <summary>Format of dimension values; the digits come from the NumberFormatInfo passed with it.</summary>
         public static string DOUBLE_FORMAT = "F";
@@ -386,6 +386,7 @@ namespace TelmeNix
                 return null;
             if (revision != -1 && revision != currentRevision)
                 SetCurrentRevision(revision);
+            menus.RemoveAll(m => m.IsDisposed);
             IGMainMenu menu = new IGMainMenu(limited, limited ? 0 : 1, updateInfo, scanSucceeded);
             WireMenu(menu);
             menus.Add(menu);
