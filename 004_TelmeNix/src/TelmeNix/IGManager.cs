@@ -470,6 +470,35 @@ namespace TelmeNix
             menu.ProjectSetting_Clicked += delegate { EditSetting(); };
             menu.ReAnalyzeStructure_Clicked += Menu_ReAnalyzeStructure_Clicked;
             menu.ExternalFilesClicked += Menu_ExternalFilesClicked;
+            menu.ReportsView_Clicked += Menu_ReportsView_Clicked;
+            menu.GeneralInfoRequested += Menu_GeneralInfoRequested;
+            menu.DeleteMeasurmentFromTemplate += Menu_DeleteMeasurmentFromTemplate;
+        }
+
+        /// <summary>The reports view shows the report chosen there, else the last one (the first is made when there is none).</summary>
+        private object Menu_ReportsView_Clicked(object sender)
+        {
+            int reportId = ((IGMainMenu)sender).CurrentReportNumber;
+            if (reportId < 1)
+                reportId = project.GetPreviousRevision(currentRevision, projectFolder);
+            if (reportId < 1)
+                reportId = project.CreateRevisionReport(currentRevision, projectFolder);
+            return new object[] { project.GetRevisionTree(currentRevision, reportId, projectFolder), reportId };
+        }
+
+        /// <summary>The template's general information (fields, external files) for the info panel.</summary>
+        private object Menu_GeneralInfoRequested(object sender)
+        {
+            return project.GetTemplatePreviewControl(currentRevision, projectFolder);
+        }
+
+        /// <summary>Removes the chosen measurement from the template; gives the tree to show, the spec flag and the source tree.</summary>
+        private object Menu_DeleteMeasurmentFromTemplate(object sender, object args)
+        {
+            IGMainMenu menu = FindMenu(sender as Control);
+            project.RemoveDimension(menu.CurrentMeasurementId, -1, currentRevision, projectFolder);
+            object[] view = GetRevisionView(currentRevision);
+            return new object[] { view[0], view[3], view[0] };
         }
 
         /// <summary>The current revision's external files: added and removed files are saved at once.</summary>
