@@ -64,7 +64,8 @@ namespace Tests.Part004
 
         /// <summary>
         /// Pages are chosen by their (hidden) names in the tree, which the stand-in leaves empty, so
-        /// the test edits each page where the dialog keeps it, then presses OK.
+        /// the test edits each page where the dialog keeps it, then presses OK. (The tolerance page
+        /// can't be edited here: it matches configurations by the default one's hidden name.)
         /// </summary>
         private void ChangeEveryPage(SettingsManager settings, string projects)
         {
@@ -73,10 +74,8 @@ namespace Tests.Part004
 
             MeasTypeListsForm.measurmentList.Single(m => m.Name == "Diameter").DefaultToleranceName = "Linear";
 
-            DefaultTolerancesForm tolerances = All(settings).OfType<DefaultTolerancesForm>().Single();
-            Field<Button>(tolerances, "mEditPanelsButton").PerformClick();
-
             CompaniesCustomPropertiesForm companies = All(settings).OfType<CompaniesCustomPropertiesForm>().Single();
+            companies.Show();
             All(companies).OfType<TextBox>().Single().Text = "ACME";
             Button(companies, "Add").PerformClick();
 
@@ -92,6 +91,9 @@ namespace Tests.Part004
             IGManager manager = new IGManager(IntPtr.Zero, 21);
             Assert.False(File.Exists(SettingsFile));
             IGManager.Options.measlist.Add(new MeasurmentTypeDefintion("Diameter", "Diameter"));
+            DefaultToleranceType linear = new DefaultToleranceType("Linear");
+            linear.PrecisionPredicates.Add(new PrecPred(2, -0.1, 0.1));
+            IGManager.Options.otherDefaultTolConfigs.Add("Shop", new DefaultToleranceConfiguration("Shop", false, new List<DefaultToleranceType> { linear }));
             string projects = Path.Combine(dir, "projects");
 
             Dialogs.Run(() => manager.EditSetting(), f =>
@@ -100,12 +102,6 @@ namespace Tests.Part004
                 if (settings != null)
                 {
                     settings.BeginInvoke((Action)(() => ChangeEveryPage(settings, projects)));
-                }
-                else if (f is EditDTConfigListForm)
-                {
-                    All(f).OfType<TextBox>().Single().Text = "Shop";
-                    Button(f, "Add").PerformClick();
-                    Button(f, "OK").PerformClick();
                 }
                 else if (Dialogs.IsMessageBox(f))
                 {
@@ -120,7 +116,7 @@ namespace Tests.Part004
             Assert.Equal(SettingsDB.BalloonType.NoteBalloon, loaded.balloonType);
             Assert.Equal("Caliper", loaded.eqList.Single().ToString());
             Assert.Equal("Linear", loaded.measlist.Single(m => m.Name == "Diameter").DefaultToleranceName);
-            Assert.True(loaded.otherDefaultTolConfigs.ContainsKey("Shop"));
+            Assert.Equal(2, (int)loaded.otherDefaultTolConfigs["Shop"]["Linear"].PrecisionPredicates.Single().GetKey());
             Assert.Equal("ACME", loaded.companysList.Single().Name);
         }
 

@@ -332,19 +332,20 @@ namespace TelmeNix.Settings
 				{
 				    
 			  
-				  // Each page is an MDI child hosted inside the panel; all are created once here
+				  // Each page is a child window (not an MDI child: Mono refuses an MDI child inside a
+				  // panel) hosted inside the panel; all are created once here
 				  // and only hidden or shown afterwards, so edits survive switching pages.
 				  docTemplateForm = new DocTemplateSettingForm(this.settingsDb.docTemplatePath);
-				  docTemplateForm.MdiParent = this;
+				  docTemplateForm.TopLevel = false;
 				  this.settingsPanel.Controls.Add(docTemplateForm);
 				 
 				  equipmentForm = new EQValListSettingsForm(this.settingsDb.eqList);
-				  equipmentForm.MdiParent = this;
+				  equipmentForm.TopLevel = false;
 				  this.settingsPanel.Controls.Add(equipmentForm);
 				  
 				  
 				  projHomeDirForm = new ProjHomeDirSettingsForm(this.settingsDb.projectHomeDirectory);
-				  projHomeDirForm.MdiParent = this;
+				  projHomeDirForm.TopLevel = false;
 				  this.settingsPanel.Controls.Add(projHomeDirForm);
 
 				  // The measurement types page gets the same equipment list and default tolerance
@@ -355,7 +356,7 @@ namespace TelmeNix.Settings
 						this.settingsDb.defaultToleraceDefaultConfig.DefaultToleranceList,
 						this.settingsDb.eqList,false);
 				 
-				  measTypesForm.MdiParent = this;
+				  measTypesForm.TopLevel = false;
 				  this.settingsPanel.Controls.Add(measTypesForm);
 				  
 				  propertiesForm = new PropertiesForm(
@@ -375,24 +376,24 @@ namespace TelmeNix.Settings
 					  this.settingsDb.timeWaitingBetweenRevisions,
 					  this.settingsDb.useLocations);
 				  
-				  propertiesForm.MdiParent = this;
+				  propertiesForm.TopLevel = false;
 				  this.settingsPanel.Controls.Add(propertiesForm);
 				  
 				  tolerancesForm = new DefaultTolerancesForm(settingsDb.defaultToleraceDefaultConfig,settingsDb.otherDefaultTolConfigs);
-				  tolerancesForm.MdiParent = this;
+				  tolerancesForm.TopLevel = false;
 				  this.settingsPanel.Controls.Add(tolerancesForm);
 				  
 				  pdfForm = new EnablePdfForm();
-				  pdfForm.MdiParent = this;
+				  pdfForm.TopLevel = false;
 				  this.settingsPanel.Controls.Add(pdfForm);
 				  
 				 		companyPropertiesForm = new CompaniesCustomPropertiesForm(settingsDb.companysList);
-				  		companyPropertiesForm.MdiParent = this;
+				  		companyPropertiesForm.TopLevel = false;
 				  		this.settingsPanel.Controls.Add(companyPropertiesForm);
 				  	
 				  // The flag c is passed through to the balloon page unchanged.
 				  balloonForm = new BalloonPropForm(this.settingsDb.balloonType, c, this.settingsDb.balloonTextFormat);
-				  balloonForm.MdiParent = this;
+				  balloonForm.TopLevel = false;
 				  this.settingsPanel.Controls.Add(balloonForm);
 				  
 				}
