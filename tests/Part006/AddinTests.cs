@@ -8,6 +8,9 @@ using SldWorks;
 using SolidWorksTools.File;
 using SwConst;
 using TelmeNix;
+using TelmeNix.Forms;
+using Tests.Helpers;
+using Tests.Part004;
 using VellaDor;
 using Xunit;
 
@@ -89,6 +92,50 @@ namespace Tests.Part006
             Set(addin, "selectingInternally", true);
             second.Select((int)swSelectType_e.swSelDIMENSIONS, Dimension("D2@View1"));
             Assert.True((bool)Get(addin, "selectingInternally"));
+        }
+
+        [Fact]
+        public void DimensionSelectedInDrawingIsSelectedInThePane()
+        {
+            using (ProjectFixture project = ProjectFixture.Create(ProjectFilesTests.Drawing(ProjectFilesTests.Dimension("D1", 1, "10"))))
+            {
+                SwAddin addin = MakeAddin(project.Manager);
+                IGMainMenu pane = (IGMainMenu)project.Manager.GetProjectMenu(false, -1, false);
+                int errors = 0;
+                int warnings = 0;
+                DrawingDocClass drawing = (DrawingDocClass)app.OpenDoc6(project.Drawing, (int)swDocumentTypes_e.swDocDRAWING, 0, string.Empty, ref errors, ref warnings);
+                addin.AttachModelDocEventHandler(drawing);
+
+                int selectedId = -1;
+                using (Form host = new Form())
+                {
+                    host.Controls.Add(pane);
+                    Dialogs.Run(() => host.ShowDialog(), f =>
+                    {
+                        drawing.Select((int)swSelectType_e.swSelDIMENSIONS, Dimension("D1@Drawing View1"));
+                        selectedId = pane.CurrentMeasurementId;
+                        f.Close();
+                    });
+                }
+                Assert.True(selectedId >= 0);
+            }
+        }
+
+        [Fact]
+        public void ContainerHostsThePaneAndLeavesItAliveWhenDisposed()
+        {
+            using (ProjectFixture project = ProjectFixture.Create(ProjectFilesTests.Drawing(ProjectFilesTests.Dimension("D1", 1, "10"))))
+            {
+                Control pane = project.Manager.GetProjectMenu(false, -1, false);
+                AddinControlContainer container = new AddinControlContainer();
+                container.User_Control = pane;
+                Assert.Same(container, pane.Parent);
+                Assert.Equal(DockStyle.Left, pane.Dock);
+
+                container.Dispose();
+                Assert.False(pane.IsDisposed);
+                pane.Dispose();
+            }
         }
 
         [Fact]
