@@ -14,13 +14,20 @@ namespace Tests.Part004
     /// The rules the settings rest on: how a default tolerance is found, what the tolerance tables
     /// accept, and the names the configuration list refuses.
     /// </summary>
-    public class SettingsRulesTests
+    public class SettingsRulesTests : System.IDisposable
     {
+        private readonly CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
+
         public SettingsRulesTests()
         {
             // The dialogs read their texts from SettingsDB.Resources, which a SettingsDB sets up.
             new SettingsDB();
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        }
+
+        public void Dispose()
+        {
+            Thread.CurrentThread.CurrentCulture = oldCulture;
         }
 
         private static double[] Tolerance(DefaultToleranceType type, double value, int precision, bool byRange)
