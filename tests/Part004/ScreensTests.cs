@@ -1,0 +1,309 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TelmeNix;
+using TelmeNix.Controls;
+using TelmeNix.Data_objects;
+using TelmeNix.Forms;
+using TelmeNix.Forms.InfoControls;
+using TelmeNix.Tools;
+using Tests.Helpers;
+using Xunit;
+using static Tests.Part004.ProjectFilesTests;
+
+namespace Tests.Part004
+{
+    /// <summary>
+    /// The main pane and its screens, as IGManager hands the pane to the add-in, on a project the test
+    /// makes (ProjectFixture, unlicensed). Buttons and menu items are clicked through their own
+    /// handlers; modal windows are answered by Dialogs.
+    /// </summary>
+    public class ScreensTests
+    {
+        private static readonly string TwoDimensions = Drawing(Dimension("D1", 1, "10.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20"));
+
+        private static object Field(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return field.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>Runs a control's own click handler (also for items the limited mode hides).</summary>
+        private static void Click(object target, string handler)
+        {
+            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(target, new object[] { target, EventArgs.Empty });
+        }
+
+        private static IEnumerable<MeasurementNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return (MeasurementNode)node;
+                foreach (MeasurementNode child in Nodes(node.Nodes))
+                    yield return child;
+            }
+        }
+
+        private static List<MeasurementNode> Items(TreeView tree)
+        {
+            return Nodes(tree.Nodes).Where(n => n.GetKind() == MeasurementNode.NodeKind.hcc_MEASURMENT_VERSIONED).ToList();
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
+        /// <summary>The pane of the project's current revision, shown in a window as in the task pane.</summary>
+        private static IGMainMenu ShowPane(ProjectFixture f, Form host)
+        {
+            IGMainMenu pane = (IGMainMenu)f.Manager.GetProjectMenu(false, -1, false);
+            pane.Dock = DockStyle.Fill;
+            host.Controls.Add(pane);
+            host.Show();
+            Application.DoEvents();
+            return pane;
+        }
+
+        private static TreeView TemplateTree(IGMainMenu pane)
+        {
+            return (TreeView)Field(Field(pane, "templateView"), "treeView");
+        }
+
+        private static Control InfoPanel(IGMainMenu pane)
+        {
+            return ((Control)Field(pane, "PanelMeasurmentInfo")).Controls.Cast<Control>().FirstOrDefault();
+        }
+
+        private static void Select(IGMainMenu pane, string text)
+        {
+            TreeView tree = TemplateTree(pane);
+            tree.SelectedNode = Items(tree).First(n => n.Text.Contains(text));
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void PaneShowsRevisionsTemplateTreeAndTheChosenItemsPanel()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
+            using (Form host = new Form())
+            {
+                f.AddDrawingRevision("B", TwoDimensions);
+                IGMainMenu pane = ShowPane(f, host);
+
+                ToolStripComboBox revisions = (ToolStripComboBox)Field(pane, "toolStripComboBoxDrwRevisionName");
+                Assert.Equal(new[] { "A", "B" }, revisions.Items.Cast<object>().Select(r => r.ToString()));
+                Assert.Equal("B", pane.CurrentDrawingRevision);
+                Assert.Equal(2, Items(TemplateTree(pane)).Count);
+
+                Select(pane, "D2");
+                MeasurementUserControl info = Assert.IsType<MeasurementUserControl>(InfoPanel(pane));
+                Assert.Contains(All(info), c => c is NumericReqControl);
+                Assert.Equal("D2@Drawing View1", ((TextBox)Field(info, "tb_sw_name")).Text);
+            }
+        }
+
+        [Fact]
+        public void ChangedItemIsApprovedAndAnItemIsDeletedFromTheTree()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
+            using (Form host = new Form())
+            {
+                f.AddDrawingRevision("B", Drawing(Dimension("D1", 1, "11.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20")));
+                IGMainMenu pane = ShowPane(f, host);
+                object templateView = Field(pane, "templateView");
+
+                Select(pane, "D1");
+                Assert.False(((MeasurementNode)TemplateTree(pane).SelectedNode).IsApproved());
+                Click(templateView, "approveMeasurementMenuItem_Click");
+                Assert.True(Items(TemplateTree(pane)).Single(n => n.Text.Contains("D1")).IsApproved());
+
+                Select(pane, "D2");
+                Click(templateView, "deleteMeasurementMenuItem_Click");
+                Assert.DoesNotContain(Items(TemplateTree(pane)), n => n.Text.Contains("D2"));
+            }
+        }
+
+        [Fact]
+        public void ReportsViewListsTheRevisionsReportsAndAddsOne()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                ReportsView reports = (ReportsView)Field(pane, "reportsView");
+
+                Click(pane, "ToolStripButtonReports_Click");
+                Assert.True(reports.Visible);
+                ToolStripComboBox list = (ToolStripComboBox)Field(reports, "dll__Reports");
+                Assert.Equal(new object[] { 1 }, list.Items.Cast<object>());
+                Assert.NotEmpty(((TreeView)Field(reports, "navTree")).Nodes);
+
+                Click(reports, "toolStripAddReport_Click");
+                Assert.Equal(new object[] { 1, 2 }, list.Items.Cast<object>());
+                Assert.Equal(2, pane.CurrentReportNumber);
+            }
+        }
+
+        [Fact]
+        public void HistoryViewShowsAnItemsChangesAcrossRevisions()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
+            using (Form host = new Form())
+            {
+                f.AddDrawingRevision("B", Drawing(Dimension("D1", 1, "11.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20")));
+                IGMainMenu pane = ShowPane(f, host);
+                HistoryView history = (HistoryView)Field(pane, "historyView");
+
+                Click(pane, "ToolStripButtonHisView_Click");
+                Assert.True(history.Visible);
+                TreeView tree = (TreeView)Field(history, "historyTree");
+                MeasurementNode change = Nodes(tree.Nodes).First(n => n.GetKind() == MeasurementNode.NodeKind.NumberedChange);
+                tree.SelectedNode = change;
+                Assert.Equal(1, pane.CurrentBalloonInHistoryView);
+            }
+        }
+
+        [Fact]
+        public void FilterNarrowsTheTemplateTree()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                FilterButton filterButton = (FilterButton)Field(Field(pane, "templateView"), "filterButton");
+
+                Dialogs.Run(() => Click(filterButton, "FilterDetailsBtn_Click"), form =>
+                {
+                    Assert.IsType<FilterForm>(form);
+                    ((CheckBox)Field(form, "cbValRngUse")).Checked = true;
+                    ((NumericUpDown)Field(form, "nudMinVal")).Value = 0;
+                    ((NumericUpDown)Field(form, "nudMaxVal")).Value = 15;
+                    ((Button)Field(form, "btnOk")).PerformClick();
+                });
+
+                Assert.True(pane.TemplateViewFilter.UseValueRng);
+                List<MeasurementNode> items = Items(TemplateTree(pane));
+                Assert.Single(items);
+                Assert.Contains("D1", items[0].Text);
+            }
+        }
+
+        [Fact]
+        public void RemoveAllViewRemovesTheCheckedItems()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(Drawing(Dimension("D1", 1, "10"), Dimension("D2", 2, "20"), Dimension("D3", 3, "30"))))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                RemoveAllView removeView = (RemoveAllView)Field(pane, "removeAllView");
+
+                Click(Field(pane, "templateView"), "approveAllButton_Click");
+                Assert.True(removeView.Visible);
+                TreeView tree = (TreeView)Field(removeView, "measurementsTree");
+                foreach (MeasurementNode node in Items(tree).Where(n => !n.Text.Contains("D2")))
+                    node.Checked = true;
+                Click(removeView, "btnOk_Click");
+
+                Assert.False(removeView.Visible);
+                Assert.Equal(new[] { "D2" }, Items(TemplateTree(pane)).Select(n => n.Text.Contains("D2") ? "D2" : n.Text));
+            }
+        }
+
+        [Fact]
+        public void ExternalFilesFormListsAndRemovesTheRevisionsFiles()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
+            using (Form host = new Form())
+            {
+                string file = Path.Combine(f.Root, "sheet.pdf");
+                File.WriteAllText(file, "pdf");
+                f.Manager.AddExternalFile(f.CurrentRevision, file, "ballooned drawing");
+                IGMainMenu pane = ShowPane(f, host);
+
+                List<string> shown = null;
+                List<string> left = null;
+                Dialogs.Run(() => Click(pane, "ToolStripMenuItemExternalFiles_Click"), form =>
+                {
+                    ListView list = (ListView)Field(Assert.IsType<ExternalFilesForm>(form), "fileList");
+                    shown = list.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text).ToList();
+                    list.Items[0].Selected = true;
+                    ((Button)Field(form, "removeButton")).PerformClick();
+                    left = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
+                    form.Close();
+                });
+
+                Assert.Equal(new[] { "sheet.pdf|ballooned drawing" }, shown);
+                Assert.Empty(left);
+                Assert.Empty(f.Project.GetCurrentTemplate().ExternalFiles);
+            }
+        }
+
+        [Fact]
+        public void PrintDialogOffersTheChoicesAndHandsThemOn()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                PrintChoiceDialog chosen = null;
+                int equipmentOffered = -1;
+
+                Dialogs.Run(() => Click(pane, "ToolStripMenuItemPrint_Click"), form =>
+                {
+                    if (!(form is PrintChoiceForm))
+                    {
+                        form.Close();
+                        return;
+                    }
+                    equipmentOffered = ((ListBox)Field(form, "eqListBox")).Items.Count;
+                    ((RadioButton)Field(form, "gapOfRevs")).Checked = true;
+                    ((TextBox)Field(form, "revGapTextBox")).Text = "1";
+                    ((NumericUpDown)Field(form, "emptyRowUpDown")).Value = 3;
+                    chosen = (PrintChoiceDialog)Field(form, "retObj");
+                    ((Button)Field(form, "OKButton")).PerformClick();
+                });
+
+                Assert.Equal(IGManager.Options.eqList.Count + 1, equipmentOffered);
+                Assert.NotNull(chosen);
+                Assert.Equal(3, chosen.EmptyRows);
+                Assert.Equal("1", chosen.RevisionRange);
+                Assert.False(chosen.Cancelled);
+            }
+        }
+
+        [Fact]
+        public void UpdateFormOpensFromThePane()
+        {
+            UpdateInfo update = new UpdateInfo { updateExist = true, url32 = "file:///not-a-download" };
+            using (Form host = new Form())
+            using (IGMainMenu pane = new IGMainMenu(true, 0, update, false))
+            {
+                host.Controls.Add(pane);
+                Assert.True(((ToolStripButton)Field(pane, "ToolStripButtonProjectUpdate")).Enabled);
+                bool shown = false;
+                Dialogs.Run(() => Click(pane, "toolStripButtonProjectUpdate_Click"), form =>
+                {
+                    shown = form is UpdateForm;
+                    // A link that is not http(s) opens nothing; the form closes.
+                    ((Button)Field(form, "button32Bit")).PerformClick();
+                });
+                Assert.True(shown);
+            }
+        }
+    }
+}
