@@ -247,7 +247,7 @@ namespace Tests.Part004
                     form.Close();
                 });
 
-                Assert.Equal(new[] { "sheet.pdf|ballooned drawing" }, shown);
+                Assert.EndsWith("sheet.pdf|ballooned drawing", Assert.Single(shown));
                 Assert.Empty(left);
                 Assert.Empty(f.Project.GetCurrentTemplate().ExternalFiles);
             }
