@@ -24,6 +24,18 @@ namespace Tests.Part004
                 "<Position><X>0.1</X><Y>0.2</Y></Position></Dimension>";
         }
 
+        /// <summary>
+        /// An element of another kind (Datum, GeometricDimension, Surface): the common
+        /// fields, the text prefix, then the kind's own fields.
+        /// </summary>
+        internal static string Symbol(string kind, string name, int balloon, string prefix, string fields)
+        {
+            return "<" + kind + "><FullName>" + name + "@Drawing View1</FullName><Name>" + name + "</Name><Sheet>Sheet1</Sheet>" +
+                "<View>Drawing View1</View><Ballon>" + balloon + "</Ballon><ToBeInspected>True</ToBeInspected>" +
+                "<Text><Above></Above><Prefix>" + prefix + "</Prefix><Suffix></Suffix><Under></Under></Text>" +
+                "<Position><X>0.1</X><Y>0.2</Y></Position>" + fields + "</" + kind + ">";
+        }
+
         internal static string Tolerance(string lower, string upper)
         {
             return "<Tolerance><LowerValue>" + lower + "</LowerValue><UpperValue>" + upper + "</UpperValue></Tolerance>";
@@ -43,25 +55,35 @@ namespace Tests.Part004
         /// <summary>Each item as id, drawing name, balloon and requirement text.</summary>
         private static List<string> Items(ReportTemplate template)
         {
-            return Objects(template).Values.Select(d => d.ID + " " + d.SWName + " " + d.Ballon + " " + ((MeasurmentData)d).ReqCellStr).ToList();
+            return Objects(template).Values.Select(d => d.ID + " " + d.SWName + " " + d.Ballon + " " + d.GetType().Name + " " +
+                (d is MeasurmentData ? ((MeasurmentData)d).ReqCellStr : string.Empty)).ToList();
         }
 
         [Fact]
         public void ProjectIsRevisedSavedAndReopenedWithItsItems()
         {
-            using (ProjectFixture f = ProjectFixture.Create(Drawing(Dimension("D1", 1, "10.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20"))))
+            string drawing = Drawing(Dimension("D1", 1, "10.5", Tolerance("-0.1", "0.2")),
+                Symbol("Datum", "A1", 2, "A", "<Kind>One</Kind><Type></Type><Value></Value>"),
+                Symbol("GeometricDimension", "G1", 3, string.Empty, "<Symbol-geo>POS</Symbol-geo><Tolerance-value-1><Value-tolerance>0.05</Value-tolerance>" +
+                    "</Tolerance-value-1><Tolerance-value-2></Tolerance-value-2><Datum-1>A</Datum-1>"),
+                Symbol("Surface", "S1", 4, string.Empty, "<All>True</All><P>Ra</P><G>1.6</G><M></M><Mn></Mn><Mx></Mx><T></T><L></L><Lay>Parallel</Lay>"));
+            using (ProjectFixture f = ProjectFixture.Create(drawing))
             {
                 int first = f.CurrentRevision;
+                string drawingA = f.Drawing;
                 List<string> revisionA = Items(f.Project.GetCurrentTemplate());
-                Assert.Equal(2, revisionA.Count);
-                Assert.StartsWith("1 D1@Drawing View1 1 10.5", revisionA[0]);
-                Assert.Contains("-0.1", revisionA[0]);
-                Assert.Contains("0.2", revisionA[0]);
+                // Put into the template in name order, each with the requirement read from the drawing.
+                Assert.Equal("1 A1@Drawing View1 2 MeasurmentData A", revisionA[0]);
+                Assert.StartsWith("2 D1@Drawing View1 1 MeasurmentData 10.5", revisionA[1]);
+                Assert.Contains("-0.1", revisionA[1]);
+                Assert.EndsWith(" 3 MeasurmentData POS | 0.05 | A", revisionA[2]);
+                Assert.EndsWith("Ra 1.6 Parallel", revisionA[3]);
+                Assert.Equal(4, revisionA.Count);
 
-                f.AddDrawingRevision("B", Drawing(Dimension("D1", 1, "10.5"), Dimension("D2", 2, "20"), Dimension("D3", 3, "30")));
+                f.AddDrawingRevision("B", Drawing(Dimension("D1", 1, "10.5"), Dimension("D3", 5, "30")));
                 int second = f.CurrentRevision;
                 List<string> revisionB = Items(f.Project.GetCurrentTemplate());
-                Assert.Equal(3, revisionB.Count);
+                Assert.Equal(2, revisionB.Count);
                 f.Manager.CloseProject();
 
                 Assert.Equal(f.ProjectPath, f.Manager.OpenProject(false, f.ProjectPath, 20));
@@ -69,6 +91,7 @@ namespace Tests.Part004
                 // The add-in opens the revision's drawing, which loads its scanned objects.
                 f.Manager.LoadDrawingDB(f.Drawing);
                 Assert.Equal(revisionB, Items(f.Project.GetCurrentTemplate()));
+                f.Manager.LoadDrawingDB(drawingA);
                 Assert.Equal(revisionA, Items(f.Project.LoadTemplateRevision(first, f.Folder)));
             }
         }

@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Linq;
 using TelmeNix;
-using TelmeNix.Definitions;
 using TelmeNix.Settings.Data_objects;
 
 namespace Tests.Part004
@@ -47,16 +46,23 @@ namespace Tests.Part004
         }
 
         /// <summary>
-        /// The program's measurement types, as set in the settings: one type per family, named as
-        /// its family (the name a drawing object's measurement gets when its text names no type).
+        /// The program's measurement types, as set in the settings: the type each kind of drawing
+        /// object is given when its text names none (dimension, chamfer, geometric tolerance, datum,
+        /// surface), then thread and default, each with the family that picks its behaviour.
         /// </summary>
         public static void AddMeasurementTypes()
         {
-            for (int i = 0; i < 9; i++)
+            int[][] nameAndFamily =
             {
-                string family = MeasurmentFamilies.GetString(i);
-                if (!IGManager.Options.measlist.Any(m => m.Name == family))
-                    IGManager.Options.measlist.Add(new MeasurmentTypeDefintion(family, family));
+                new[] { -1831815782, -1831815782 }, new[] { -1831815800, -1831815800 }, new[] { -1831816237, -1831816237 },
+                new[] { -1831816297, -1831816297 }, new[] { -1831805937, -1831816253 }, new[] { -1831815746, -1831815746 },
+                new[] { -1831816222, -1831816222 }
+            };
+            foreach (int[] type in nameAndFamily)
+            {
+                string name = StringResolver.DecodeString(type[0]);
+                if (!IGManager.Options.measlist.Any(m => m.Name == name))
+                    IGManager.Options.measlist.Add(new MeasurmentTypeDefintion(name, StringResolver.DecodeString(type[1])));
             }
         }
 

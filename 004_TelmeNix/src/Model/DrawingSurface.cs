@@ -40,7 +40,7 @@ namespace TelmeNix.Drawing
         /// </summary>
         public abstract Image CreateImageTypeFromSurface();
 
-        protected static string JoinNonEmpty(IEnumerable<string> parts)
+        internal static string JoinNonEmpty(IEnumerable<string> parts)
         {
             return string.Join(" ", parts.Where(p => !string.IsNullOrEmpty(p) && p.Trim().Length > 0));
         }
@@ -53,7 +53,7 @@ namespace TelmeNix.Drawing
     }
 
     /// <summary>
-    /// A datum of the drawing; its letter is the text of the datum tag.
+    /// A datum of the drawing; its letter is the text of the datum tag (its non-empty text parts).
     /// </summary>
     internal sealed class DatumObject : DrawingObject
     {
@@ -64,7 +64,8 @@ namespace TelmeNix.Drawing
 
         public string GetDatum()
         {
-            return Text.GetStringWithVal(string.Empty).Trim();
+            return DrawingSurface.JoinNonEmpty(new[] { DrawingObjectText.TextParts.Above, DrawingObjectText.TextParts.Prefix,
+                DrawingObjectText.TextParts.Suffix, DrawingObjectText.TextParts.Under }.Select(p => Text.GetTextPart(p)));
         }
     }
 }

@@ -208,7 +208,8 @@ internal sealed class DatumBehavior : ItemBase
 
     internal override void LoadFromDrawing(DrawingObject newObject)
     {
-        Datum = newObject.Text.GetStringWithVal(string.Empty).Trim();
+        DatumObject datum = newObject as DatumObject;
+        Datum = datum == null ? newObject.Text.GetStringWithVal(string.Empty).Trim() : datum.GetDatum();
     }
 
     internal override string BuildDisplayText(string typeName)
@@ -262,11 +263,12 @@ internal sealed class GeometricBehavior : ItemBase
     }
 
     /// <summary>
-    /// Value rows of the info control: the tolerance values in order, empty past the last.
+    /// Value rows of the info control: the tolerance values in order, empty past the last and for
+    /// a value the drawing does not give (NaN).
     /// </summary>
     public string aij(int row)
     {
-        return row < ToleranceValues.Length ? ToleranceValues[row].ToString(CultureInfo.InvariantCulture) : string.Empty;
+        return row < ToleranceValues.Length && !double.IsNaN(ToleranceValues[row]) ? ToleranceValues[row].ToString(CultureInfo.InvariantCulture) : string.Empty;
     }
 
     public override object Clone()
@@ -342,7 +344,8 @@ internal sealed class GeometricBehavior : ItemBase
         List<string> parts = new List<string> { Symbol };
         foreach (double t in ToleranceValues)
         {
-            parts.Add(t.ToString(CultureInfo.InvariantCulture));
+            if (!double.IsNaN(t))
+                parts.Add(t.ToString(CultureInfo.InvariantCulture));
         }
         parts.AddRange(Datums);
         return string.Join(" | ", parts.FindAll(p => !string.IsNullOrEmpty(p)));

@@ -452,7 +452,7 @@ namespace TelmeNix.Data_objects
             // MeasurmentData.
             switch (mNode.Name)
             {
-                case "LocationTheoreticalData":
+                case "structure":
                     // Throws if the attribute is missing, since Attributes[...] returns null and
                     // .Value is then read.
                     if (mNode.Attributes[StringResolver.DecodeString(-1831828614)].Value.Equals(StringResolver.DecodeString(-1831799098)))
@@ -460,7 +460,7 @@ namespace TelmeNix.Data_objects
                         return new ShapeData(mNode);
                     }
                     return new LocationData(mNode);
-                case "UnanalyzedStructureInstance":
+                case "unanalyze":
                     return new UnanalyzeStructureObject(mNode);
             }
             return new MeasurmentData(mNode);
