@@ -42,10 +42,10 @@ public class MeasurementNode : TreeNode
         hcc_REQUEST_CLEAN = unanalyze
     }
 
-    private readonly int nodeId;
-    private readonly int measurementId;
-    private readonly NodeKind kind;
-    private readonly bool approved;
+    private int nodeId;
+    private int measurementId;
+    private NodeKind kind;
+    private bool approved;
     private bool filterHighlighted;
 
     public MeasurementNode()
@@ -67,6 +67,22 @@ public class MeasurementNode : TreeNode
         {
             ForeColor = Color.Red;
         }
+    }
+
+    /// <summary>
+    /// The views show copies of the trees they are given: a copy keeps the node's ids, kind and
+    /// states (and its children, copied the same way).
+    /// </summary>
+    public override object Clone()
+    {
+        MeasurementNode clone = (MeasurementNode)base.Clone();
+        clone.nodeId = nodeId;
+        clone.measurementId = measurementId;
+        clone.kind = kind;
+        clone.approved = approved;
+        clone.filterHighlighted = filterHighlighted;
+        clone.ForeColor = ForeColor;
+        return clone;
     }
 
     public int GetMeasurementId()
