@@ -89,10 +89,20 @@ namespace Tests.Part004
             return ((Control)Field(pane, "PanelMeasurmentInfo")).Controls.Cast<Control>().FirstOrDefault();
         }
 
-        private static void Select(IGMainMenu pane, string text)
+        /// <summary>The template item made from the drawing object name (D1, D2...).</summary>
+        private static int ItemId(ProjectFixture f, string name)
         {
-            TreeView tree = TemplateTree(pane);
-            tree.SelectedNode = Items(tree).First(n => n.Text.Contains(text));
+            return Objects(f.Project.GetCurrentTemplate()).Values.First(d => d.SWName.StartsWith(name + "@")).ID;
+        }
+
+        private static MeasurementNode Node(TreeView tree, ProjectFixture f, string name)
+        {
+            return Items(tree).FirstOrDefault(n => n.GetMeasurementId() == ItemId(f, name));
+        }
+
+        private static void Select(IGMainMenu pane, ProjectFixture f, string name)
+        {
+            TemplateTree(pane).SelectedNode = Node(TemplateTree(pane), f, name);
             Application.DoEvents();
         }
 
@@ -110,7 +120,7 @@ namespace Tests.Part004
                 Assert.Equal("B", pane.CurrentDrawingRevision);
                 Assert.Equal(2, Items(TemplateTree(pane)).Count);
 
-                Select(pane, "D2");
+                Select(pane, f, "D2");
                 MeasurementUserControl info = Assert.IsType<MeasurementUserControl>(InfoPanel(pane));
                 Assert.Contains(All(info), c => c is NumericReqControl);
                 Assert.Equal("D2@Drawing View1", ((TextBox)Field(info, "tb_sw_name")).Text);
@@ -127,14 +137,15 @@ namespace Tests.Part004
                 IGMainMenu pane = ShowPane(f, host);
                 object templateView = Field(pane, "templateView");
 
-                Select(pane, "D1");
+                Select(pane, f, "D1");
                 Assert.False(((MeasurementNode)TemplateTree(pane).SelectedNode).IsApproved());
                 Click(templateView, "approveMeasurementMenuItem_Click");
-                Assert.True(Items(TemplateTree(pane)).Single(n => n.Text.Contains("D1")).IsApproved());
+                Assert.True(Node(TemplateTree(pane), f, "D1").IsApproved());
 
-                Select(pane, "D2");
+                int deleted = ItemId(f, "D2");
+                Select(pane, f, "D2");
                 Click(templateView, "deleteMeasurementMenuItem_Click");
-                Assert.DoesNotContain(Items(TemplateTree(pane)), n => n.Text.Contains("D2"));
+                Assert.DoesNotContain(Items(TemplateTree(pane)), n => n.GetMeasurementId() == deleted);
             }
         }
 
@@ -198,8 +209,7 @@ namespace Tests.Part004
 
                 Assert.True(pane.TemplateViewFilter.UseValueRng);
                 List<MeasurementNode> items = Items(TemplateTree(pane));
-                Assert.Single(items);
-                Assert.Contains("D1", items[0].Text);
+                Assert.Equal(ItemId(f, "D1"), Assert.Single(items).GetMeasurementId());
             }
         }
 
@@ -215,12 +225,13 @@ namespace Tests.Part004
                 Click(Field(pane, "templateView"), "approveAllButton_Click");
                 Assert.True(removeView.Visible);
                 TreeView tree = (TreeView)Field(removeView, "measurementsTree");
-                foreach (MeasurementNode node in Items(tree).Where(n => !n.Text.Contains("D2")))
+                int kept = ItemId(f, "D2");
+                foreach (MeasurementNode node in Items(tree).Where(n => n.GetMeasurementId() != kept))
                     node.Checked = true;
                 Click(removeView, "btnOk_Click");
 
                 Assert.False(removeView.Visible);
-                Assert.Equal(new[] { "D2" }, Items(TemplateTree(pane)).Select(n => n.Text.Contains("D2") ? "D2" : n.Text));
+                Assert.Equal(kept, Assert.Single(Items(TemplateTree(pane))).GetMeasurementId());
             }
         }
 
