@@ -452,7 +452,7 @@ namespace TelmeNix.Forms.InfoControls
                 MeasurmentData m = sd.FindById(dimResult.mid, ref tempSubIGDataId) ?? ld.FindById(dimResult.mid, ref tempSubIGDataId);
                 // Turns the returned sub-index into a child key with -(n + 1), so that n = 0 gives
                 // -1 and n = 2 gives -3; the default -1 gives 0.
-                MeasurementDataTable[1, index].Value = ((DimentionObject)m).FindChild(-(tempSubIGDataId + 1));
+                MeasurementDataTable[1, index].Value = ((DimentionObject)m).GetBalloonName(-(tempSubIGDataId + 1));
                 MeasurementDataTable[2, index].Value = dimResult.result;
                 // Replaces the text cell with a checkbox so that the out-of-range flag can be
                 // toggled in the grid.
