@@ -14,6 +14,7 @@ using TelmeNix.Forms;
 using TelmeNix.Settings;
 using TelmeNix.Settings.Data_objects;
 using TelmeNix.Settings.Setting_Group_Forms;
+using TelmeNix.Tools;
 
 namespace TelmeNix
 {
@@ -83,6 +84,7 @@ namespace TelmeNix
         private string futureDrawingPath = string.Empty;
         private string futureRevision = string.Empty;
         private ExternalPropsDefaultNameListEditorForm importForm;
+        private List<string> printOptions = new List<string>();
 
         /// <summary>True after a project was opened until the add-in has loaded its drawing.</summary>
         public bool IsJustOpen { get; set; }
@@ -444,14 +446,14 @@ namespace TelmeNix
             }
         }
 
-        /// <summary>Template tree, report tree, last report number (-1: none) and the spec flag of revision.</summary>
+        /// <summary>Template tree, report tree, last report number (-1: none) and whether all of revision's items are approved.</summary>
         private object[] GetRevisionView(int revision)
         {
             bool foundRoot;
             MeasurementNode templateNode = project.GetFilterTree(revision, projectFolder, out foundRoot, new ObjectFilter());
             int reportId = project.GetPreviousRevision(revision, projectFolder);
             object reportNode = reportId >= 1 ? project.GetRevisionTree(revision, reportId, projectFolder) : null;
-            return new object[] { templateNode, reportNode, reportId >= 1 ? reportId : -1, false };
+            return new object[] { templateNode, reportNode, reportId >= 1 ? reportId : -1, foundRoot };
         }
 
         private void WireMenu(IGMainMenu menu)
@@ -473,6 +475,153 @@ namespace TelmeNix
             menu.ReportsView_Clicked += Menu_ReportsView_Clicked;
             menu.GeneralInfoRequested += Menu_GeneralInfoRequested;
             menu.DeleteMeasurmentFromTemplate += Menu_DeleteMeasurmentFromTemplate;
+            menu.ApproveMeasurmentRightClicked += Menu_ApproveMeasurmentRightClicked;
+            menu.LocationCopy += Menu_LocationCopy;
+            menu.AddDimension += Menu_AddDimension;
+            menu.AddShapeStructure += Menu_AddShapeStructure;
+            menu.FilterTemplateEnabled += Menu_FilterEnabled;
+            menu.FilterDetailsBtnClicked += delegate { return project.GetExportState(); };
+            menu.AddMultiFilterDetailsBtnClicked += delegate { return project.GetEmptyExportState(); };
+            menu.RemoveMultipleBtnClicked += delegate { return GetRevisionView(currentRevision)[0]; };
+            menu.FilterOfMultiRemoveEnabled += Menu_FilterOfMultiRemoveEnabled;
+            menu.MultipuleRemoveNodeSelected += Menu_MultipuleRemoveNodeSelected;
+            menu.MultipuleRemoveOkButton_Click += Menu_MultipuleRemoveOkButton_Click;
+            menu.ReportAdd += Menu_ReportAdd;
+            menu.ReportMeasurment_Chocen += Menu_ReportMeasurment_Chocen;
+            menu.ReportLocation_Chocen += Menu_ReportLocation_Chocen;
+            menu.ShapeStructure_Chocen += Menu_ReportLocation_Chocen;
+            menu.PrintProject_Clicked += Menu_PrintProject_Clicked;
+        }
+
+        /// <summary>
+        /// The print options: revision range, equipment, empty rows and Excel template of the
+        /// current revision's reports. The revisions offered are the versions of the newest drawing
+        /// revision, or those of the last print.
+        /// </summary>
+        private void Menu_PrintProject_Clicked(object sender, EventArgs e)
+        {
+            List<string> equipment = new List<string>();
+            foreach (Equipment eq in Options.eqList)
+                equipment.Add(eq.EquipmentFullString);
+            if (printOptions.Count == 0)
+                printOptions = project.GetVersionEntries().ConvertAll(v => v.ToString());
+            PrintChoiceDialog choice = new PrintChoiceDialog { PrintOptions = printOptions };
+            using (PrintChoiceForm form = new PrintChoiceForm(currentRevision, equipment, ref choice, Options.xlsTemplatesDefaultDir))
+            {
+                form.ShowDialog();
+            }
+            if (!choice.Cancelled)
+                printOptions = choice.PrintOptions;
+        }
+
+        /// <summary>The template tree (its item tree and the approve flag) after a change of the current template.</summary>
+        private object[] TemplateChanged()
+        {
+            project.SaveProject(projectFolder);
+            object[] view = GetRevisionView(currentRevision);
+            return new object[] { view[0], view[3], view[0] };
+        }
+
+        /// <summary>Approves the chosen item: a changed measurement drops its link to the earlier one, a changed structure its original.</summary>
+        private object Menu_ApproveMeasurmentRightClicked(object sender, object args)
+        {
+            DimentionObject dim = project.GetDimension(FindMenu(sender as Control).CurrentMeasurementId);
+            dim.DeleteLinkedMD();
+            dim.SetAsNew();
+            foreach (int child in dim.GetChildIds())
+                project.GetDimension(child).DeleteLinkedMD();
+            return TemplateChanged();
+        }
+
+        /// <summary>The locations of the copied structure are merged into the one pasted on.</summary>
+        private object Menu_LocationCopy(object sender, int sourceId, int targetId)
+        {
+            project.UpdateDimensionLink(sourceId, targetId, projectFolder);
+            return TemplateChanged();
+        }
+
+        /// <summary>Adds a measurement to the template; gives the tree, the node to select, the approve flag and the source tree.</summary>
+        private object Menu_AddDimension(object sender, object args)
+        {
+            return AddedItemView(project.AppendNewRevision(currentRevision, projectFolder));
+        }
+
+        /// <summary>Adds a measurement to the chosen structure.</summary>
+        private object Menu_AddShapeStructure(object sender, object args)
+        {
+            return AddedItemView(project.CopyRevision(currentRevision, FindMenu(sender as Control).CurrentMeasurementId, projectFolder));
+        }
+
+        private object AddedItemView(int newId)
+        {
+            project.SaveProject(projectFolder);
+            object[] view = GetRevisionView(currentRevision);
+            MeasurementNode node = FindItemNode((MeasurementNode)view[0], newId);
+            return new object[] { view[0], node == null ? -1 : node.GetNodeId(), view[3], view[0] };
+        }
+
+        private static MeasurementNode FindItemNode(MeasurementNode node, int measurementId)
+        {
+            if (node.GetMeasurementId() == measurementId)
+                return node;
+            foreach (MeasurementNode child in node.Nodes)
+            {
+                MeasurementNode found = FindItemNode(child, measurementId);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>The template tree with only the items passing filter.</summary>
+        private object Menu_FilterEnabled(object sender, object filter)
+        {
+            bool allApproved;
+            return project.GetFilterTree(currentRevision, projectFolder, out allApproved, (ObjectFilter)filter);
+        }
+
+        /// <summary>The remove view shows the measurements part of the tree (as when it opened), filtered.</summary>
+        private object Menu_FilterOfMultiRemoveEnabled(object sender, object filter)
+        {
+            MeasurementNode measurements = (MeasurementNode)((MeasurementNode)Menu_FilterEnabled(sender, filter)).Nodes[1];
+            measurements.Remove();
+            return measurements;
+        }
+
+        /// <summary>An item chosen in the remove view is selected in the drawing.</summary>
+        private object Menu_MultipuleRemoveNodeSelected(object sender, object measurementId)
+        {
+            IGMessages.Post(msgWindow, IGMessages.SelectDimension, 0, 0);
+            return null;
+        }
+
+        /// <summary>Removes the checked items (measurement id to position); gives the tree and the approve flag.</summary>
+        private object Menu_MultipuleRemoveOkButton_Click(object sender, object checkedItems)
+        {
+            foreach (int id in ((SortedList<int, int>)checkedItems).Keys)
+                project.RemoveDimension(id, -1, currentRevision, projectFolder);
+            return TemplateChanged();
+        }
+
+        /// <summary>A new report of the current revision; gives its tree and number.</summary>
+        private object Menu_ReportAdd(object sender, object args)
+        {
+            int reportId = project.CreateRevisionReport(currentRevision, projectFolder);
+            return new object[] { project.GetRevisionTree(currentRevision, reportId, projectFolder), reportId };
+        }
+
+        /// <summary>The chosen measurement's values in the current report.</summary>
+        private object Menu_ReportMeasurment_Chocen(object sender)
+        {
+            IGMainMenu menu = FindMenu(sender as Control);
+            return project.GetMeasurementInfoControl(currentRevision, menu.CurrentReportNumber, menu.CurrentMeasurementId, projectFolder);
+        }
+
+        /// <summary>The chosen location's (or structure's) values in the current report.</summary>
+        private object Menu_ReportLocation_Chocen(object sender)
+        {
+            IGMainMenu menu = FindMenu(sender as Control);
+            return project.GetDimensionInfoControl(currentRevision, menu.CurrentReportNumber, menu.CurrentMeasurementId, projectFolder);
         }
 
         /// <summary>The reports view shows the report chosen there, else the last one (the first is made when there is none).</summary>
@@ -572,7 +721,9 @@ namespace TelmeNix
                 IGMessages.Post(msgWindow, IGMessages.SelectDimension, 0, 0);
             IGMainMenu menu = FindMenu(sender as Control);
             int id = menu == null ? -1 : menu.CurrentMeasurementId;
-            return id < 0 ? null : project.GetMeasurementControl(currentRevision, id);
+            // A measurement of a structure comes with the structure's id (its panel offers the structure's tolerances).
+            int shapeId = values != null && values.Length > 0 && values[0] is int ? (int)values[0] : -1;
+            return id < 0 ? null : project.GetMeasurementInfoForShape(currentRevision, id, shapeId);
         }
 
         private void Menu_ShowCurrentDimensionToolTip(object sender, EventArgs e)
