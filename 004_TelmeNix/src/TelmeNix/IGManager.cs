@@ -495,7 +495,7 @@ namespace TelmeNix
 
         /// <summary>
         /// The print options: revision range, equipment, empty rows and Excel template of the
-        /// current revision's reports. The revisions offered are the versions of the newest drawing
+        /// current revision's reports, which are then written with the chosen Excel template. The revisions offered are the versions of the newest drawing
         /// revision, or those of the last print.
         /// </summary>
         private void Menu_PrintProject_Clicked(object sender, EventArgs e)
@@ -510,8 +510,54 @@ namespace TelmeNix
             {
                 form.ShowDialog();
             }
-            if (!choice.Cancelled)
-                printOptions = choice.PrintOptions;
+            if (choice.Cancelled)
+                return;
+            printOptions = choice.PrintOptions;
+            if (File.Exists(choice.ExcelTemplate))
+                PrintReportsToExcel(choice);
+        }
+
+        /// <summary>
+        /// Writes each chosen report of the current revision into a copy of the chosen Excel
+        /// template's workbook (its table followed by the chosen number of empty rows) in the
+        /// revision's folder, and adds the copy to the revision's external files.
+        /// </summary>
+        private void PrintReportsToExcel(PrintChoiceDialog choice)
+        {
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.Load(choice.ExcelTemplate);
+            string name = Path.GetFileNameWithoutExtension(choice.ExcelTemplate);
+            ExcelTemplate excel = new ExcelTemplate(name, doc.DocumentElement);
+            System.Xml.XmlNode book = doc.DocumentElement.SelectSingleNode("excelTemplateName");
+            string workbook = Path.Combine(Path.GetDirectoryName(choice.ExcelTemplate), book != null ? book.InnerText : excel.ExcelFile);
+            ReportTemplate template = project.GetCurrentTemplate();
+            string revisionFolder = ReportProjectManager.BuildRevisionKey(currentRevision, projectFolder, projectName);
+            int last = project.GetPreviousRevision(currentRevision, projectFolder);
+            for (int number = 1; number <= last; number++)
+            {
+                if (!choice.RevisionRange.Equals(QuaneVia.STR_ALL_REVISIONS) && !InRange(choice.RevisionRange, number))
+                    continue;
+                Report report = template.GetReport(number);
+                SortedList<string, string[]> rows = new SortedList<string, string[]>();
+                int end = template.WriteExcelRows(excel, ref report, ref rows);
+                string output = Path.Combine(revisionFolder, name + "-" + number + Path.GetExtension(workbook));
+                File.Copy(workbook, output, true);
+                if (AlbIO.MSExcelIO.ProduceDocument(new SortedList<string, string[]>(), rows, string.Empty,
+                    new SortedList<string, System.Drawing.Size>(), excel.TableStartingRow, output, end + choice.EmptyRows))
+                    AddExternalFile(currentRevision, output, name);
+            }
+        }
+
+        /// <summary>Whether number is in range, a list such as "1,3-5" (as the print dialog checked it).</summary>
+        private static bool InRange(string range, int number)
+        {
+            foreach (string part in range.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] bounds = part.Split('-');
+                if (number >= int.Parse(bounds[0]) && number <= int.Parse(bounds[bounds.Length - 1]))
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>The template tree (its item tree and the approve flag) after a change of the current template.</summary>
