@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ClosedXML.Excel;
 using TelmeNix;
 using TelmeNix.Forms;
 using Tests.Helpers;
@@ -159,6 +160,52 @@ namespace Tests.Part004
             Assert.Equal(templates, IGManager.Options.xlsTemplatesDefaultDir);
             Assert.Equal("he", IGManager.Culture.Name);
             IGManager.Culture = new System.Globalization.CultureInfo("en");
+        }
+
+        private static object Member(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        private static void Click(object target, string handler)
+        {
+            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { target, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void PrintWritesTheChosenReportsWithTheExcelTemplate()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(ProjectFilesTests.Drawing(ProjectFilesTests.Dimension("D1", 1, "10.5"))))
+            {
+                IGMainMenu pane = (IGMainMenu)f.Manager.GetProjectMenu(false, -1, false);
+                string dir = Path.Combine(f.Root, "xls", "Basic");
+                Directory.CreateDirectory(dir);
+                using (XLWorkbook book = new XLWorkbook())
+                {
+                    book.AddWorksheet("Report").Cell("A1").Value = "Inspection";
+                    book.SaveAs(Path.Combine(dir, "Basic.xlsx"));
+                }
+                File.WriteAllText(Path.Combine(dir, "Basic.exps"), "<Template><excelTemplateName>Basic.xlsx</excelTemplateName><default>False</default><TableDefine>" +
+                    "<Entry Col=\"A\"><Field Label=\"" + StringResolver.DecodeString(-1831816420) + "\" Type=\"Text\" DummyData=\"1\"/></Entry></TableDefine></Template>");
+                IGManager.Options.xlsTemplatesDefaultDir = Path.Combine(f.Root, "xls");
+                Click(Member(pane, "reportsView"), "toolStripAddReport_Click");
+
+                Dialogs.Run(() => Click(pane, "ToolStripMenuItemPrint_Click"), form =>
+                {
+                    ((CheckedListBox)Member(form, "revisionsList")).SelectedIndex = 0;
+                    // Under Mono the dialog's template list (found by backslash paths) stays empty: the name is typed.
+                    ((ComboBox)Member(form, "excelTemplatesComboBox")).Text = "Basic";
+                    ((Button)Member(form, "OKButton")).PerformClick();
+                });
+
+                string printed = Directory.GetFiles(f.Root, "Basic-1.xlsx", SearchOption.AllDirectories).Single();
+                using (XLWorkbook book = new XLWorkbook(printed))
+                {
+                    Assert.Equal("Inspection", book.Worksheet(1).Cell("A1").GetString());
+                    Assert.Equal("1", book.Worksheet(1).Cell("A2").GetString());
+                }
+                Assert.Single(f.Project.GetCurrentTemplate().ExternalFiles);
+            }
         }
 
         [Fact]
