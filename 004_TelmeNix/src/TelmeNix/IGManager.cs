@@ -491,6 +491,10 @@ namespace TelmeNix
             menu.ReportLocation_Chocen += Menu_ReportLocation_Chocen;
             menu.ShapeStructure_Chocen += Menu_ReportLocation_Chocen;
             menu.PrintProject_Clicked += Menu_PrintProject_Clicked;
+            menu.GeometricListWasChocen += delegate (object sender)
+            {
+                return project.GetMeasurementInfo(currentRevision, FindMenu(sender as Control).CurrentMeasurementId);
+            };
         }
 
         /// <summary>
