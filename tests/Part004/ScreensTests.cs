@@ -282,16 +282,22 @@ namespace Tests.Part004
                         return;
                     }
                     equipmentOffered = ((ListBox)Field(form, "eqListBox")).Items.Count;
+                    CheckedListBox revisionsOffered = (CheckedListBox)Field(form, "revisionsList");
+                    revisionsOffered.SelectedIndex = 0;
+                    revisionsOffered.SetItemChecked(0, true);
                     ((RadioButton)Field(form, "gapOfRevs")).Checked = true;
                     ((TextBox)Field(form, "revGapTextBox")).Text = "1";
                     ((NumericUpDown)Field(form, "emptyRowUpDown")).Value = 3;
                     chosen = (PrintChoiceDialog)Field(form, "retObj");
                     ((Button)Field(form, "OKButton")).PerformClick();
+                    if (form.Visible)
+                        form.Close();
                 });
 
                 Assert.Equal(IGManager.Options.eqList.Count + 1, equipmentOffered);
                 Assert.NotNull(chosen);
                 Assert.Equal(3, chosen.EmptyRows);
+                Assert.Equal(new[] { 0 }, chosen.CheckedOptions);
                 Assert.Equal("1", chosen.RevisionRange);
                 Assert.False(chosen.Cancelled);
             }
