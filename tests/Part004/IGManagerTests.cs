@@ -209,6 +209,23 @@ namespace Tests.Part004
         }
 
         [Fact]
+        public void AddMeasurementPutsANewItemIntoTheTemplateAndSelectsIt()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(ProjectFilesTests.Drawing(ProjectFilesTests.Dimension("D1", 1, "10"))))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = (IGMainMenu)f.Manager.GetProjectMenu(false, -1, false);
+                host.Controls.Add(pane);
+                host.Show();
+                Click(Member(pane, "templateView"), "addDimensionButton_Click");
+
+                int added = ProjectFilesTests.Objects(f.Project.GetCurrentTemplate()).Keys.Max();
+                Assert.Equal(2, ProjectFilesTests.Objects(f.Project.GetCurrentTemplate()).Count);
+                Assert.Equal(added, pane.CurrentMeasurementId);
+            }
+        }
+
+        [Fact]
         public void RegisterShowsTheKeyAndLeavesTheProgramLimited()
         {
             IGMainMenu pane;
