@@ -127,13 +127,34 @@ namespace Tests.Part004
             }
         }
 
+        /// <summary>
+        /// Drawing revision B from a new drawing, its items carried over from A by "new revision with
+        /// drawing" (changed ones wait for approval). The merge reads each version's scan where
+        /// BuildTemplatePath puts it, which under the stand-in decoder is not where the scan is
+        /// written, so the test writes it there too.
+        /// </summary>
+        private static void AddChangedRevision(ProjectFixture f, string drawingA, string drawingB)
+        {
+            string[] paths = f.Manager.GetNextDrawingPathComponents();
+            File.WriteAllText(ReportProjectManager.BuildTemplatePath(paths[0], paths[1], "A"), drawingA);
+            File.WriteAllText(ReportProjectManager.BuildTemplatePath(paths[0], paths[1], "B"), drawingB);
+            File.WriteAllText(f.Manager.GetDrawingXmlFile(paths[0], paths[1], "B"), drawingB);
+            string drawing = f.Manager.GetDrawingName(paths[0], paths[1], "LFO", "B");
+            File.WriteAllText(drawing, string.Empty);
+            f.Manager.AddNewDrawing(drawing);
+            List<int> versions = new List<int> { 1 };
+            f.Manager.AddDrwRev("B", ref versions);
+            f.Manager.SaveProject();
+            f.Manager.LoadDrawingDB(drawing);
+        }
+
         [Fact]
         public void ChangedItemIsApprovedAndAnItemIsDeletedFromTheTree()
         {
             using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
             using (Form host = new Form())
             {
-                f.AddDrawingRevision("B", Drawing(Dimension("D1", 1, "11.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20")));
+                AddChangedRevision(f, TwoDimensions, Drawing(Dimension("D1", 1, "11.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20")));
                 IGMainMenu pane = ShowPane(f, host);
                 object templateView = Field(pane, "templateView");
 
@@ -170,22 +191,34 @@ namespace Tests.Part004
             }
         }
 
+        /// <summary>
+        /// Nothing here builds a history tree (the scanner's history files have hidden names), so the
+        /// test answers HistoryView_Clicked as the host would: numbered entries for balloons, titled
+        /// ones (title, separator, change) for properties.
+        /// </summary>
         [Fact]
-        public void HistoryViewShowsAnItemsChangesAcrossRevisions()
+        public void HistoryViewShowsTheHistoryAndReportsTheChosenEntry()
         {
             using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
             using (Form host = new Form())
             {
-                f.AddDrawingRevision("B", Drawing(Dimension("D1", 1, "11.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20")));
                 IGMainMenu pane = ShowPane(f, host);
                 HistoryView history = (HistoryView)Field(pane, "historyView");
+                MeasurementNode root = new MeasurementNode("P100", 0, MeasurementNode.NodeKind.RootNode, -1, true);
+                MeasurementNode dimension = new MeasurementNode("7: 10.5 > 11.5", 1, MeasurementNode.NodeKind.NumberedChange, 7, true);
+                MeasurementNode property = new MeasurementNode("Material" + StringResolver.DecodeString(-1831799068) + "Steel", 2, MeasurementNode.NodeKind.TitledChange, -1, true);
+                root.Nodes.Add(dimension);
+                root.Nodes.Add(property);
+                pane.HistoryView_Clicked += sender => root;
 
                 Click(pane, "ToolStripButtonHisView_Click");
                 Assert.True(history.Visible);
                 TreeView tree = (TreeView)Field(history, "historyTree");
-                MeasurementNode change = Nodes(tree.Nodes).First(n => n.GetKind() == MeasurementNode.NodeKind.NumberedChange);
-                tree.SelectedNode = change;
-                Assert.Equal(1, pane.CurrentBalloonInHistoryView);
+                Assert.Equal(3, tree.GetNodeCount(true));
+                tree.SelectedNode = dimension;
+                Assert.Equal(7, pane.CurrentBalloonInHistoryView);
+                tree.SelectedNode = property;
+                Assert.Equal("Material", pane.CurrentPropertyInHistoryView);
             }
         }
 
