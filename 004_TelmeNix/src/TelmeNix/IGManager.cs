@@ -1135,16 +1135,5 @@ namespace TelmeNix
         }
 
         #endregion
-
-        /// <summary>
-        /// Stand-in of the licence server: it has no keys, so it refuses every machine.
-        /// </summary>
-        private static class LicenceServer
-        {
-            internal static bool IsLicensed(string machineKey, string secureCode)
-            {
-                return false;
-            }
-        }
     }
 }
