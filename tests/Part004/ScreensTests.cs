@@ -337,6 +337,30 @@ namespace Tests.Part004
         }
 
         [Fact]
+        public void MissingOutputFolderIsCreatedWhenTheUserSaysSo()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "p004out-" + Guid.NewGuid().ToString("N"));
+            string output = Path.Combine(root, "reports", "out");
+            try
+            {
+                bool selectedOther = true;
+                string newPath = string.Empty;
+                bool exists = false;
+                Dialogs.Run(() => exists = GlobalFunctions.EnsureDirectoryExists(output, out selectedOther, ref newPath), form =>
+                    ((Button)Field(Assert.IsType<TelmeNix.Custom_Form.OutputDirNotExistForm>(form), "createButton")).PerformClick());
+
+                Assert.True(exists);
+                Assert.False(selectedOther);
+                Assert.True(Directory.Exists(Path.Combine(root, "reports")));
+            }
+            finally
+            {
+                if (Directory.Exists(root))
+                    Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
         public void UpdateFormOpensFromThePane()
         {
             UpdateInfo update = new UpdateInfo { updateExist = true, url32 = "file:///not-a-download" };
