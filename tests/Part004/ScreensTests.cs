@@ -124,6 +124,12 @@ namespace Tests.Part004
                 MeasurementUserControl info = Assert.IsType<MeasurementUserControl>(InfoPanel(pane));
                 Assert.Contains(All(info), c => c is NumericReqControl);
                 Assert.Equal("D2@Drawing View1", ((TextBox)Field(info, "tb_sw_name")).Text);
+
+                // The general-information node shows the project's general information panel.
+                TemplateTree(pane).SelectedNode = Nodes(TemplateTree(pane).Nodes)
+                    .First(n => n.GetKind() == MeasurementNode.NodeKind.hcc_REQUEST_CLEAN);
+                Application.DoEvents();
+                Assert.IsType<DynamicGenralInfoUserControl>(InfoPanel(pane));
             }
         }
 

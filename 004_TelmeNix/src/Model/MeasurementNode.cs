@@ -39,7 +39,7 @@ public class MeasurementNode : TreeNode
         hcc_OBS_GEOMETRIC_SET = AssemblyGroup,
         hcc_OBSERVED_GEOMETRIC_SET = LocationDimention,
         hcc_GEOMETRIC_SET_DRAWING_CHILD = Location,
-        hcc_REQUEST_CLEAN = unanalyze
+        hcc_REQUEST_CLEAN = LocationNode
     }
 
     private int nodeId;
