@@ -133,6 +133,19 @@ namespace Tests.Part004
             }
         }
 
+        [Fact]
+        public void RefreshKeepsThePaneWithAnItemSelected()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                Select(pane, f, "D2");
+                f.Manager.RefreshMainMenu(true, 20);
+                Assert.Equal(2, Items(TemplateTree(pane)).Count);
+            }
+        }
+
         /// <summary>
         /// Drawing revision B from a new drawing, its items carried over from A by "new revision with
         /// drawing" (changed ones wait for approval). The merge reads each version's scan where

@@ -394,6 +394,7 @@ namespace TelmeNix.Forms
         public void Clear()
         {
             treeView.Nodes.Clear();
+            treeView.SelectedNode = null;
             // After Clear, sourceTree stays null until a reload supplies a new source tree.
             sourceTree = null;
             editState = new EditState { hasCopySource = false, copySourceId = -1 };
