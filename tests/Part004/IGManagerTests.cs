@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using ClosedXML.Excel;
 using TelmeNix;
 using TelmeNix.Forms;
+using TelmeNix.Forms.InfoControls;
 using Tests.Helpers;
 using Xunit;
 
@@ -172,39 +173,114 @@ namespace Tests.Part004
             target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { target, EventArgs.Empty });
         }
 
+        /// <summary>
+        /// In the editor SetXlsTemplates opens: chooses the templates folder, makes template "Inspection" from
+        /// workbook, puts the drawing number in B2 and the balloon, type and view in columns A-C from row 4.
+        /// </summary>
+        private static void MakeTemplate(ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm editor, string templates, string workbook)
+        {
+            Dialogs.Run(() => Part001.TemplateEditorTests.Find<Button>(editor, "btnTemplateDir").PerformClick(),
+                d => d.BeginInvoke((Action)(() => Part001.TemplateEditorTests.PickFolder(d, templates))));
+            Dialogs.Run(() => Part001.TemplateEditorTests.Find<ToolStrip>(editor, "templateToolStrip").Items["CreateTempToolButton"].PerformClick(), d =>
+            {
+                if (d is ExcelEntriesDefinitionSetting.NewTemplateForm)
+                    d.BeginInvoke((Action)(() =>
+                    {
+                        Part001.TemplateEditorTests.Find<Button>(d, "_browseButton").PerformClick();
+                        Part001.TemplateEditorTests.Find<ComboBox>(d, "_typeComboBox").SelectedIndex = 0;
+                        Part001.TemplateEditorTests.Find<Button>(d, "_buttonAccept").PerformClick();
+                    }));
+                else if (d.GetType().Name == "DialogForm")
+                    d.BeginInvoke((Action)(() => Part001.TemplateEditorTests.PickFile(d, workbook)));
+            });
+            TreeView definition = Part001.TemplateEditorTests.Find<TreeView>(editor, "treeView1");
+            definition.SelectedNode = definition.Nodes[0].Nodes[1];
+            DataGridView header = Part001.TemplateEditorTests.Find<DataGridView>(editor, "templateHeaderDefine");
+            header.Rows.Add(1);
+            Part001.TemplateEditorTests.Type(header, 0, 0, "B");
+            Part001.TemplateEditorTests.Type(header, 1, 0, 2);
+            Part001.TemplateEditorTests.Type(header, 2, 0, AlbIO.XMLStringTables.XML_DRG_NO_TAG_STRING);
+            definition.SelectedNode = definition.Nodes[0].Nodes[2];
+            Part001.TemplateEditorTests.Find<NumericUpDown>(editor, "fROw").Value = 4;
+            DataGridView table = Part001.TemplateEditorTests.Find<DataGridView>(editor, "templateTableDefine");
+            string[] fields = { StringResolver.DecodeString(-1831816420), "Type", AlbIO.XMLStringTables.XML_VIEW_TAG_STRING };
+            table.Rows.Add(fields.Length);
+            for (int i = 0; i < fields.Length; i++)
+            {
+                Part001.TemplateEditorTests.Type(table, 0, i, ((char)('A' + i)).ToString());
+                Part001.TemplateEditorTests.Type(table, 1, i, fields[i]);
+            }
+            Part001.TemplateEditorTests.Find<Button>(editor, "submitButton").PerformClick();
+            editor.Close();
+        }
+
         [Fact]
-        public void PrintWritesTheChosenReportsWithTheExcelTemplate()
+        public void PrintWritesTheReportWithATemplateMadeInTheEditor()
         {
             using (ProjectFixture f = ProjectFixture.Create(ProjectFilesTests.Drawing(ProjectFilesTests.Dimension("D1", 1, "10.5"))))
+            using (Form host = new Form())
             {
-                IGMainMenu pane = (IGMainMenu)f.Manager.GetProjectMenu(false, -1, false);
-                string dir = Path.Combine(f.Root, "xls", "Basic");
-                Directory.CreateDirectory(dir);
+                string templates = Path.Combine(f.Root, "xls");
+                Directory.CreateDirectory(templates);
+                string workbook = Path.Combine(f.Root, "Inspection.xlsx");
                 using (XLWorkbook book = new XLWorkbook())
                 {
                     book.AddWorksheet("Report").Cell("A1").Value = "Inspection";
-                    book.SaveAs(Path.Combine(dir, "Basic.xlsx"));
+                    book.SaveAs(workbook);
                 }
-                File.WriteAllText(Path.Combine(dir, "Basic.exps"), "<Template><excelTemplateName>Basic.xlsx</excelTemplateName><default>False</default><TableDefine>" +
-                    "<Entry Col=\"A\"><Field Label=\"" + StringResolver.DecodeString(-1831816420) + "\" Type=\"Text\" DummyData=\"1\"/></Entry></TableDefine></Template>");
-                IGManager.Options.xlsTemplatesDefaultDir = Path.Combine(f.Root, "xls");
-                Click(Member(pane, "reportsView"), "toolStripAddReport_Click");
+                Dialogs.Run(f.Manager.SetXlsTemplates, e =>
+                {
+                    if (e is ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm)
+                        e.BeginInvoke((Action)(() => MakeTemplate((ExcelEntriesDefinitionSetting.ExcelEntriesDefinitionForm)e, templates, workbook)));
+                });
 
+                // The drawing number is typed in the general information panel.
+                IGMainMenu pane = (IGMainMenu)f.Manager.GetProjectMenu(false, -1, false);
+                host.Controls.Add(pane);
+                host.Show();
+                TreeView tree = (TreeView)Member(Member(pane, "templateView"), "treeView");
+                tree.SelectedNode = Nodes(tree.Nodes).First(n => ((MeasurementNode)n).GetKind() == MeasurementNode.NodeKind.hcc_REQUEST_CLEAN);
+                Application.DoEvents();
+                TableLayoutPanel info = All(pane).OfType<DynamicGenralInfoUserControl>().Single().Controls.OfType<TableLayoutPanel>().Single();
+                Label label = info.Controls.OfType<Label>().First(l => l.Text == AlbIO.XMLStringTables.XML_DRG_NO_TAG_STRING);
+                TextBox drawingNumber = (TextBox)info.GetControlFromPosition(1, info.GetRow(label));
+                drawingNumber.Text = "DRG-7";
+                typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(drawingNumber, new object[] { EventArgs.Empty });
+
+                Click(Member(pane, "reportsView"), "toolStripAddReport_Click");
+                List<string> offered = null;
                 Dialogs.Run(() => Click(pane, "ToolStripMenuItemPrint_Click"), form =>
                 {
                     ((CheckedListBox)Member(form, "revisionsList")).SelectedIndex = 0;
-                    // Under Mono the dialog's template list (found by backslash paths) stays empty: the name is typed.
-                    ((ComboBox)Member(form, "excelTemplatesComboBox")).Text = "Basic";
+                    ComboBox list = (ComboBox)Member(form, "excelTemplatesComboBox");
+                    offered = list.Items.Cast<string>().ToList();
+                    list.SelectedIndex = 0;
                     ((Button)Member(form, "OKButton")).PerformClick();
                 });
 
-                string printed = Directory.GetFiles(f.Root, "Basic-1.xlsx", SearchOption.AllDirectories).Single();
+                Assert.Equal(new[] { "Inspection" }, offered);
+                string printed = Directory.GetFiles(f.Root, "Inspection-1.xlsx", SearchOption.AllDirectories).Single();
                 using (XLWorkbook book = new XLWorkbook(printed))
                 {
-                    Assert.Equal("Inspection", book.Worksheet(1).Cell("A1").GetString());
-                    Assert.Equal("1", book.Worksheet(1).Cell("A2").GetString());
+                    IXLWorksheet sheet = book.Worksheet(1);
+                    Assert.Equal("Inspection", sheet.Cell("A1").GetString());
+                    Assert.Equal("DRG-7", sheet.Cell("B2").GetString());
+                    // A view row, then the item's row: its balloon and its type (the dimension type's hidden name).
+                    Assert.Equal(new[] { "", "", "Drawing View1", "1", StringResolver.DecodeString(-1831815782), "" },
+                        new[] { "A4", "B4", "C4", "A5", "B5", "C5" }.Select(c => sheet.Cell(c).GetString()));
+                    Assert.True(sheet.Row(6).IsEmpty());
                 }
                 Assert.Single(f.Project.GetCurrentTemplate().ExternalFiles);
+            }
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes))
+                    yield return child;
             }
         }
 

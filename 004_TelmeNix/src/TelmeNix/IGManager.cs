@@ -532,9 +532,11 @@ namespace TelmeNix
             doc.Load(choice.ExcelTemplate);
             string name = Path.GetFileNameWithoutExtension(choice.ExcelTemplate);
             ExcelTemplate excel = new ExcelTemplate(name, doc.DocumentElement);
-            System.Xml.XmlNode book = doc.DocumentElement.SelectSingleNode("excelTemplateName");
-            string workbook = Path.Combine(Path.GetDirectoryName(choice.ExcelTemplate), book != null ? book.InnerText : excel.ExcelFile);
+            string workbook = Path.Combine(Path.GetDirectoryName(choice.ExcelTemplate), excel.ExcelFile);
             ReportTemplate template = project.GetCurrentTemplate();
+            SortedList<string, string[]> header = new SortedList<string, string[]>();
+            foreach (HeaderEntryDefine entry in excel.HeaderDefintion)
+                header[entry.cell.col + entry.cell.row] = new string[] { entry.cell.col, entry.cell.row + string.Empty, template.GetGeneralFieldValue(entry.field.name) };
             string revisionFolder = ReportProjectManager.BuildRevisionKey(currentRevision, projectFolder, projectName);
             int last = project.GetPreviousRevision(currentRevision, projectFolder);
             for (int number = 1; number <= last; number++)
@@ -546,7 +548,7 @@ namespace TelmeNix
                 int end = template.WriteExcelRows(excel, ref report, ref rows);
                 string output = Path.Combine(revisionFolder, name + "-" + number + Path.GetExtension(workbook));
                 File.Copy(workbook, output, true);
-                if (AlbIO.MSExcelIO.ProduceDocument(new SortedList<string, string[]>(), rows, string.Empty,
+                if (AlbIO.MSExcelIO.ProduceDocument(header, rows, string.Empty,
                     new SortedList<string, System.Drawing.Size>(), excel.TableStartingRow, output, end + choice.EmptyRows))
                     AddExternalFile(currentRevision, output, name);
             }
@@ -1061,7 +1063,12 @@ namespace TelmeNix
                     AlbIO.XMLStringTables.XML_CAT_NO_TAG_STRING, AlbIO.XMLStringTables.XML_ITEM_NO_TAG_STRING, AlbIO.XMLStringTables.XML_ORDER_NO_TAG_STRING,
                     AlbIO.XMLStringTables.XML_DESCRIPTION_TAG_STRING, AlbIO.XMLStringTables.XML_RE_TAG_STRING, AlbIO.XMLStringTables.XML_VERSION_TAG_STRING })
                     header.Add(new Field(tag, Field.FieldTypes.Text, string.Empty));
-                List<Field> table = new List<Field> { new Field(AlbIO.XMLStringTables.XML_VIEW_TAG_STRING, Field.FieldTypes.Text, string.Empty) };
+                List<Field> table = new List<Field>();
+                // The view row's field, then the fields MeasurmentData.AppendReportSection and ShapeData.AddToReport write the report rows under.
+                foreach (string tag in new string[] { AlbIO.XMLStringTables.XML_VIEW_TAG_STRING, StringResolver.DecodeString(-1831816420), "Type",
+                    StringResolver.DecodeString(-1831828543), "LocX", "LocY", StringResolver.DecodeString(-1831806593), StringResolver.DecodeString(-1831828577),
+                    StringResolver.DecodeString(-1831828595), StringResolver.DecodeString(-1831828608), "STAR", "WORK AREA" })
+                    table.Add(new Field(tag, Field.FieldTypes.Text, string.Empty));
                 form.LoadParam(Options.xlsTemplatesDefaultDir, Path.GetTempPath(), header, table, Options.BuildExcelFieldMap());
                 // The editor has no OK button: the folder the user chose is kept when it closes.
                 form.ShowDialog();

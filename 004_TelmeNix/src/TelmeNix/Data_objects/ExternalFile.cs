@@ -31,7 +31,7 @@ namespace TelmeNix.Data_objects
             // Keeps only the part after the directory, e.g. "C:\\docs\\a.pdf" becomes "a.pdf"; a
             // bare name stays as it is. GetDirectoryName returns null for a root path, so Equals
             // would then throw.
-            this.fileName = dir.Equals(string.Empty) ? fName : fName.Replace(dir + "\\", string.Empty);
+            this.fileName = dir.Equals(string.Empty) ? fName : Path.GetFileName(fName);
             this.description = descript;
         }
 

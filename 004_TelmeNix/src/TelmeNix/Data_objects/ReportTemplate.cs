@@ -1042,6 +1042,12 @@ namespace TelmeNix.Data_objects
             generalFields[p].EditedValue = value;
         }
 
+        /// <summary>The value of the general field name (an Excel template's header field), empty when there is none.</summary>
+        internal string GetGeneralFieldValue(string name)
+        {
+            return generalFields.ContainsKey(name) ? generalFields[name].GetUserValue() : string.Empty;
+        }
+
         /// <summary>
         /// Builds the balloon label for a shape and for each of its measurements and locations
         /// found in the drawing. Balloon markers are inserted at the tag offsets from the highest

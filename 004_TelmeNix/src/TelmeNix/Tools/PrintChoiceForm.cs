@@ -175,7 +175,7 @@ namespace TelmeNix.Tools
 
             string tmpl, dTmpl;
             XmlElement root;
-            XmlNode tmplName, defaultNode;
+            XmlNode tmplName;
             
             // If the template folder is missing, the form still opens, just with an empty template
             // list. The earlier setup has already run by this point.
@@ -195,10 +195,10 @@ namespace TelmeNix.Tools
                 try
                 {
                     // The last path segment is the template name. A template is valid only if its
-                    // folder holds a settings file with the same name as the folder, for example
-                    // ...\\Basic\\Basic.exps.
-                    tmpl = d.Substring(d.LastIndexOf("\\") + 1);
-                    dTmpl = d + "\\" + tmpl + ".exps";
+                    // folder holds the definition file the template editor saves, with the same name
+                    // as the folder, for example ...\\Basic\\Basic.xml.
+                    tmpl = Path.GetFileName(d);
+                    dTmpl = d + "\\" + tmpl + ".xml";
                     if (!File.Exists(dTmpl))
                     {
                         continue;
@@ -206,13 +206,10 @@ namespace TelmeNix.Tools
 
                     doc.Load(dTmpl);
                     root = doc.DocumentElement;
-                    tmplName = root.SelectSingleNode("excelTemplateName");
-                    defaultNode = root.SelectSingleNode("default");
+                    tmplName = root.SelectSingleNode("BasicExcelFileName");
 
-                    // Only templates whose "default" node reads exactly "False" are listed; the
-                    // comparison is case-sensitive against bool.ToString(). The named spreadsheet
-                    // file must also exist in the same folder.
-                    if ( (tmplName != null) && File.Exists(d + "\\" + tmplName.InnerText) && (defaultNode != null) && defaultNode.InnerText.Equals(false.ToString() + string.Empty))
+                    // The named spreadsheet file must exist in the same folder.
+                    if ( (tmplName != null) && File.Exists(d + "\\" + tmplName.InnerText))
                     {
                         this.excelTemplatesComboBox.Items.Add(tmpl);
                     }
@@ -561,10 +558,10 @@ namespace TelmeNix.Tools
             // Minimum and Maximum are not set, so NumericUpDown keeps its defaults and the value
             // here falls in 0–100.
             this.retObj.EmptyRows = Convert.ToInt32(this.emptyRowUpDown.Value);
-            // The path is rebuilt with the same folder/name/name.exps layout that the constructor
+            // The path is rebuilt with the same folder/name/name.xml layout that the constructor
             // uses to find templates. If no template is chosen, the text is empty and the path
-            // becomes dir\\\\.exps.
-            string tmplStr = this.excelTemplateDir + "\\" + this.excelTemplatesComboBox.Text + "\\" + this.excelTemplatesComboBox.Text + ".exps";
+            // becomes dir\\\\.xml.
+            string tmplStr = this.excelTemplateDir + "\\" + this.excelTemplatesComboBox.Text + "\\" + this.excelTemplatesComboBox.Text + ".xml";
             this.retObj.ExcelTemplate = tmplStr;
             this.Close();
         }
