@@ -270,7 +270,7 @@ namespace Tests.Part004
                         new[] { "A4", "B4", "C4", "A5", "B5", "C5" }.Select(c => sheet.Cell(c).GetString()));
                     Assert.True(sheet.Row(6).IsEmpty());
                 }
-                Assert.Single(f.Project.GetCurrentTemplate().ExternalFiles);
+                Assert.Equal("Inspection-1.xlsx", f.Project.GetCurrentTemplate().ExternalFiles.Single().fileName);
             }
         }
 
