@@ -523,7 +523,7 @@ namespace TelmeNix
 
         /// <summary>
         /// Writes each chosen report of the current revision into a copy of the chosen Excel
-        /// template's workbook (its table followed by the chosen number of empty rows) in the
+        /// template's workbook (its header cells take the template's general fields, its table is followed by the chosen number of empty rows) in the
         /// revision's folder, and adds the copy to the revision's external files.
         /// </summary>
         private void PrintReportsToExcel(PrintChoiceDialog choice)
