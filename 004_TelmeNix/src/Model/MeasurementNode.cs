@@ -33,7 +33,7 @@ public class MeasurementNode : TreeNode
         NumberedChange,
         Measurement = ImageReportObj,
         StationNow = LocationDimention,
-        hcc_SECTION_MASTER_DATA_STRING = FilterNode,
+        hcc_SECTION_MASTER_DATA_STRING = BubleNode,
         hcc_STRUCTURE = Shape,
         hcc_MEASURMENT_VERSIONED = ImageReportObj,
         hcc_OBS_GEOMETRIC_SET = AssemblyGroup,

@@ -795,7 +795,7 @@ namespace TelmeNix
         private object Menu_DisconnectDim_Selected(object sender, string drwName, int version, object args)
         {
             IGMessages.Post(msgWindow, IGMessages.SelectDimension, 1, 0);
-            return null;
+            return project.GetDrawingObjectValue((string)((object[])args)[0]);
         }
 
         private object Menu_OkButtonInDisconnectedDim_Click(object sender, string drwName, int version, object args)
