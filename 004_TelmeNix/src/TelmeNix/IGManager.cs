@@ -203,6 +203,9 @@ namespace TelmeNix
                 lastRevision = Math.Max(lastRevision, ((ItemInfo)value).GetIndex());
             SetCurrentRevision(lastRevision);
             currentDrawingPath = GetRevDrawingFile(lastRevision) ?? string.Empty;
+            // The scanned objects of the drawing the add-in is asked to open: the pane reads them before it is loaded.
+            if (File.Exists(currentDrawingPath))
+                project.LoadDrawing(currentDrawingPath);
             IsJustOpen = true;
             IGMessages.Post(msgWindow, IGMessages.OpenRevisionDrawing, lastRevision, 1);
             return projectPath;
