@@ -738,12 +738,20 @@ namespace TelmeNix
 
         private object Menu_NewRevisionAdded(object sender)
         {
+            string shownName = currentDrwRevName;
             int revision = project.CreateNewTemplate(projectFolder, false, Options.useDefultNameForFstTemplate ? string.Empty : Options.customNameFstTemplate);
             SetCurrentRevision(revision);
             string name = string.Empty;
             int order = 0;
             string title = string.Empty;
             project.GetRevisionInfo(revision, ref name, ref order, ref title);
+            if (!name.Equals(shownName))
+            {
+                // Made under the newest drawing revision, not the older one shown: the pane shows it there and the add-in opens its drawing.
+                LoadMenu((IGMainMenu)sender, false);
+                IGMessages.Post(msgWindow, IGMessages.OpenRevisionDrawing, revision, 0);
+                return null;
+            }
             return new IGMainMenu.VerEntry(order, title);
         }
 
