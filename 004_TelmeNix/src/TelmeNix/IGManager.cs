@@ -644,7 +644,7 @@ namespace TelmeNix
         /// <summary>An item chosen in the remove view is selected in the drawing.</summary>
         private object Menu_MultipuleRemoveNodeSelected(object sender, object measurementId)
         {
-            IGMessages.Post(msgWindow, IGMessages.SelectDimension, 0, 0);
+            IGMessages.Post(msgWindow, IGMessages.SelectDimension, SourceOf(GetSelectedDimentionSWName(), 0, 3), 0);
             return null;
         }
 
@@ -779,7 +779,7 @@ namespace TelmeNix
         {
             object[] values = args as object[];
             if (values != null && values.Length > 1 && values[1] is bool && (bool)values[1])
-                IGMessages.Post(msgWindow, IGMessages.SelectDimension, 0, 0);
+                IGMessages.Post(msgWindow, IGMessages.SelectDimension, SourceOf(GetSelectedDimentionSWName(), 0, 3), 0);
             IGMainMenu menu = FindMenu(sender as Control);
             int id = menu == null ? -1 : menu.CurrentMeasurementId;
             // A measurement of a structure comes with the structure's id (its panel offers the structure's tolerances).
@@ -805,7 +805,7 @@ namespace TelmeNix
 
         private object Menu_DisconnectDim_Selected(object sender, string drwName, int version, object args)
         {
-            IGMessages.Post(msgWindow, IGMessages.SelectDimension, 1, 0);
+            IGMessages.Post(msgWindow, IGMessages.SelectDimension, SourceOf((string)((object[])args)[0], 1, 2), 0);
             return project.GetDrawingObjectValue((string)((object[])args)[0]);
         }
 
@@ -823,7 +823,7 @@ namespace TelmeNix
             IGMainMenu menu = FindMenu((Control)sender);
             rewireId = menu == null ? -1 : menu.CurrentMeasurementId;
             if (rewireId >= 0)
-                IGMessages.Post(msgWindow, IGMessages.ArmRewire, 0, 0);
+                IGMessages.Post(msgWindow, IGMessages.ArmRewire, SourceOf(project.GetSwName(currentRevision, rewireId, projectFolder), 0, 1), 0);
         }
 
         private IGMainMenu FindMenu(Control control)
@@ -950,6 +950,12 @@ namespace TelmeNix
         {
             if (WillUpdateDimConnectionSucceed(annotName))
                 UpdateDimConnection(annotName);
+        }
+
+        /// <summary>The wParam telling the add-in the kind of drawing object swName: gtol for a GD&amp;T frame, else plain.</summary>
+        private int SourceOf(string swName, int plain, int gtol)
+        {
+            return project.GetDrawingObject(swName) is GeometricDimension ? gtol : plain;
         }
 
         private IGMainMenu ActiveMenu()
