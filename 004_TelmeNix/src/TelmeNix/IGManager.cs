@@ -203,6 +203,9 @@ namespace TelmeNix
                 lastRevision = Math.Max(lastRevision, ((ItemInfo)value).GetIndex());
             SetCurrentRevision(lastRevision);
             currentDrawingPath = GetRevDrawingFile(lastRevision) ?? string.Empty;
+            // The scanned objects of the drawing the add-in is asked to open: the pane reads them before it is loaded.
+            if (File.Exists(currentDrawingPath))
+                project.LoadDrawing(currentDrawingPath);
             IsJustOpen = true;
             IGMessages.Post(msgWindow, IGMessages.OpenRevisionDrawing, lastRevision, 1);
             return projectPath;
@@ -643,7 +646,7 @@ namespace TelmeNix
         /// <summary>An item chosen in the remove view is selected in the drawing.</summary>
         private object Menu_MultipuleRemoveNodeSelected(object sender, object measurementId)
         {
-            IGMessages.Post(msgWindow, IGMessages.SelectDimension, 0, 0);
+            IGMessages.Post(msgWindow, IGMessages.SelectDimension, SourceOf(GetSelectedDimentionSWName(), 0, 3), 0);
             return null;
         }
 
@@ -737,12 +740,20 @@ namespace TelmeNix
 
         private object Menu_NewRevisionAdded(object sender)
         {
+            string shownName = currentDrwRevName;
             int revision = project.CreateNewTemplate(projectFolder, false, Options.useDefultNameForFstTemplate ? string.Empty : Options.customNameFstTemplate);
             SetCurrentRevision(revision);
             string name = string.Empty;
             int order = 0;
             string title = string.Empty;
             project.GetRevisionInfo(revision, ref name, ref order, ref title);
+            if (!name.Equals(shownName))
+            {
+                // Made under the newest drawing revision, not the older one shown: the pane shows it there and the add-in opens its drawing.
+                LoadMenu((IGMainMenu)sender, false);
+                IGMessages.Post(msgWindow, IGMessages.OpenRevisionDrawing, revision, 0);
+                return null;
+            }
             return new IGMainMenu.VerEntry(order, title);
         }
 
@@ -770,7 +781,7 @@ namespace TelmeNix
         {
             object[] values = args as object[];
             if (values != null && values.Length > 1 && values[1] is bool && (bool)values[1])
-                IGMessages.Post(msgWindow, IGMessages.SelectDimension, 0, 0);
+                IGMessages.Post(msgWindow, IGMessages.SelectDimension, SourceOf(GetSelectedDimentionSWName(), 0, 3), 0);
             IGMainMenu menu = FindMenu(sender as Control);
             int id = menu == null ? -1 : menu.CurrentMeasurementId;
             // A measurement of a structure comes with the structure's id (its panel offers the structure's tolerances).
@@ -796,8 +807,8 @@ namespace TelmeNix
 
         private object Menu_DisconnectDim_Selected(object sender, string drwName, int version, object args)
         {
-            IGMessages.Post(msgWindow, IGMessages.SelectDimension, 1, 0);
-            return null;
+            IGMessages.Post(msgWindow, IGMessages.SelectDimension, SourceOf((string)((object[])args)[0], 1, 2), 0);
+            return project.GetDrawingObjectValue((string)((object[])args)[0]);
         }
 
         private object Menu_OkButtonInDisconnectedDim_Click(object sender, string drwName, int version, object args)
@@ -814,7 +825,7 @@ namespace TelmeNix
             IGMainMenu menu = FindMenu((Control)sender);
             rewireId = menu == null ? -1 : menu.CurrentMeasurementId;
             if (rewireId >= 0)
-                IGMessages.Post(msgWindow, IGMessages.ArmRewire, 0, 0);
+                IGMessages.Post(msgWindow, IGMessages.ArmRewire, SourceOf(project.GetSwName(currentRevision, rewireId, projectFolder), 0, 1), 0);
         }
 
         private IGMainMenu FindMenu(Control control)
@@ -941,6 +952,12 @@ namespace TelmeNix
         {
             if (WillUpdateDimConnectionSucceed(annotName))
                 UpdateDimConnection(annotName);
+        }
+
+        /// <summary>The wParam telling the add-in the kind of drawing object swName: gtol for a GD&amp;T frame, else plain.</summary>
+        private int SourceOf(string swName, int plain, int gtol)
+        {
+            return project.GetDrawingObject(swName) is GeometricDimension ? gtol : plain;
         }
 
         private IGMainMenu ActiveMenu()
