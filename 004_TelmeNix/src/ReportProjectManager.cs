@@ -1136,7 +1136,7 @@ internal sealed class ReportProjectManager
         }
         if (shapeId == -1)
         {
-            return template.GetDimensionAt(dimId).GetMeasurmentInfoControl(ref Equipments, false);
+            return template.GetDimensionAt(dimId).GetMeasurmentInfoControl(ref Equipments, false) ?? GetMeasurementControl(revision, dimId);
         }
 
         List<MeasurmentData> legacylist = ((ShapeData)template.GetDimensionAt(shapeId)).FilterMeasurementsByDimType(StringResolver.DecodeString(-1831826449));

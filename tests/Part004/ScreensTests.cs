@@ -152,7 +152,7 @@ namespace Tests.Part004
         /// BuildTemplatePath puts it, which under the stand-in decoder is not where the scan is
         /// written, so the test writes it there too.
         /// </summary>
-        private static void AddChangedRevision(ProjectFixture f, string drawingA, string drawingB)
+        internal static void AddChangedRevision(ProjectFixture f, string drawingA, string drawingB)
         {
             string[] paths = f.Manager.GetNextDrawingPathComponents();
             File.WriteAllText(ReportProjectManager.BuildTemplatePath(paths[0], paths[1], "A"), drawingA);

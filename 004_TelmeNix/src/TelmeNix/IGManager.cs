@@ -664,14 +664,14 @@ namespace TelmeNix
         private object Menu_ReportMeasurment_Chocen(object sender)
         {
             IGMainMenu menu = FindMenu(sender as Control);
-            return project.GetMeasurementInfoControl(currentRevision, menu.CurrentReportNumber, menu.CurrentMeasurementId, projectFolder);
+            return JoinPanel(menu, project.GetMeasurementInfoControl(currentRevision, menu.CurrentReportNumber, menu.CurrentMeasurementId, projectFolder), -1);
         }
 
         /// <summary>The chosen location's (or structure's) values in the current report.</summary>
         private object Menu_ReportLocation_Chocen(object sender)
         {
             IGMainMenu menu = FindMenu(sender as Control);
-            return project.GetDimensionInfoControl(currentRevision, menu.CurrentReportNumber, menu.CurrentMeasurementId, projectFolder);
+            return JoinPanel(menu, project.GetDimensionInfoControl(currentRevision, menu.CurrentReportNumber, menu.CurrentMeasurementId, projectFolder), -1);
         }
 
         /// <summary>The reports view shows the report chosen there, else the last one (the first is made when there is none).</summary>
@@ -773,7 +773,7 @@ namespace TelmeNix
             int id = menu == null ? -1 : menu.CurrentMeasurementId;
             // A measurement of a structure comes with the structure's id (its panel offers the structure's tolerances).
             int shapeId = values != null && values.Length > 0 && values[0] is int ? (int)values[0] : -1;
-            return id < 0 ? null : project.GetMeasurementInfoForShape(currentRevision, id, shapeId);
+            return id < 0 ? null : JoinPanel(menu, project.GetMeasurementInfoForShape(currentRevision, id, shapeId), shapeId);
         }
 
         private void Menu_ShowCurrentDimensionToolTip(object sender, EventArgs e)
@@ -829,6 +829,11 @@ namespace TelmeNix
                 if (!menu.IsDisposed)
                     menu.RefreshTemplateViewCurrent();
             }
+            // An item approved in its panel (of this project's pane) shows as after the right-click Approve.
+            int id = ids is KeyValuePair<int, int> && ((KeyValuePair<int, int>)ids).Value == (int)MeasurmentData.ApprovalSystem.ApprovOptions.Approved ? ((KeyValuePair<int, int>)ids).Key : -1;
+            IGMainMenu shown = menus.Find(m => !m.IsDisposed && id >= 0 && m.CurrentMeasurementId == id);
+            if (shown != null && ReferenceEquals(project.GetDimension(id), item))
+                ShowTemplateChanged(shown);
         }
 
         #endregion

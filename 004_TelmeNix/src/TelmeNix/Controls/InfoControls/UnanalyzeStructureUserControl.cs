@@ -86,8 +86,7 @@ namespace TelmeNix.Forms.InfoControls
 
 
         /// <summary>
-        /// Nothing in this class calls OnUserNameChanged, so this event is raised only if a handler
-        /// is hooked up elsewhere.
+        /// Raised when the user name box validates (the user leaves it).
         /// </summary>
         public event EventHandler UserName_Changed;
         void OnUserNameChanged(object sender, EventArgs e)
@@ -211,6 +210,7 @@ namespace TelmeNix.Forms.InfoControls
             userNameTextBox.Name = "userNameTextBox";
             userNameTextBox.Size = new Size(273, 20);
             userNameTextBox.TabIndex = 0;
+            userNameTextBox.Validated += new EventHandler(OnUserNameChanged);
             // 
             // textGroupBox
             // 

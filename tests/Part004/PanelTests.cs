@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using ClosedXML.Excel;
+using TelmeNix;
+using TelmeNix.Forms;
+using TelmeNix.Forms.InfoControls;
+using Tests.Helpers;
+using Xunit;
+using static Tests.Part004.ProjectFilesTests;
+
+namespace Tests.Part004
+{
+    /// <summary>
+    /// What the user does in the info panels of the pane IGManager gives (hosted in a window) is kept
+    /// in the project: a measurement's type, a report's result, an approval.
+    /// </summary>
+    public class PanelTests
+    {
+        private static object Field(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return field.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>Runs a control's own event handler.</summary>
+        private static void Handle(object target, string handler)
+        {
+            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { target, EventArgs.Empty });
+        }
+
+        private static IEnumerable<MeasurementNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return (MeasurementNode)node;
+                foreach (MeasurementNode child in Nodes(node.Nodes))
+                    yield return child;
+            }
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
+        private static IGMainMenu ShowPane(ProjectFixture f, Form host)
+        {
+            IGMainMenu pane = (IGMainMenu)f.Manager.GetProjectMenu(false, -1, false);
+            pane.Dock = DockStyle.Fill;
+            host.Controls.Add(pane);
+            host.Show();
+            Application.DoEvents();
+            return pane;
+        }
+
+        private static Control InfoPanel(IGMainMenu pane)
+        {
+            return ((Control)Field(pane, "PanelMeasurmentInfo")).Controls.Cast<Control>().FirstOrDefault();
+        }
+
+        private static TreeView TemplateTree(IGMainMenu pane)
+        {
+            return (TreeView)Field(Field(pane, "templateView"), "treeView");
+        }
+
+        private static int ItemId(ProjectFixture f, string name)
+        {
+            return Objects(f.Project.GetCurrentTemplate()).Values.First(d => d.SWName.StartsWith(name + "@")).ID;
+        }
+
+        /// <summary>Selects the tree's item node of measurement id.</summary>
+        private static MeasurementNode Select(TreeView tree, int id)
+        {
+            MeasurementNode node = Nodes(tree.Nodes).First(n => n.GetKind() == MeasurementNode.NodeKind.hcc_MEASURMENT_VERSIONED && n.GetMeasurementId() == id);
+            tree.SelectedNode = node;
+            Application.DoEvents();
+            return node;
+        }
+
+        [Fact]
+        public void TypeChosenInTheMeasurementPanelIsKeptAfterReselecting()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(Drawing(Dimension("D1", 1, "10"))))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                Handle(Field(pane, "templateView"), "addDimensionButton_Click");
+                int added = pane.CurrentMeasurementId;
+                string chosen = StringResolver.DecodeString(-1831815782);
+                ComboBox types = (ComboBox)Field(Assert.IsType<MeasurementUserControl>(InfoPanel(pane)), "comboMeasurmentType");
+                types.SelectedIndex = types.Items.IndexOf(chosen);
+
+                Select(TemplateTree(pane), ItemId(f, "D1"));
+                Select(TemplateTree(pane), added);
+                Assert.Equal(chosen, Assert.IsType<MeasurementUserControl>(InfoPanel(pane)).MeasurmentType);
+            }
+        }
+
+        /// <summary>
+        /// A result typed (and out of range ticked) in a report's measurement panel is in the report
+        /// file and in the report's row printed with an Excel template (column A balloon, B result).
+        /// </summary>
+        [Fact]
+        public void ResultTypedInTheReportPanelIsInTheReportFileAndThePrintedRow()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(Drawing(Dimension("D1", 1, "10.5"))))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                Handle(pane, "ToolStripButtonReports_Click");
+                int id = ItemId(f, "D1");
+                TreeView reports = (TreeView)Field(Field(pane, "reportsView"), "navTree");
+                reports.SelectedNode = Nodes(reports.Nodes).First(n => n.GetKind() == MeasurementNode.NodeKind.Measurement && n.GetMeasurementId() == id);
+                Application.DoEvents();
+                ReportMeasInfoControl panel = Assert.IsType<ReportMeasInfoControl>(InfoPanel(pane));
+                ((NumericUpDown)Field(panel, "ResultValueNUD")).Value = 10.47m;
+                Handle(panel, "ResultValueNUD_Validated");
+                ((CheckBox)Field(panel, "OutOfRangeCB")).Checked = true;
+
+                XmlDocument report = new XmlDocument();
+                report.Load(Directory.GetFiles(f.Root, "Report1.xml", SearchOption.AllDirectories).Single());
+                XmlElement result = (XmlElement)report.SelectSingleNode("/Report/DimResult[@mid='" + id + "']");
+                Assert.Equal("10.47", result.GetAttribute("result"));
+                Assert.Equal("True", result.GetAttribute("outOfRange"));
+
+                string dir = Path.Combine(f.Root, "xls", "Basic");
+                Directory.CreateDirectory(dir);
+                using (XLWorkbook book = new XLWorkbook())
+                {
+                    book.AddWorksheet("Report").Cell("A1").Value = "Inspection";
+                    book.SaveAs(Path.Combine(dir, "Basic.xlsx"));
+                }
+                File.WriteAllText(Path.Combine(dir, "Basic.exps"), "<Template><excelTemplateName>Basic.xlsx</excelTemplateName><default>False</default><TableDefine>" +
+                    "<Entry Col=\"A\"><Field Label=\"" + StringResolver.DecodeString(-1831816420) + "\" Type=\"Text\" DummyData=\"1\"/></Entry>" +
+                    "<Entry Col=\"B\"><Field Label=\"" + StringResolver.DecodeString(-1831828595) + "\" Type=\"Text\" DummyData=\"1\"/></Entry></TableDefine></Template>");
+                IGManager.Options.xlsTemplatesDefaultDir = Path.Combine(f.Root, "xls");
+                Dialogs.Run(() => Handle(pane, "ToolStripMenuItemPrint_Click"), form =>
+                {
+                    ((CheckedListBox)Field(form, "revisionsList")).SelectedIndex = 0;
+                    ((ComboBox)Field(form, "excelTemplatesComboBox")).Text = "Basic";
+                    ((Button)Field(form, "OKButton")).PerformClick();
+                });
+                using (XLWorkbook book = new XLWorkbook(Directory.GetFiles(f.Root, "Basic-1.xlsx", SearchOption.AllDirectories).Single()))
+                    Assert.Equal("10.47", book.Worksheet(1).Cell("B2").GetString());
+            }
+        }
+
+        [Fact]
+        public void ApprovalInThePanelShowsInTheTreeAndEnablesPrint()
+        {
+            string drawing = Drawing(Dimension("D1", 1, "10.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20"));
+            using (ProjectFixture f = ProjectFixture.Create(drawing))
+            using (Form host = new Form())
+            {
+                ScreensTests.AddChangedRevision(f, drawing, Drawing(Dimension("D1", 1, "11.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20")));
+                IGMainMenu pane = ShowPane(f, host);
+                ToolStripButton print = (ToolStripButton)Field(Field(pane, "templateView"), "printButton");
+                int id = ItemId(f, "D1");
+                Assert.False(Select(TemplateTree(pane), id).IsApproved());
+                Assert.False(print.Enabled);
+
+                All(InfoPanel(pane)).OfType<Button>().First(b => b.Name == "approveButton").PerformClick();
+
+                Assert.True(Nodes(TemplateTree(pane).Nodes).First(n => n.GetKind() == MeasurementNode.NodeKind.hcc_MEASURMENT_VERSIONED && n.GetMeasurementId() == id).IsApproved());
+                Assert.True(print.Enabled);
+                Assert.True(((ToolStripMenuItem)Field(pane, "ToolStripMenuItemPrint")).Enabled);
+            }
+        }
+    }
+}
