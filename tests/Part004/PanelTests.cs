@@ -161,6 +161,25 @@ namespace Tests.Part004
         }
 
         [Fact]
+        public void TemplateNameTypedInTheGeneralPanelIsKept()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(Drawing(Dimension("D1", 1, "10"))))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                MeasurementNode general = Nodes(TemplateTree(pane).Nodes).First(n => n.GetKind() == MeasurementNode.NodeKind.hcc_REQUEST_CLEAN);
+                TemplateTree(pane).SelectedNode = general;
+                TextBox name = (TextBox)Field(Assert.IsType<DynamicGenralInfoUserControl>(InfoPanel(pane)), "templateNameBox");
+                name.Text = "First article";
+                typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(name, new object[] { EventArgs.Empty });
+
+                Select(TemplateTree(pane), ItemId(f, "D1"));
+                TemplateTree(pane).SelectedNode = general;
+                Assert.Equal("First article", ((TextBox)Field(InfoPanel(pane), "templateNameBox")).Text);
+            }
+        }
+
+        [Fact]
         public void ApprovalInThePanelShowsInTheTreeAndEnablesPrint()
         {
             string drawing = Drawing(Dimension("D1", 1, "10.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20"));

@@ -8,8 +8,8 @@ namespace TelmeNix
         /// <summary>
         /// Joins what the user does in an info panel shown in menu to the project, so it is kept:
         /// a measurement's type, a report's results and its number, a structure's analysis and
-        /// user name, the geometric list's pick. structureId is the structure a measurement is
-        /// shown in (-1: none). Gives the panel back.
+        /// user name, the geometric list's pick, the template name and picture. structureId is
+        /// the structure a measurement is shown in (-1: none). Gives the panel back.
         /// </summary>
         private object JoinPanel(IGMainMenu menu, object panel, int structureId)
         {
@@ -62,6 +62,14 @@ namespace TelmeNix
                     ShowTemplateChanged(menu);
                 };
                 structure.UserName_Changed += delegate { project.GetDimension(structure.Id).UserName = structure.UserName; };
+            }
+            DynamicGenralInfoUserControl general = panel as DynamicGenralInfoUserControl;
+            if (general != null)
+            {
+                general.GI_Field_Changed += delegate (object sender, string value, GeneralInfoUserControl.fieldName field)
+                {
+                    project.SetTemplateField(currentRevision, projectFolder, value, field);
+                };
             }
             GeoListInfoControl geoList = panel as GeoListInfoControl;
             if (geoList != null)

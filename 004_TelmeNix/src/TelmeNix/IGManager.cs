@@ -688,7 +688,7 @@ namespace TelmeNix
         /// <summary>The template's general information (fields, external files) for the info panel.</summary>
         private object Menu_GeneralInfoRequested(object sender)
         {
-            return project.GetTemplatePreviewControl(currentRevision, projectFolder);
+            return JoinPanel(FindMenu(sender as Control), project.GetTemplatePreviewControl(currentRevision, projectFolder), -1);
         }
 
         /// <summary>Removes the chosen measurement from the template; gives the tree to show, the spec flag and the source tree.</summary>
