@@ -112,8 +112,9 @@ namespace Tests.Part004
         }
 
         /// <summary>
-        /// A result typed (and out of range ticked) in a report's measurement panel is in the report
-        /// file and in the report's row printed with an Excel template (column A balloon, B result).
+        /// A result typed (and out of range ticked) in a report's measurement panel, on the report
+        /// chosen there, is in the report file and in the report's row printed with an Excel template
+        /// (column A balloon, B result).
         /// </summary>
         [Fact]
         public void ResultTypedInTheReportPanelIsInTheReportFileAndThePrintedRow()
@@ -123,11 +124,17 @@ namespace Tests.Part004
             {
                 IGMainMenu pane = ShowPane(f, host);
                 Handle(pane, "ToolStripButtonReports_Click");
+                Handle(Field(pane, "reportsView"), "toolStripAddReport_Click");
                 int id = ItemId(f, "D1");
                 TreeView reports = (TreeView)Field(Field(pane, "reportsView"), "navTree");
                 reports.SelectedNode = Nodes(reports.Nodes).First(n => n.GetKind() == MeasurementNode.NodeKind.Measurement && n.GetMeasurementId() == id);
                 Application.DoEvents();
+                // Report 1 chosen in the panel of report 2 is shown in the pane.
+                ((ToolStripComboBox)Field(Assert.IsType<ReportMeasInfoControl>(InfoPanel(pane)), "ReportNumCB")).SelectedIndex = 0;
+                Application.DoEvents();
+                Assert.Equal(1, pane.CurrentReportNumber);
                 ReportMeasInfoControl panel = Assert.IsType<ReportMeasInfoControl>(InfoPanel(pane));
+                Assert.Equal(1, panel.ReportNum);
                 ((NumericUpDown)Field(panel, "ResultValueNUD")).Value = 10.47m;
                 Handle(panel, "ResultValueNUD_Validated");
                 ((CheckBox)Field(panel, "OutOfRangeCB")).Checked = true;
