@@ -111,6 +111,22 @@ namespace Tests.Part004
             }
         }
 
+        [Fact]
+        public void DeleteInTheMeasurementPanelRemovesTheItem()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(Drawing(Dimension("D1", 1, "10"))))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                Handle(Field(pane, "templateView"), "addDimensionButton_Click");
+                int added = pane.CurrentMeasurementId;
+                ((Button)Field(Assert.IsType<MeasurementUserControl>(InfoPanel(pane)), "btnEnabled")).PerformClick();
+
+                Assert.False(Objects(f.Project.GetCurrentTemplate()).ContainsKey(added));
+                Assert.DoesNotContain(Nodes(TemplateTree(pane).Nodes), n => n.GetKind() == MeasurementNode.NodeKind.hcc_MEASURMENT_VERSIONED && n.GetMeasurementId() == added);
+            }
+        }
+
         /// <summary>
         /// A result typed (and out of range ticked) in a report's measurement panel, on the report
         /// chosen there, is in the report file and in the report's row printed with an Excel template
