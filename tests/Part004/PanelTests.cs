@@ -168,14 +168,14 @@ namespace Tests.Part004
                     book.AddWorksheet("Report").Cell("A1").Value = "Inspection";
                     book.SaveAs(Path.Combine(dir, "Basic.xlsx"));
                 }
-                File.WriteAllText(Path.Combine(dir, "Basic.exps"), "<Template><excelTemplateName>Basic.xlsx</excelTemplateName><default>False</default><TableDefine>" +
+                File.WriteAllText(Path.Combine(dir, "Basic.xml"), "<Template><BasicExcelFileName>Basic.xlsx</BasicExcelFileName><TableDefine>" +
                     "<Entry Col=\"A\"><Field Label=\"" + StringResolver.DecodeString(-1831816420) + "\" Type=\"Text\" DummyData=\"1\"/></Entry>" +
                     "<Entry Col=\"B\"><Field Label=\"" + StringResolver.DecodeString(-1831828595) + "\" Type=\"Text\" DummyData=\"1\"/></Entry></TableDefine></Template>");
                 IGManager.Options.xlsTemplatesDefaultDir = Path.Combine(f.Root, "xls");
                 Dialogs.Run(() => Handle(pane, "ToolStripMenuItemPrint_Click"), form =>
                 {
                     ((CheckedListBox)Field(form, "revisionsList")).SelectedIndex = 0;
-                    ((ComboBox)Field(form, "excelTemplatesComboBox")).Text = "Basic";
+                    ((ComboBox)Field(form, "excelTemplatesComboBox")).SelectedIndex = 0;
                     ((Button)Field(form, "OKButton")).PerformClick();
                 });
                 using (XLWorkbook book = new XLWorkbook(Directory.GetFiles(f.Root, "Basic-1.xlsx", SearchOption.AllDirectories).Single()))
