@@ -8,6 +8,7 @@ using TelmeNix;
 using TelmeNix.Forms;
 using Xunit;
 using static Tests.Part004.ProjectFilesTests;
+using static Tests.Part004.ScreensTests;
 
 namespace Tests.Part004
 {
@@ -45,23 +46,6 @@ namespace Tests.Part004
             }
         }
 
-        private static object Field(object target, string name)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return field.GetValue(target);
-            }
-            throw new MissingFieldException(target.GetType().Name, name);
-        }
-
-        private static void Click(object target, string handler)
-        {
-            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(target, new object[] { target, EventArgs.Empty });
-        }
-
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
         {
             foreach (TreeNode node in nodes)
@@ -70,40 +54,6 @@ namespace Tests.Part004
                 foreach (TreeNode child in Nodes(node.Nodes))
                     yield return child;
             }
-        }
-
-        private static IGMainMenu ShowPane(IGManager manager, Form host, int revision = -1)
-        {
-            IGMainMenu pane = (IGMainMenu)manager.GetProjectMenu(false, revision, false);
-            pane.Dock = DockStyle.Fill;
-            host.Controls.Add(pane);
-            host.Show();
-            Application.DoEvents();
-            return pane;
-        }
-
-        private static TreeView TemplateTree(IGMainMenu pane)
-        {
-            return (TreeView)Field(Field(pane, "templateView"), "treeView");
-        }
-
-        private static Control InfoPanel(IGMainMenu pane)
-        {
-            return ((Control)Field(pane, "PanelMeasurmentInfo")).Controls.Cast<Control>().FirstOrDefault();
-        }
-
-        /// <summary>The template item of drawing object name (a GD&amp;T frame's full name is its name).</summary>
-        private static int ItemId(ProjectFixture f, string name)
-        {
-            return Objects(f.Project.GetCurrentTemplate()).Values.First(d => d.SWName == name || d.SWName.StartsWith(name + "@")).ID;
-        }
-
-        /// <summary>The user chooses the template item made from drawing object name.</summary>
-        private static void Select(IGMainMenu pane, ProjectFixture f, string name)
-        {
-            TemplateTree(pane).SelectedNode = Nodes(TemplateTree(pane).Nodes).Cast<MeasurementNode>().First(n =>
-                n.GetKind() == MeasurementNode.NodeKind.hcc_MEASURMENT_VERSIONED && n.GetMeasurementId() == ItemId(f, name));
-            Application.DoEvents();
         }
 
         /// <summary>Deletes the item of name from the template with the tree's context menu.</summary>
@@ -148,11 +98,11 @@ namespace Tests.Part004
             using (ProjectFixture f = ProjectFixture.Create(ThreeObjects))
             using (Form host = new Form())
             {
-                IGMainMenu pane = ShowPane(f.Manager, host);
+                IGMainMenu pane = ShowPane(f, host);
                 Delete(pane, f, "D2");
 
                 TreeView offered = OpenAddMultiple(pane, f, "D1");
-                TreeNode d2 = Assert.Single(Nodes(offered.Nodes).Where(n => n.Level == 3));
+                TreeNode d2 = Assert.Single(Nodes(offered.Nodes), n => n.Level == 3);
                 Assert.Equal("D2@Drawing View1", d2.Name);
                 offered.SelectedNode = d2;
                 DataGridView panel = Assert.IsType<DataGridView>(InfoPanel(pane));
@@ -176,7 +126,7 @@ namespace Tests.Part004
                 f.AddDrawingRevision("B", ThreeObjects);
                 int revisionB = f.CurrentRevision;
                 // Drawing revision A chosen in the pane: the add-in opens its drawing and asks for its pane.
-                IGMainMenu pane = ShowPane(f.Manager, host, revisionA);
+                IGMainMenu pane = ShowPane(f, host, revisionA);
                 Assert.Equal("A", pane.CurrentDrawingRevision);
 
                 ((ToolStripMenuItem)Field(pane, "ToolStripMenuItemNewRevision")).PerformClick();
@@ -200,7 +150,7 @@ namespace Tests.Part004
             using (Form host = new Form())
             {
                 Reopen(f, f.Manager);
-                IGMainMenu pane = ShowPane(f.Manager, host);
+                IGMainMenu pane = ShowPane(f, host);
                 Assert.Equal("A", pane.CurrentDrawingRevision);
                 Assert.Equal(3, Nodes(TemplateTree(pane).Nodes).Cast<MeasurementNode>()
                     .Count(n => n.GetKind() == MeasurementNode.NodeKind.hcc_MEASURMENT_VERSIONED));
@@ -220,7 +170,7 @@ namespace Tests.Part004
             using (Form host = new Form())
             {
                 Reopen(f, new IGManager(addin.Handle, 20));
-                IGMainMenu pane = ShowPane(f.Manager, host);
+                IGMainMenu pane = ShowPane(f, host);
                 object templateView = Field(pane, "templateView");
 
                 Select(pane, f, "G1");

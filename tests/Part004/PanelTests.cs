@@ -12,6 +12,7 @@ using TelmeNix.Forms.InfoControls;
 using Tests.Helpers;
 using Xunit;
 using static Tests.Part004.ProjectFilesTests;
+using static Tests.Part004.ScreensTests;
 
 namespace Tests.Part004
 {
@@ -21,68 +22,6 @@ namespace Tests.Part004
     /// </summary>
     public class PanelTests
     {
-        private static object Field(object target, string name)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return field.GetValue(target);
-            }
-            throw new MissingFieldException(target.GetType().Name, name);
-        }
-
-        /// <summary>Runs a control's own event handler.</summary>
-        private static void Handle(object target, string handler)
-        {
-            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { target, EventArgs.Empty });
-        }
-
-        private static IEnumerable<MeasurementNode> Nodes(TreeNodeCollection nodes)
-        {
-            foreach (TreeNode node in nodes)
-            {
-                yield return (MeasurementNode)node;
-                foreach (MeasurementNode child in Nodes(node.Nodes))
-                    yield return child;
-            }
-        }
-
-        private static IEnumerable<Control> All(Control control)
-        {
-            foreach (Control child in control.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in All(child))
-                    yield return grandChild;
-            }
-        }
-
-        private static IGMainMenu ShowPane(ProjectFixture f, Form host)
-        {
-            IGMainMenu pane = (IGMainMenu)f.Manager.GetProjectMenu(false, -1, false);
-            pane.Dock = DockStyle.Fill;
-            host.Controls.Add(pane);
-            host.Show();
-            Application.DoEvents();
-            return pane;
-        }
-
-        private static Control InfoPanel(IGMainMenu pane)
-        {
-            return ((Control)Field(pane, "PanelMeasurmentInfo")).Controls.Cast<Control>().FirstOrDefault();
-        }
-
-        private static TreeView TemplateTree(IGMainMenu pane)
-        {
-            return (TreeView)Field(Field(pane, "templateView"), "treeView");
-        }
-
-        private static int ItemId(ProjectFixture f, string name)
-        {
-            return Objects(f.Project.GetCurrentTemplate()).Values.First(d => d.SWName.StartsWith(name + "@")).ID;
-        }
-
         /// <summary>Selects the tree's item node of measurement id.</summary>
         private static MeasurementNode Select(TreeView tree, int id)
         {
@@ -99,7 +38,7 @@ namespace Tests.Part004
             using (Form host = new Form())
             {
                 IGMainMenu pane = ShowPane(f, host);
-                Handle(Field(pane, "templateView"), "addDimensionButton_Click");
+                Click(Field(pane, "templateView"), "addDimensionButton_Click");
                 int added = pane.CurrentMeasurementId;
                 string chosen = StringResolver.DecodeString(-1831815782);
                 ComboBox types = (ComboBox)Field(Assert.IsType<MeasurementUserControl>(InfoPanel(pane)), "comboMeasurmentType");
@@ -118,7 +57,7 @@ namespace Tests.Part004
             using (Form host = new Form())
             {
                 IGMainMenu pane = ShowPane(f, host);
-                Handle(Field(pane, "templateView"), "addDimensionButton_Click");
+                Click(Field(pane, "templateView"), "addDimensionButton_Click");
                 int added = pane.CurrentMeasurementId;
                 ((Button)Field(Assert.IsType<MeasurementUserControl>(InfoPanel(pane)), "btnEnabled")).PerformClick();
 
@@ -139,8 +78,8 @@ namespace Tests.Part004
             using (Form host = new Form())
             {
                 IGMainMenu pane = ShowPane(f, host);
-                Handle(pane, "ToolStripButtonReports_Click");
-                Handle(Field(pane, "reportsView"), "toolStripAddReport_Click");
+                Click(pane, "ToolStripButtonReports_Click");
+                Click(Field(pane, "reportsView"), "toolStripAddReport_Click");
                 int id = ItemId(f, "D1");
                 TreeView reports = (TreeView)Field(Field(pane, "reportsView"), "navTree");
                 reports.SelectedNode = Nodes(reports.Nodes).First(n => n.GetKind() == MeasurementNode.NodeKind.Measurement && n.GetMeasurementId() == id);
@@ -152,7 +91,7 @@ namespace Tests.Part004
                 ReportMeasInfoControl panel = Assert.IsType<ReportMeasInfoControl>(InfoPanel(pane));
                 Assert.Equal(1, panel.ReportNum);
                 ((NumericUpDown)Field(panel, "ResultValueNUD")).Value = 10.47m;
-                Handle(panel, "ResultValueNUD_Validated");
+                Click(panel, "ResultValueNUD_Validated");
                 ((CheckBox)Field(panel, "OutOfRangeCB")).Checked = true;
 
                 XmlDocument report = new XmlDocument();
@@ -172,7 +111,7 @@ namespace Tests.Part004
                     "<Entry Col=\"A\"><Field Label=\"" + StringResolver.DecodeString(-1831816420) + "\" Type=\"Text\" DummyData=\"1\"/></Entry>" +
                     "<Entry Col=\"B\"><Field Label=\"" + StringResolver.DecodeString(-1831828595) + "\" Type=\"Text\" DummyData=\"1\"/></Entry></TableDefine></Template>");
                 IGManager.Options.xlsTemplatesDefaultDir = Path.Combine(f.Root, "xls");
-                Dialogs.Run(() => Handle(pane, "ToolStripMenuItemPrint_Click"), form =>
+                Dialogs.Run(() => Click(pane, "ToolStripMenuItemPrint_Click"), form =>
                 {
                     ((CheckedListBox)Field(form, "revisionsList")).SelectedIndex = 0;
                     ((ComboBox)Field(form, "excelTemplatesComboBox")).SelectedIndex = 0;

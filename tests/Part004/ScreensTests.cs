@@ -25,7 +25,7 @@ namespace Tests.Part004
     {
         private static readonly string TwoDimensions = Drawing(Dimension("D1", 1, "10.5", Tolerance("-0.1", "0.2")), Dimension("D2", 2, "20"));
 
-        private static object Field(object target, string name)
+        internal static object Field(object target, string name)
         {
             for (Type type = target.GetType(); type != null; type = type.BaseType)
             {
@@ -37,13 +37,13 @@ namespace Tests.Part004
         }
 
         /// <summary>Runs a control's own click handler (also for items the limited mode hides).</summary>
-        private static void Click(object target, string handler)
+        internal static void Click(object target, string handler)
         {
             target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(target, new object[] { target, EventArgs.Empty });
         }
 
-        private static IEnumerable<MeasurementNode> Nodes(TreeNodeCollection nodes)
+        internal static IEnumerable<MeasurementNode> Nodes(TreeNodeCollection nodes)
         {
             foreach (TreeNode node in nodes)
             {
@@ -53,12 +53,12 @@ namespace Tests.Part004
             }
         }
 
-        private static List<MeasurementNode> Items(TreeView tree)
+        internal static List<MeasurementNode> Items(TreeView tree)
         {
             return Nodes(tree.Nodes).Where(n => n.GetKind() == MeasurementNode.NodeKind.hcc_MEASURMENT_VERSIONED).ToList();
         }
 
-        private static IEnumerable<Control> All(Control control)
+        internal static IEnumerable<Control> All(Control control)
         {
             foreach (Control child in control.Controls)
             {
@@ -69,9 +69,9 @@ namespace Tests.Part004
         }
 
         /// <summary>The pane of the project's current revision, shown in a window as in the task pane.</summary>
-        private static IGMainMenu ShowPane(ProjectFixture f, Form host)
+        internal static IGMainMenu ShowPane(ProjectFixture f, Form host, int revision = -1)
         {
-            IGMainMenu pane = (IGMainMenu)f.Manager.GetProjectMenu(false, -1, false);
+            IGMainMenu pane = (IGMainMenu)f.Manager.GetProjectMenu(false, revision, false);
             pane.Dock = DockStyle.Fill;
             host.Controls.Add(pane);
             host.Show();
@@ -79,28 +79,28 @@ namespace Tests.Part004
             return pane;
         }
 
-        private static TreeView TemplateTree(IGMainMenu pane)
+        internal static TreeView TemplateTree(IGMainMenu pane)
         {
             return (TreeView)Field(Field(pane, "templateView"), "treeView");
         }
 
-        private static Control InfoPanel(IGMainMenu pane)
+        internal static Control InfoPanel(IGMainMenu pane)
         {
             return ((Control)Field(pane, "PanelMeasurmentInfo")).Controls.Cast<Control>().FirstOrDefault();
         }
 
-        /// <summary>The template item made from the drawing object name (D1, D2...).</summary>
-        private static int ItemId(ProjectFixture f, string name)
+        /// <summary>The template item made from the drawing object name (D1, D2..., a GD&amp;T frame's full name).</summary>
+        internal static int ItemId(ProjectFixture f, string name)
         {
-            return Objects(f.Project.GetCurrentTemplate()).Values.First(d => d.SWName.StartsWith(name + "@")).ID;
+            return Objects(f.Project.GetCurrentTemplate()).Values.First(d => d.SWName == name || d.SWName.StartsWith(name + "@")).ID;
         }
 
-        private static MeasurementNode Node(TreeView tree, ProjectFixture f, string name)
+        internal static MeasurementNode Node(TreeView tree, ProjectFixture f, string name)
         {
             return Items(tree).FirstOrDefault(n => n.GetMeasurementId() == ItemId(f, name));
         }
 
-        private static void Select(IGMainMenu pane, ProjectFixture f, string name)
+        internal static void Select(IGMainMenu pane, ProjectFixture f, string name)
         {
             TemplateTree(pane).SelectedNode = Node(TemplateTree(pane), f, name);
             Application.DoEvents();
