@@ -2,9 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Linq;
 using TelmeNix;
-using TelmeNix.Settings.Data_objects;
 
 namespace Tests.Part004
 {
@@ -39,31 +37,9 @@ namespace Tests.Part004
         {
             ProjectFixture f = new ProjectFixture();
             f.Manager = new IGManager(f.Window.Handle, 20);
-            AddMeasurementTypes();
             f.Manager.CreateNewProject(f.ProjectPath, "D-100", revName, f.Root, IGManager.Options.defaultToleraceDefaultConfig.Name);
             f.AddDrawingRevision(revName, drawingXml);
             return f;
-        }
-
-        /// <summary>
-        /// The program's measurement types, as set in the settings: the type each kind of drawing
-        /// object is given when its text names none (dimension, chamfer, geometric tolerance, datum,
-        /// surface), then thread and default, each with the family that picks its behaviour.
-        /// </summary>
-        public static void AddMeasurementTypes()
-        {
-            int[][] nameAndFamily =
-            {
-                new[] { -1831815782, -1831815782 }, new[] { -1831815800, -1831815800 }, new[] { -1831816237, -1831816237 },
-                new[] { -1831816297, -1831816297 }, new[] { -1831805937, -1831816253 }, new[] { -1831815746, -1831815746 },
-                new[] { -1831816222, -1831816222 }
-            };
-            foreach (int[] type in nameAndFamily)
-            {
-                string name = StringResolver.DecodeString(type[0]);
-                if (!IGManager.Options.measlist.Any(m => m.Name == name))
-                    IGManager.Options.measlist.Add(new MeasurmentTypeDefintion(name, StringResolver.DecodeString(type[1])));
-            }
         }
 
         /// <summary>

@@ -89,7 +89,6 @@ namespace Tests.Part004
         public void SettingsDialogWritesTheSettingsFileAndANewSettingsDbReadsTheSameValues()
         {
             IGManager manager = new IGManager(IntPtr.Zero, 21);
-            Assert.False(File.Exists(SettingsFile));
             IGManager.Options.measlist.Add(new MeasurmentTypeDefintion("Diameter", "Diameter"));
             DefaultToleranceType linear = new DefaultToleranceType("Linear");
             linear.PrecisionPredicates.Add(new PrecPred(2, -0.1, 0.1));

@@ -101,7 +101,14 @@ namespace TelmeNix
             this.swVersion = swVersion;
             LoadLanguage();
             Options = new SettingsDB();
-            Options.UploadProgramSettingFromFile(ProgramLocation + TelmeNix.Properties.Settings.Default.SetFile);
+            string settingsFile = ProgramLocation + TelmeNix.Properties.Settings.Default.SetFile;
+            // A program folder without settings gets the settings file the add-in ships (embedded):
+            // loading it adds the built-in measurement types.
+            if (!File.Exists(settingsFile))
+                using (Stream shipped = typeof(IGManager).Assembly.GetManifestResourceStream("ProgramSettings.xml"))
+                using (Stream copy = File.Create(settingsFile))
+                    shipped.CopyTo(copy);
+            Options.UploadProgramSettingFromFile(settingsFile);
             limited = !LicenceServer.IsLicensed(string.Empty, string.Empty);
             ItemChanged += OnItemChanged;
             ExternalPropsDefaultNameListEditorForm.ImportButtonClicked += OnImportButtonClicked;
