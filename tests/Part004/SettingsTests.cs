@@ -119,6 +119,122 @@ namespace Tests.Part004
             Assert.Equal("ACME", loaded.companysList.Single().Name);
         }
 
+        /// <summary>The settings dialog as the add-in's command opens it; edit gets it once shown (message boxes are closed).</summary>
+        private static void EditSetting(IGManager manager, Action<SettingsManager> edit)
+        {
+            Exception error = null;
+            Dialogs.Run(() => manager.EditSetting(), f =>
+            {
+                SettingsManager settings = f as SettingsManager;
+                if (settings != null)
+                    settings.BeginInvoke((Action)(() =>
+                    {
+                        try
+                        {
+                            edit(settings);
+                        }
+                        catch (Exception e)
+                        {
+                            error = e;
+                            settings.Close();
+                        }
+                    }));
+                else if (Dialogs.IsMessageBox(f))
+                    f.Close();
+            });
+            if (error != null)
+                throw new TargetInvocationException(error);
+        }
+
+        /// <summary>Chooses the index-th node of the page tree and gives the page of type T.</summary>
+        private static T ChoosePage<T>(SettingsManager settings, int index) where T : Form
+        {
+            TreeView pages = Field<TreeView>(settings, "pageTreeView");
+            pages.SelectedNode = pages.Nodes[index];
+            return All(settings).OfType<T>().Single();
+        }
+
+        private static void Invoke(object owner, string handler, params object[] args)
+        {
+            owner.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+        }
+
+        [Fact]
+        public void ChoosingEachPagesNodeShowsThatPage()
+        {
+            IGManager manager = new IGManager(IntPtr.Zero, 21);
+            List<Type> shown = new List<Type>();
+
+            EditSetting(manager, settings =>
+            {
+                TreeView pages = Field<TreeView>(settings, "pageTreeView");
+                foreach (TreeNode node in pages.Nodes)
+                {
+                    pages.SelectedNode = node;
+                    shown.Add(All(settings).OfType<Form>().Single(page => page.Visible).GetType());
+                }
+                Field<Button>(settings, "cancelButton").PerformClick();
+            });
+
+            Assert.Equal(new[] { typeof(PropertiesForm), typeof(BalloonPropForm), typeof(ProjHomeDirSettingsForm), typeof(DocTemplateSettingForm),
+                typeof(EQValListSettingsForm), typeof(MeasTypeListsForm), typeof(DefaultTolerancesForm), typeof(EnablePdfForm),
+                typeof(CompaniesCustomPropertiesForm) }, shown);
+        }
+
+        [Fact]
+        public void AToleranceRuleTypedOnTheTolerancesPageIsSavedAndReloaded()
+        {
+            IGManager manager = new IGManager(IntPtr.Zero, 21);
+
+            EditSetting(manager, settings =>
+            {
+                DefaultTolerancesForm page = ChoosePage<DefaultTolerancesForm>(settings, 6);
+                Invoke(page, "mAddButton_Click", page, EventArgs.Empty);
+                TreeView types = Field<TreeView>(page, "mTreeView");
+                Invoke(page, "mTreeView_AfterLabelEdit", types, new NodeLabelEditEventArgs(types.SelectedNode, "Linear"));
+                Field<DataGridView>(Field<PrecisionPredicateTable>(page, "mPredicatePrecisionSettingPanel"), "precisionGrid").Rows.Add("2", "-0.1", "0.1");
+                Field<Button>(settings, "okButton").PerformClick();
+            });
+
+            new IGManager(IntPtr.Zero, 21);
+            PrecPred rule = IGManager.Options.defaultToleraceDefaultConfig["Linear"].PrecisionPredicates.Single();
+            Assert.Equal(new[] { 2, -0.1, 0.1 }, new[] { Convert.ToDouble(rule.GetKey()), rule.MinTolerance, rule.MaxTolerance });
+        }
+
+        [Fact]
+        public void CancelAfterEditsOnTheCompaniesBalloonAndMeasurementTypePagesLeavesTheSettingsAndTheFile()
+        {
+            IGManager manager = new IGManager(IntPtr.Zero, 21);
+            EditSetting(manager, settings =>
+            {
+                All(ChoosePage<EQValListSettingsForm>(settings, 4)).OfType<DataGridView>().First().Rows.Add("Caliper", "Schieblehre", false);
+                Field<Button>(settings, "okButton").PerformClick();
+            });
+            byte[] saved = File.ReadAllBytes(SettingsFile);
+            bool edited = false;
+
+            EditSetting(manager, settings =>
+            {
+                CompaniesCustomPropertiesForm companies = ChoosePage<CompaniesCustomPropertiesForm>(settings, 8);
+                All(companies).OfType<TextBox>().Single().Text = "ACME";
+                Button(companies, "Add").PerformClick();
+                All(ChoosePage<BalloonPropForm>(settings, 1)).OfType<CheckBox>().Single(c => c.Text == "Bold").Checked = true;
+                MeasTypeListsForm types = ChoosePage<MeasTypeListsForm>(settings, 5);
+                DataGridView grid = Field<DataGridView>(types, "Szakkepesitesi");
+                DataGridViewComboBoxCell equipment = (DataGridViewComboBoxCell)grid[6, 0];
+                equipment.Value = equipment.Items[1];
+                Invoke(types, "Szakkepesitesi_CellEndEdit", grid, new DataGridViewCellEventArgs(6, 0));
+                edited = MeasTypeListsForm.measurmentList[0].DefaultEquipment != null;
+                Field<Button>(settings, "cancelButton").PerformClick();
+            });
+
+            Assert.True(edited);
+            Assert.Equal(saved, File.ReadAllBytes(SettingsFile));
+            Assert.Empty(IGManager.Options.companysList);
+            Assert.False(IGManager.Options.balloonTextFormat.Bold);
+            Assert.All(IGManager.Options.measlist, m => Assert.Null(((MeasurmentTypeDefintion)m).DefaultEquipment));
+        }
+
         [Fact]
         public void MissingSettingsFileGivesTheDefaults()
         {

@@ -476,7 +476,7 @@ namespace TelmeNix
             menu.AddMultiDim_FilterEnabled += Menu_AvailableDimensions;
             menu.DisconnectDim_Selected += Menu_DisconnectDim_Selected;
             menu.OkButtonInDisconnectedDim_Click += Menu_OkButtonInDisconnectedDim_Click;
-            menu.ProjectSetting_Clicked += delegate { EditSetting(); };
+            menu.ProjectSetting_Clicked += delegate { EditProjectSetting(); };
             menu.ReAnalyzeStructure_Clicked += Menu_ReAnalyzeStructure_Clicked;
             menu.ExternalFilesClicked += Menu_ExternalFilesClicked;
             menu.ReportsView_Clicked += Menu_ReportsView_Clicked;
@@ -1051,10 +1051,43 @@ namespace TelmeNix
         /// <summary>The settings dialog; OK keeps (and the dialog saves) what the user set.</summary>
         public void EditSetting()
         {
-            using (SettingsManager manager = new SettingsManager(Options, balloonTableMissing))
+            // The pages edit the settings they are given in place: they get a copy (through the
+            // settings file's own format), so Cancel leaves the program's settings as they were.
+            string copyFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            Options.SaveSettingToFile(copyFile);
+            SettingsDB copy = new SettingsDB();
+            copy.UploadProgramSettingFromFile(copyFile);
+            File.Delete(copyFile);
+            using (SettingsManager manager = new SettingsManager(copy, balloonTableMissing))
             {
                 if (manager.ShowDialog() == DialogResult.OK)
                     Options = manager.Settings;
+            }
+        }
+
+        /// <summary>
+        /// The project's own copy of its company's fields (saved with the project); "save to global"
+        /// also puts them into the program settings, into that company or as a new one.
+        /// </summary>
+        private void EditProjectSetting()
+        {
+            CompanySetting company = ReportProjectManager.CompanySettings;
+            using (CustomPropertiesLocalForm form = new CustomPropertiesLocalForm(company))
+            {
+                form.SaveToGlobalButtonClicked += delegate
+                {
+                    company.MergeProperties(form.PropertiesList);
+                    SortedList<string, CompanyCustomProperty> fields = company.Clone().GetPropertyMap();
+                    if (Options.ContainsCompany(company.Name))
+                        Options.UpdateCompanyProperties(company.Name, fields);
+                    else
+                        Options.AddCompanyWithProperties(company.Name, fields);
+                    Options.SaveSettingToFile(ProgramLocation + TelmeNix.Properties.Settings.Default.SetFile);
+                };
+                // The editor has no OK button: what the user set is kept when it closes.
+                form.ShowDialog();
+                company.MergeProperties(form.PropertiesList);
+                SaveProject();
             }
         }
 

@@ -28,7 +28,8 @@ namespace TelmeNix.Settings.Setting_Group_Forms {
 
 			//元のデータのCloneを作る
 			mDefaultConfiguration = (DefaultToleranceConfiguration) defaultConfig.Clone();
-			mComboBox.Items.Add(defaultMatcherName);
+			// Shown under the default configuration's own name, which the lookups compare with (as mEditPnlsButton_Click adds it).
+			mComboBox.Items.Add(mDefaultConfiguration.Name);
 
 			//その他の設定用データのディクショナリを作る
 			miscDTConfigurations = new SortedList<string, DefaultToleranceConfiguration>();
