@@ -9,6 +9,9 @@ using TelmeNix.Controls;
 using TelmeNix.Data_objects;
 using TelmeNix.Forms;
 using TelmeNix.Forms.InfoControls;
+using TelmeNix.Settings;
+using TelmeNix.Settings.Data_objects;
+using TelmeNix.Settings.Setting_Group_Forms;
 using TelmeNix.Tools;
 using Tests.Helpers;
 using Xunit;
@@ -130,6 +133,61 @@ namespace Tests.Part004
                     .First(n => n.GetKind() == MeasurementNode.NodeKind.hcc_REQUEST_CLEAN);
                 Application.DoEvents();
                 Assert.IsType<DynamicGenralInfoUserControl>(InfoPanel(pane));
+            }
+        }
+
+        /// <summary>The fixture starts the program on an empty program folder, as at the first start.</summary>
+        [Fact]
+        public void AtTheFirstStartTheProgramHoldsItsBuiltInTypesAndADimensionsPanelShowsItsToleranceEditor()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
+            using (Form host = new Form())
+            {
+                Assert.True(File.Exists(IGManager.ProgramLocation + TelmeNix.Properties.Settings.Default.SetFile));
+                Assert.Equal(new[] { -1831816210, -1831816222, -1831815782, -1831815800, -1831816237, -1831805937, -1831816297 }.Select(StringResolver.DecodeString),
+                    IGManager.Options.measlist.Select(m => m.Name));
+
+                IGMainMenu pane = ShowPane(f, host);
+                Select(pane, f, "D1");
+                Assert.Contains(All(InfoPanel(pane)), c => c is NumericReqControl);
+            }
+        }
+
+        /// <summary>
+        /// Project settings edits the project's own copy of its company's fields (a field's
+        /// SolidWorks property, reported by the grid's own handler); they are kept with the project,
+        /// and "save to global" adds the company with them to the program settings.
+        /// </summary>
+        [Fact]
+        public void ProjectSettingsEditTheProjectsCompanyFieldsAndSaveToGlobalPutsThemIntoTheProgramSettings()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(TwoDimensions))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                string field = null;
+                Dialogs.Run(() => Click(pane, "ToolStripMenuItemProjectSettings_Click"), form =>
+                {
+                    CustomPropertiesLocalForm local = form as CustomPropertiesLocalForm;
+                    if (local == null)
+                        return;
+                    object known = Field(local, "KnownCustomProperties");
+                    DataGridView grid = (DataGridView)Field(known, "editData_DGV");
+                    int column = ((DataGridViewColumn)Field(known, "prop_Name")).Index;
+                    field = grid[((DataGridViewColumn)Field(known, "iGVariableName")).Index, 0].Value.ToString();
+                    grid[column, 0].Value = "PartNumber";
+                    known.GetType().GetMethod("editData_DGV_CellValidated", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(known, new object[] { grid, new DataGridViewCellEventArgs(column, 0) });
+                    Click(local, "SaveToGlobalInterfaceButton_Click");
+                    local.Close();
+                });
+
+                f.Manager.CloseProject();
+                f.Manager.OpenProject(false, f.ProjectPath, 20);
+                Assert.Equal("PartNumber", ReportProjectManager.CompanySettings.GetPropertyMap()[field].SwCustomPropertyName);
+                SettingsDB global = new SettingsDB();
+                global.UploadProgramSettingFromFile(IGManager.ProgramLocation + TelmeNix.Properties.Settings.Default.SetFile);
+                Assert.Equal("PartNumber", global.GetCompany("D-100").GetPropertyMap()[field].SwCustomPropertyName);
             }
         }
 

@@ -63,9 +63,8 @@ namespace Tests.Part004
         }
 
         /// <summary>
-        /// Pages are chosen by their (hidden) names in the tree, which the stand-in leaves empty, so
-        /// the test edits each page where the dialog keeps it, then presses OK. (The tolerance page
-        /// can't be edited here: it matches configurations by the default one's hidden name.)
+        /// Edits each page where the dialog keeps it (choosing the pages is checked on its own), then
+        /// presses OK.
         /// </summary>
         private void ChangeEveryPage(SettingsManager settings, string projects)
         {
