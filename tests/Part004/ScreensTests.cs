@@ -170,7 +170,10 @@ namespace Tests.Part004
                 {
                     CustomPropertiesLocalForm local = form as CustomPropertiesLocalForm;
                     if (local == null)
+                    {
+                        form.Close();
                         return;
+                    }
                     object known = Field(local, "KnownCustomProperties");
                     DataGridView grid = (DataGridView)Field(known, "editData_DGV");
                     int column = ((DataGridViewColumn)Field(known, "prop_Name")).Index;
