@@ -1084,7 +1084,10 @@ namespace TelmeNix
                         Options.AddCompanyWithProperties(company.Name, fields);
                     Options.SaveSettingToFile(ProgramLocation + TelmeNix.Properties.Settings.Default.SetFile);
                 };
-                // The editor has no OK button: what the user set is kept when it closes.
+                // The editor is a page without a frame or OK button: shown in a window the user closes,
+                // what the user set is kept when it closes.
+                form.FormBorderStyle = FormBorderStyle.Sizable;
+                form.ControlBox = true;
                 form.ShowDialog();
                 company.MergeProperties(form.PropertiesList);
                 SaveProject();
