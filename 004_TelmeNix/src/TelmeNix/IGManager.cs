@@ -798,7 +798,7 @@ namespace TelmeNix
 
         private void Menu_ShowCurrentDimensionToolTip(object sender, EventArgs e)
         {
-            IGMessages.Post(msgWindow, IGMessages.ShowDimensionTooltip, 0, 0);
+            IGMessages.Post(msgWindow, IGMessages.ShowDimensionTooltip, SourceOf(GetSelectedDimentionSWName(), 0, 3), 0);
         }
 
         private object Menu_DimHistoryWasSelected(object sender)
