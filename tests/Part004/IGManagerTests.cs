@@ -239,7 +239,7 @@ namespace Tests.Part004
                 host.Controls.Add(pane);
                 host.Show();
                 TreeView tree = (TreeView)Member(Member(pane, "templateView"), "treeView");
-                tree.SelectedNode = Nodes(tree.Nodes).First(n => ((MeasurementNode)n).GetKind() == MeasurementNode.NodeKind.hcc_REQUEST_CLEAN);
+                tree.SelectedNode = ScreensTests.Nodes(tree.Nodes).First(n => n.GetKind() == MeasurementNode.NodeKind.hcc_REQUEST_CLEAN);
                 Application.DoEvents();
                 TableLayoutPanel info = All(pane).OfType<DynamicGenralInfoUserControl>().Single().Controls.OfType<TableLayoutPanel>().Single();
                 Label label = info.Controls.OfType<Label>().First(l => l.Text == AlbIO.XMLStringTables.XML_DRG_NO_TAG_STRING);
@@ -271,16 +271,6 @@ namespace Tests.Part004
                     Assert.True(sheet.Row(6).IsEmpty());
                 }
                 Assert.Equal("Inspection-1.xlsx", f.Project.GetCurrentTemplate().ExternalFiles.Single().fileName);
-            }
-        }
-
-        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
-        {
-            foreach (TreeNode node in nodes)
-            {
-                yield return node;
-                foreach (TreeNode child in Nodes(node.Nodes))
-                    yield return child;
             }
         }
 
