@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using TelmeNix;
 using TelmeNix.Forms;
+using Tests.Helpers;
 using Xunit;
 using static Tests.Part004.ProjectFilesTests;
 using static Tests.Part004.ScreensTests;
@@ -15,7 +16,7 @@ namespace Tests.Part004
     /// <summary>
     /// The pane IGManager gives, hosted in a window and used through its own controls: add multiple,
     /// a new revision while an older drawing revision is shown, the pane right after reopening the
-    /// project, and the codes posted to the add-in for a GD&amp;T item.
+    /// project, the codes posted to the add-in for a GD&amp;T item, and the template toolbar's Balloon it and Print.
     /// </summary>
     public class PaneRevisionTests
     {
@@ -160,7 +161,8 @@ namespace Tests.Part004
         /// <summary>
         /// The add-in's manager (posting to its message window) opens the project: choosing and
         /// rewiring a GD&amp;T item, and choosing one not in the template, post the GD&amp;T codes; a
-        /// dimension the plain one.
+        /// dimension the plain one. The toolbar's Balloon it posts the ballooned-drawing export and
+        /// opens no dialog; its Print opens the print dialog.
         /// </summary>
         [Fact]
         public void GeometricItemsArePostedWithTheGeometricCodes()
@@ -172,6 +174,13 @@ namespace Tests.Part004
                 Reopen(f, new IGManager(addin.Handle, 20));
                 IGMainMenu pane = ShowPane(f, host);
                 object templateView = Field(pane, "templateView");
+
+                List<Form> opened = new List<Form>();
+                Dialogs.Run(() => ((ToolStripButton)Field(templateView, "balloonButton")).PerformClick(), form => { opened.Add(form); form.Close(); });
+                Assert.Empty(opened);
+                Assert.Equal(new[] { f.CurrentRevision }, addin.Take(IGMessages.ExportRevisionFiles));
+                Dialogs.Run(() => ((ToolStripButton)Field(templateView, "printButton")).PerformClick(), form => { opened.Add(form); form.Close(); });
+                Assert.IsType<TelmeNix.Tools.PrintChoiceForm>(Assert.Single(opened));
 
                 Select(pane, f, "G1");
                 Assert.Equal(new[] { 3 }, addin.Take(IGMessages.SelectDimension));

@@ -947,12 +947,12 @@ namespace TelmeNix.Forms
 
         private void balloonButton_Click(object sender, EventArgs e)
         {
-            OnPrintWasClicked(this, e);
+            OnBalloonItWasClicked(this, e);
         }
 
         private void printButton_Click(object sender, EventArgs e)
         {
-            OnBalloonItWasClicked(this, e);
+            OnPrintWasClicked(this, e);
         }
 
 
