@@ -47,6 +47,7 @@ namespace Tests.Part004
             }
         }
 
+        /// <summary>Every node under nodes: the add-multiple list holds plain TreeNodes, which ScreensTests.Nodes does not take.</summary>
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
         {
             foreach (TreeNode node in nodes)
@@ -112,8 +113,7 @@ namespace Tests.Part004
                 d2.Checked = true;
                 Click(pane, "ButtonFilterOk_Click");
                 Assert.Contains(Objects(f.Project.GetCurrentTemplate()).Values, d => d.SWName == "D2@Drawing View1");
-                Assert.Equal(3, Nodes(TemplateTree(pane).Nodes).Cast<MeasurementNode>()
-                    .Count(n => n.GetKind() == MeasurementNode.NodeKind.hcc_MEASURMENT_VERSIONED));
+                Assert.Equal(3, Items(TemplateTree(pane)).Count);
             }
         }
 
@@ -139,8 +139,7 @@ namespace Tests.Part004
                 f.Project.GetRevisionInfo(f.CurrentRevision, ref name, ref order, ref title);
                 Assert.Equal(name, pane.CurrentDrawingRevision);
                 Assert.Equal(order, pane.CurrentVersion);
-                Assert.Equal(3, Nodes(TemplateTree(pane).Nodes).Cast<MeasurementNode>()
-                    .Count(n => n.GetKind() == MeasurementNode.NodeKind.hcc_MEASURMENT_VERSIONED));
+                Assert.Equal(3, Items(TemplateTree(pane)).Count);
             }
         }
 
@@ -153,8 +152,7 @@ namespace Tests.Part004
                 Reopen(f, f.Manager);
                 IGMainMenu pane = ShowPane(f, host);
                 Assert.Equal("A", pane.CurrentDrawingRevision);
-                Assert.Equal(3, Nodes(TemplateTree(pane).Nodes).Cast<MeasurementNode>()
-                    .Count(n => n.GetKind() == MeasurementNode.NodeKind.hcc_MEASURMENT_VERSIONED));
+                Assert.Equal(3, Items(TemplateTree(pane)).Count);
             }
         }
 
