@@ -212,7 +212,7 @@ namespace ExcelEntriesDefinitionSetting {
 				colName.Items.Add(f.name);
 			}
 
-			if(aTemp.Company.Equals(fieldOfCompanyName)) {
+			if(aTemp.Company.Equals(fieldOfCompanyName) || !companysFields.ContainsKey(company)) {
 				return;
 			}
 
@@ -469,7 +469,7 @@ namespace ExcelEntriesDefinitionSetting {
 					type = headersOnly[columnItem].type;
 
 					templateHeaderDefine[e.ColumnIndex, e.RowIndex].ErrorText = string.Empty;
-				} else if (companysFields[company].ContainsKey(columnItem)) {
+				} else if (companysFields.ContainsKey(company) && companysFields[company].ContainsKey(columnItem)) {
 					type = companysFields[company][columnItem].type;
 
 					templateHeaderDefine[e.ColumnIndex, e.RowIndex].ErrorText = string.Empty;
@@ -1226,7 +1226,7 @@ namespace ExcelEntriesDefinitionSetting {
 				if (aField != null) {
 					if (aField.type == Field.FieldTypes.Text) {
 						string[] strPoss = { column, row, aField.dummyValue };
-						headerLabels.Add(column + row, strPoss);
+						headerLabels[column + row] = strPoss;
 					} else {
 						Size size = new Size();
 						if (templateHeaderDefine[3, i].Value != null)
