@@ -408,6 +408,7 @@ namespace ExcelEntriesDefinitionSetting
                 if (_nameTxt.Text.Equals(string.Empty))
                 {
                     _nameTxt.Text = Path.GetFileNameWithoutExtension(fileDialog.FileName);
+                    _nameTxtValidating(_nameTxt, new CancelEventArgs());
                 }
             }
             // This runs even when the file dialog is cancelled, so Accept always reflects the
