@@ -158,7 +158,7 @@ internal sealed class TitledChangeList : ChangeListBase
         if (items[items.Count - 1].GetType().Equals(typeof(RemovedChangeItem)))
         {
             kind = MeasurementNode.NodeKind.TitledRemoval;
-            text = items[items.Count - 2].GetDisplayText(-1);
+            text = items[items.Count > 1 ? items.Count - 2 : 0].GetDisplayText(-1);
         }
         else
         {
@@ -252,7 +252,7 @@ internal sealed class NumberedChangeList : ChangeListBase
         {
             kind = MeasurementNode.NodeKind.NumberedRemoval;
             // Passing the position makes the display text start with it.
-            text = items[items.Count - 2].GetDisplayText(position);
+            text = items[items.Count > 1 ? items.Count - 2 : 0].GetDisplayText(position);
         }
         else
         {
