@@ -42,10 +42,10 @@ namespace TelmeNix.Controls.InfoControls
         {
             InitializeComponent();
 
-            // Decimal places come from the digits after the last "." in the default string form,
+            // Decimal places come from the digits after the last "." in the invariant string form,
             // e.g. "12.345" gives 3 and "12" gives 0. Only the value field is adjusted here; the
             // tolerances keep the designer's 2 places.
-            string temp = value.ToString();
+            string temp = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             int decimalPlaces = temp.Contains(".") ? temp.Length - (temp.LastIndexOf(".") + 1) : 0;
             this.nudValue.DecimalPlaces = decimalPlaces;
             this.nudValue.Value = Convert.ToDecimal(value);
