@@ -284,8 +284,11 @@ namespace TelmeNix.Controls
                 //Activate type of the views: (Single)
                 topSplitContainer.Panel2Collapsed = false;
                 mainSplitContainer.IsSplitterFixed = false;
-                // Restores the distance saved when the double layout was entered.
-                mainSplitContainer.SplitterDistance = savedSplitterDistance;
+                // Restores the distance saved when the double layout was entered, if one is saved.
+                if (savedSplitterDistance != -1)
+                {
+                    mainSplitContainer.SplitterDistance = savedSplitterDistance;
+                }
                 savedSplitterDistance = -1;
             }
         }
@@ -1065,10 +1068,10 @@ namespace TelmeNix.Controls
             }
             else
             {
-                //if not , then synchronize the selected versions fot this revision to be the default version (1) 
-                versionSetByRevision = true;
+                //if not , then no version is selected and the list drops open, so the user's pick, version (1) included, is loaded
+                versionSetByRevision = false;
                 dropVersionList = true;
-                versionComboBox.SelectedIndex = 0;
+                versionComboBox.SelectedIndex = -1;
                 versionComboBox.Focus();
             }
         }
