@@ -565,10 +565,13 @@ namespace TelmeNix.Controls
                 return _localFindItemByIndex(tree, selection.itemId);
             }
             CustomCategory parentNode = _localFindItemByIndex(tree, selection.parentId);
+            if (parentNode == null) return null;
             if (parentNode.GetItemType() == CustomCategory.CategoryTypes.STRUCTURE)
             {
+                if (parentNode.Nodes.Count == 0 || selection.indexBalloon >= parentNode.Nodes[0].Nodes.Count) return null;
                 return (CustomCategory)parentNode.Nodes[0].Nodes[selection.indexBalloon];
             }
+            if (selection.indexBalloon >= parentNode.Nodes.Count) return null;
             return (CustomCategory)parentNode.Nodes[selection.indexBalloon];
         }
 
