@@ -183,6 +183,7 @@ namespace TelmeNix.Data_objects
             }
 
             XmlNode swNameNode = mNode.SelectSingleNode("swFeatureName");
+            this.swName = string.Empty;
             if (swNameNode != null)
             {
                 // Unlike the user name and remarks, this is not trimmed, since it is used as the
