@@ -660,10 +660,10 @@ namespace TelmeNix.Data_objects
             List<string[]> rows_data = new List<string[]>();
             List<int[]> rows_pattern = new List<int[]>();
 
-            // With a report but no result for this index, dim_result is null and the else branch
-            // throws.
+            // With no report, or no result for this index, dim_result is null and the first branch
+            // is used.
             Report.DimResult dim_result = rep == null ? null : rep.GetResult(mId, repIndex);
-            if (rep == null)
+            if (dim_result == null)
             {
                 rows_data.Add(new string[]{
                         IGManager.Strings.GetString("Report_Result", IGManager.Culture) + StringResolver.DecodeString(-1831805914),
