@@ -447,9 +447,11 @@ namespace TelmeNix.Data_objects
                 xmlDoc.DocumentElement.AppendChild(templateNameNode);
             }
 
-            // Assumes the sync collection node exists, which CreateXMLNodes guarantees for new
-            // files.
+            // The sync collection node is created here when missing. CreateXMLNodes already adds
+            // it for new files.
             XmlNode syncNode = baseXmlNode.SelectSingleNode(XMLStringTables.XML_SYNC_PATH_COLLECTION_TAG_STRING);
+            if (syncNode == null)
+                syncNode = xmlDoc.CreateElement(XMLStringTables.XML_SYNC_PATH_COLLECTION_TAG_STRING);
 
             //saves the data in the COLLECTION_TAG by completly clearing the node and rewritring it.
             syncNode.InnerXml = string.Empty;
