@@ -36,9 +36,9 @@ namespace TelmeNix.Data_objects
             frame = 0;
             if (name.Contains("("))
             {
-                // Strips everything up to the last "(" plus nine more characters (the length of
-                // "Geometric"); frame is parsed from what is left, or 0.
-                string temp = name.Remove(0, name.LastIndexOf("(") + "Geometric".Length);
+                // Strips everything up to and including the last "(" and any trailing ")";
+                // frame is parsed from what is left, or 0.
+                string temp = name.Remove(0, name.LastIndexOf("(") + 1).TrimEnd(')');
                 frame = (int.TryParse(temp, out frame)) ? frame : 0;
             }
             // NaN never equals NaN under Equals? No: double.Equals treats NaN as equal to NaN, so
