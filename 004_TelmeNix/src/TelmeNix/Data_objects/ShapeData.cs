@@ -328,8 +328,8 @@ namespace TelmeNix.Data_objects
         }
         internal void AddMeasurement(MeasurmentData data)
         {
-            // Same dense-key rule as AddLocation: the index is the current count.
-            int dimInd = mDimensionsList.Count;
+            // The index is one past the highest key, which equals the count while keys are dense.
+            int dimInd = mDimensionsList.Count == 0 ? 0 : mDimensionsList.Keys[mDimensionsList.Count - 1] + 1;
             data.Index = dimInd;
             data.SetInnerLevel();
             mDimensionsList.Add(dimInd, data);
