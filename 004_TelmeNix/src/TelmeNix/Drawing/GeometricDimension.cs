@@ -329,15 +329,18 @@ namespace TelmeNix.Drawing
                         rtb.SelectionFont = baseFont;
                     }
 
-                    // Any text after the last match is not appended.
+                    // Text after the last match is appended once the loop ends.
                     length = match.Index + match.Length;
                 }
-                rtb.AppendText("\n");
+                rtb.AppendText(datums[i].Substring(length) + "\n");
             }
             // удаляем последний перевод строки, чтобы не создавать лишнюю строку в DGV для RtfBox
-            rtb.Select(rtb.Text.Length - "\n".Length, "\n".Length);
-            // If nothing at all was appended, Text is empty and the start index here becomes -1.
-            rtb.SelectedText = string.Empty;
+            // Skipped when nothing at all was appended and Text is empty.
+            if (rtb.Text.Length > 0)
+            {
+                rtb.Select(rtb.Text.Length - "\n".Length, "\n".Length);
+                rtb.SelectedText = string.Empty;
+            }
 
             return rtb.Rtf;
         }
