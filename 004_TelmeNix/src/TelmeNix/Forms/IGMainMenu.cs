@@ -1560,7 +1560,8 @@ namespace TelmeNix.Forms
 
             splitContainerTemporyPanelInscreaseProjectInfo.Panel2Collapsed = false;
             splitContainerMenuAndInfo.IsSplitterFixed = false;
-            splitContainerMenuAndInfo.SplitterDistance = _projectInfoSplitterDistance;
+            if (_projectInfoSplitterDistance != -1)
+                splitContainerMenuAndInfo.SplitterDistance = _projectInfoSplitterDistance;
             // -1 marks that no distance is saved.
             _projectInfoSplitterDistance = -1;
         }
@@ -2834,12 +2835,11 @@ namespace TelmeNix.Forms
                 return;
             }
 
-            // Changing the revision always lands on version 0. That forced selection is swallowed,
-            // and the list is dropped open on focus, so the host is notified only when the user
-            // picks a version.
-            _toolStripComboBoxVersionSel = true;
+            // Changing the revision leaves no version selected, and the list is dropped open on
+            // focus, so the host is notified when the user picks a version, the first one included.
+            _toolStripComboBoxVersionSel = false;
             _toolStripComboBoxVersionOpenOnEnter = true;
-            toolStripComboBoxVersion.SelectedIndex = 0;
+            toolStripComboBoxVersion.SelectedIndex = -1;
             toolStripComboBoxVersion.Focus();
         }
 
