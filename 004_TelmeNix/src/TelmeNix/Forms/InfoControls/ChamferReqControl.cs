@@ -278,8 +278,8 @@ namespace TelmeNix.Forms.InfoControls
 			this.tlpVal.Controls.Add(this.nudMxVal, 1, 4);
 			this.tlpVal.Controls.Add(this.nudMnVal, 1, 3);
 			this.tlpVal.Controls.Add(this.lblChmfr, 0, 0);
-			this.tlpVal.Controls.Add(this.lblMaxVal, 0, 3);
-			this.tlpVal.Controls.Add(this.lblMinVal, 0, 4);
+			this.tlpVal.Controls.Add(this.lblMaxVal, 0, 4);
+			this.tlpVal.Controls.Add(this.lblMinVal, 0, 3);
 			this.tlpVal.Controls.Add(this.nudChmfr, 1, 0);
 			this.tlpVal.Controls.Add(this.tbValFit, 1, 1);
 			this.tlpVal.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -465,8 +465,8 @@ namespace TelmeNix.Forms.InfoControls
 			this.tlpAngTols.Controls.Add(this.nudMxAng, 1, 4);
 			this.tlpAngTols.Controls.Add(this.nudMnAng, 1, 3);
 			this.tlpAngTols.Controls.Add(this.lblAng, 0, 0);
-			this.tlpAngTols.Controls.Add(this.lblMaxAngTol, 0, 3);
-			this.tlpAngTols.Controls.Add(this.lblMinAngTol, 0, 4);
+			this.tlpAngTols.Controls.Add(this.lblMaxAngTol, 0, 4);
+			this.tlpAngTols.Controls.Add(this.lblMinAngTol, 0, 3);
 			this.tlpAngTols.Controls.Add(this.nudVal, 1, 0);
 			this.tlpAngTols.Controls.Add(this.tbAngFit, 1, 1);
 			this.tlpAngTols.Dock = System.Windows.Forms.DockStyle.Fill;
