@@ -181,7 +181,7 @@ namespace TelmeNix.Forms.InfoControls
             this.buttonLoadPicture.TabIndex = 27;
             this.buttonLoadPicture.Text = "Browse";
             this.buttonLoadPicture.UseVisualStyleBackColor = true;
-            this.buttonLoadPicture.Click += new System.EventHandler(this.btn_Clear_Pic_Click);
+            this.buttonLoadPicture.Click += new System.EventHandler(this.btn_Load_Picture_Click);
             // 
             // txt_Pic_Path
             // 
@@ -219,7 +219,7 @@ namespace TelmeNix.Forms.InfoControls
             this.buttonClearPic.TabIndex = 26;
             this.buttonClearPic.Text = "...";
             this.buttonClearPic.UseVisualStyleBackColor = true;
-            this.buttonClearPic.Click += new System.EventHandler(this.btn_Load_Picture_Click);
+            this.buttonClearPic.Click += new System.EventHandler(this.btn_Clear_Pic_Click);
             // 
             // labelCustomerName
             // 
