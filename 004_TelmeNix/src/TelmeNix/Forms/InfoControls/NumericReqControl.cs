@@ -349,6 +349,7 @@ namespace TelmeNix.Forms.InfoControls
 			m_nudValue.Enabled = false;
 			m_nudMinValueTol.Enabled = false;
 			m_nudMaxValueTol.Enabled = false;
+			m_cmbTolType.Enabled = false;
 		} 
 		#endregion
 
