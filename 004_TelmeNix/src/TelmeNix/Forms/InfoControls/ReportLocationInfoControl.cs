@@ -369,9 +369,13 @@ namespace TelmeNix.Forms.InfoControls
             {
                 case rResultCol:
                 {
-                    // Parses both cells of the edited row, so a value that is empty or not
-                    // numeric, as on a header row, throws here.
-                    double rValue = double.Parse(MeasurementDataTable[rResultCol, e.RowIndex].Value.ToString());
+                    // Parses both cells of the edited row; a value that is empty or not
+                    // numeric is not reported.
+                    double rValue;
+                    if (!double.TryParse(string.Concat(MeasurementDataTable[rResultCol, e.RowIndex].Value), out rValue))
+                    {
+                        break;
+                    }
                     bool rIout = bool.Parse(MeasurementDataTable[rIsOutCol, e.RowIndex].Value.ToString());
 
                     OnResultChanged(this, _currentMeasId, _locId, ReportNumber, rValue, rIout);
