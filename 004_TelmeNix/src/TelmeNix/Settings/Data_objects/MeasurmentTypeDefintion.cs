@@ -144,8 +144,8 @@ namespace TelmeNix.Settings.Data_objects
         {
             get
             {
-                // A null dimension type reads as the default dimension constant.
-                if (_swDimType == null) return MeasurmentsDataRow.CONST_DIMENSION;
+                // A null or empty dimension type reads as the default dimension constant.
+                if (String.IsNullOrEmpty(_swDimType)) return MeasurmentsDataRow.CONST_DIMENSION;
                 return _swDimType;
             }
             set { _swDimType = value; }
