@@ -508,6 +508,11 @@ namespace TelmeNix.Settings.Setting_Group_Forms
                 editMove_Dow.Enabled = (editData_DGV.SelectedRows[0].Index == (editData_DGV.Rows.Count - 1)) ? false : true;
                 editMove_Up.Enabled = (editData_DGV.SelectedRows[0].Index == 0) ? false : true;
             }
+            else
+            {
+                editMove_Dow.Enabled = false;
+                editMove_Up.Enabled = false;
+            }
             editModify_Btn.Enabled = (editData_DGV.SelectedRows.Count > 0) ? true : false;
         }
 
