@@ -509,6 +509,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms {
 			if (mTreeView.SelectedNode == null) {
 				return;
 			}
+			CheckValid();
 			m_treeNodeRenaming = true;
 			m_treeNodeDupName = mTreeView.SelectedNode.Text;
 			mTreeView.SelectedNode.BeginEdit();
