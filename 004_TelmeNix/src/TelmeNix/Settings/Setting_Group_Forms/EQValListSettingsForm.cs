@@ -281,7 +281,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
             }
 
             //based on count of equipment, set visibility in combobox
-            if (langCount == enums.Count)
+            if (enums.Count > 0 && langCount == enums.Count)
             {
                 // Setting SelectedIndex raises EnumCombo_SelectedIndexChanged. That handler
                 // rewrites the whole hide column, which already matches here, and makes the column
