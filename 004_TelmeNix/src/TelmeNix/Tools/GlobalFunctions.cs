@@ -63,9 +63,9 @@ namespace TelmeNix.Tools
         public static string GetIntString(double num, int prec)
         {
             int c = GetDecimalPlaces(num);
-            // string.Concat formats with the current culture, while the precision above uses
-            // invariant culture, so the separator search may miss under some cultures.
-            string result = string.Concat(num);
+            // Formats with invariant culture, matching the precision calculation above; the
+            // separator is turned into the current culture's at the end.
+            string result = num.ToString(CultureInfo.InvariantCulture);
             // Padding only: a number with more decimals than prec is never rounded or cut.
             if (c < prec)
             {
@@ -80,7 +80,7 @@ namespace TelmeNix.Tools
                 }
             }
 
-            return result;
+            return result.Replace(StringResolver.DecodeString(-1831824349), CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
         }
 
 
@@ -207,9 +207,8 @@ namespace TelmeNix.Tools
                     case TelmeNix.Custom_Form.OutputDirNotExistForm.ClosingReason.CreatePath:
                         try
                         {
-                            // Only the parent is created here, not path itself, yet true is still
-                            // returned.
-                            Directory.CreateDirectory(parentPath);
+                            // Creates path together with any missing parent folders.
+                            Directory.CreateDirectory(path);
                             return true;
                         }
                         catch (Exception)
