@@ -125,6 +125,7 @@ internal sealed partial class UnitSuggestionParser
         }
       
         /*get the most matching dim*/
+        string customValue = value;
         value = string.Empty;
         // value must start empty: GetLongestDimMatch only takes a match strictly longer than
         // value.
@@ -134,7 +135,7 @@ internal sealed partial class UnitSuggestionParser
         ChangeOpTypeByDimType(ref dimStr, locationInOrgFormula, ref value, ref indexOfDivider, ref operationIndexInOriginalFormula, ref operation, ref rest, ref indexEndOfOp, dimTypeStr, out removedPartOfValue);
 
         // When nothing matched, the whole unit text becomes the suggestion value.
-        string subOfValue = (indexOfDivider == -1) ? dimStr : value.Trim();
+        string subOfValue = (indexOfDivider == -1) ? (dimStr.Equals(string.Empty) ? customValue : dimStr) : value.Trim();
 
         /*the case that no operation is in the measurement*/
         if (indexEndOfOp == -1 && !dimStr.Equals(string.Empty))
