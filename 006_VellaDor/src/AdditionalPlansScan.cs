@@ -961,12 +961,12 @@ internal sealed class LinkedItem
 		xeSegment.SetAttribute( StringPool.GetString( 1108736290 ), StringPool.GetString( 1108736277 ) );
 		xnSegments.AppendChild( xeSegment );
 		XmlElement xeValue = xDocPrevious.CreateElement( StringPool.GetString( 1108732516 ) );
-		// InnerXml parses the value as markup, so text containing unescaped angle brackets or
-		// ampersands throws rather than being stored as plain text.
-		xeValue.InnerXml = _value;
+		// InnerText stores the value as plain text, so angle brackets and ampersands are kept
+		// as written.
+		xeValue.InnerText = _value;
 		xeSegment.AppendChild( xeValue );
 		XmlElement xeText = xDocPrevious.CreateElement( StringPool.GetString( 1108730789 ) );
-		xeText.InnerXml = _text;
+		xeText.InnerText = _text;
 		xeSegment.AppendChild( xeText );
 	}
 
@@ -982,10 +982,10 @@ internal sealed class LinkedItem
 		xePattern.InnerXml = pattern;
 		xeSegment.AppendChild( xePattern );
 		XmlElement xeValue = xDocPrevious.CreateElement( StringPool.GetString( 1108732516 ) );
-		xeValue.InnerXml = _value;
+		xeValue.InnerText = _value;
 		xeSegment.AppendChild( xeValue );
 		XmlElement xeText = xDocPrevious.CreateElement( StringPool.GetString( 1108730789 ) );
-		xeText.InnerXml = _text;
+		xeText.InnerText = _text;
 		xeSegment.AppendChild( xeText );
 	}
 }
