@@ -92,7 +92,7 @@ namespace DrawingScan.Objects
             {
                 isMaxMin = false;
                 string matchedString = allTabsRegex.Match(input).Value;
-                if (matchedString.Equals("LIMIT()"))
+                if (matchedString.StartsWith("LIMIT"))
                 {
                     nomAs = "LIMIT()";
                 }
@@ -111,8 +111,9 @@ namespace DrawingScan.Objects
             
 
             string VALUE = @"(\+-?[.,]*\d+([.,]\d+)?)|(\+/-[.,]*\d+([.,]\d+)?)|(-[.,]*\d+([.,]\d+)?)";
-            string PLUS_VALUE = @"\+" + VALUE;
-            string MINUS_VALUE = @"-" + VALUE;            
+            // A plus tolerance starts with "+"; a minus one with "-", "+-" or "+/-".
+            string PLUS_VALUE = @"(?=\+)(?:" + VALUE + ")";
+            string MINUS_VALUE = @"(?=-|\+/?-)(?:" + VALUE + ")";            
 
             Regex plusRegex = new Regex(PLUS_VALUE);
             Regex minusRegex = new Regex(MINUS_VALUE);
@@ -157,11 +158,13 @@ namespace DrawingScan.Objects
                 vals[i] = vals[i].Replace(",", ".");
             }
 
-            if (vals.Length == 2 && !input.Contains("/") && !input.Contains("±"))//размер с предельными отклонениями, выписанными в одну строчку
+            // Two parts that both parse are limits; other two-part texts fall through to case 2.
+            double upper, lower;
+            if (vals.Length == 2 && !input.Replace("//", String.Empty).Contains("/") && !input.Contains("±")
+                && Double.TryParse(vals[0], System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowTrailingSign | System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out upper)
+                && Double.TryParse(vals[1], System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowTrailingSign | System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out lower))//размер с предельными отклонениями, выписанными в одну строчку
             {
                 isMaxMin = false;
-                double upper = Double.Parse(vals[0], System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowTrailingSign | System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture);
-                double lower = Double.Parse(vals[1], System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowTrailingSign | System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture);
                 // Two limits are turned into a mid value with symmetric deviations. For example,
                 // "10.5//9.5" gives nominal 10, upper +0.5 and lower -0.5.
                 double average = (upper + lower) / 2;
