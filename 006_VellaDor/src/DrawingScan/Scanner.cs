@@ -196,9 +196,9 @@ namespace DrawingScan
                 drwInfoXmlDoc = null;
                 #endregion
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                addError(ex);
             }
             // The results form is shown whenever any callout failed, even when the XML step threw
             // and was caught.
@@ -372,9 +372,9 @@ namespace DrawingScan
                     drwInfoTw = null;
                     dimBalTw = null;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    addError(ex);
                 }
                 if (error_list.Count > 0)
                 {
