@@ -25,6 +25,11 @@ namespace SwConst
         swSaveAsOptions_SaveReferenced = 4
     }
 
+    public enum swSaveAsVersion_e
+    {
+        swSaveAsCurrentVersion = 0
+    }
+
     public enum swOpenDocOptions_e
     {
         swOpenDocOptions_Silent = 1

@@ -226,10 +226,11 @@ namespace VellaDor
             int warn = -1;
             int tol = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_SaveReferenced;
             int sil = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_Silent;
-            bool skipped = drw_ext.SaveAs(part_sldprt_path, tol, sil, null, ref err, ref warn);
+            int ver = (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion;
+            bool skipped = drw_ext.SaveAs(part_sldprt_path, ver, tol | sil, null, ref err, ref warn);
             if (skipped)
             {
-                skipped = skipped && drw_ext.SaveAs(drwPath, tol, sil, null, ref err, ref warn);
+                skipped = skipped && drw_ext.SaveAs(drwPath, ver, tol | sil, null, ref err, ref warn);
             }
             drw_ext = null;
             return skipped;
