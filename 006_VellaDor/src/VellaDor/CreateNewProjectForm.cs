@@ -120,11 +120,11 @@ namespace VellaDor
             int warn = -1;
             int tol = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_SaveReferenced;
             int sil = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_Silent;
-            bool skipped = drw_ext.SaveAs(part_sldprt_path, tol, sil, null, ref err, ref warn);
+            bool skipped = drw_ext.SaveAs(part_sldprt_path, (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion, tol | sil, null, ref err, ref warn);
                 
             if (skipped)
             {
-                skipped = skipped && drw_ext.SaveAs(drwPath, tol, sil, null, ref err, ref warn);
+                skipped = skipped && drw_ext.SaveAs(drwPath, (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion, tol | sil, null, ref err, ref warn);
             }
             drw_ext = null;
             return skipped;
