@@ -1291,6 +1291,7 @@ namespace VellaDor
             if (position == null)
             {
                 drawing.ActivateSheet(balloon.sheet);
+                position = igManager.GetPosition(balloon.swDimensionName);
             }
             x = position[0];
             y = position[1];
