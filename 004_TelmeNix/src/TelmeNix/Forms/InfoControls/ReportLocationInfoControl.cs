@@ -383,7 +383,9 @@ namespace TelmeNix.Forms.InfoControls
                     break;
                 case rIsOutCol:
                 {
-                    double rValue = double.Parse(MeasurementDataTable[rResultCol, e.RowIndex].Value.ToString());
+                    // A result that is empty or not numeric is passed on as 0.
+                    double rValue;
+                    double.TryParse(string.Concat(MeasurementDataTable[rResultCol, e.RowIndex].Value), out rValue);
                     bool rIout = bool.Parse(MeasurementDataTable[rIsOutCol, e.RowIndex].Value.ToString());
 
                     OnOutOfRngChanged(this, _currentMeasId, _locId, ReportNumber, rValue, rIout);
