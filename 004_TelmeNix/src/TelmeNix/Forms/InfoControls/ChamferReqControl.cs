@@ -817,8 +817,8 @@ namespace TelmeNix.Forms.InfoControls
 		#endregion
 
 		/// <summary>
-		/// Only the numeric boxes are disabled. A later change of tolerance type to index 2 enables
-		/// the min/max boxes again.
+		/// The numeric boxes and the tolerance-type lists are disabled, so no change of tolerance
+		/// type enables the min/max boxes again.
 		/// </summary>
 		internal void DisableInputs()
 		{
@@ -828,6 +828,8 @@ namespace TelmeNix.Forms.InfoControls
 			this.nudMxAng.Enabled = false;
 			this.nudMnVal.Enabled = false;
 			this.nudMxVal.Enabled = false;
+			this.cbValTolType.Enabled = false;
+			this.cbAngTolType.Enabled = false;
 		}
 
 		private void cbMinTolType_SelectedIndexChanged(object sender, EventArgs e)
