@@ -1053,8 +1053,10 @@ namespace TelmeNix.Forms
                 // Under a structure node, versioned measurements sit beneath its first child.
                 // Elsewhere they are direct children of the parent, and index picks them by
                 // position.
+                if (parent.Nodes.Count == 0 || mm_coords.index >= parent.Nodes[0].Nodes.Count) return null;
                 return (MeasurementNode)parent.Nodes[0].Nodes[mm_coords.index];
             }
+            if (mm_coords.index >= parent.Nodes.Count) return null;
             return (MeasurementNode)parent.Nodes[mm_coords.index];
         }
 
