@@ -1219,8 +1219,10 @@ namespace ExcelEntriesDefinitionSetting {
 				Field aField;
 				if (headersOnly.ContainsKey(field))
 					aField = headersOnly[field];
-				else
+				else if (companysFields.ContainsKey(company) && companysFields[company].ContainsKey(field))
 					aField = companysFields[company][field];
+				else
+					continue;
 
 
 				if (aField != null) {
@@ -1231,7 +1233,7 @@ namespace ExcelEntriesDefinitionSetting {
 						Size size = new Size();
 						if (templateHeaderDefine[3, i].Value != null)
 							size = (Size)templateHeaderDefine[3, i].Value;
-						headerPictures.Add(column + row, size);
+						headerPictures[column + row] = size;
 						// Only one picture label is passed on, so when several picture fields
 						// exist, the dummy value of the last one in grid order is used.
 						pictureLabel = aField.dummyValue;
@@ -1260,7 +1262,7 @@ namespace ExcelEntriesDefinitionSetting {
 				for (int j = 0; j < 5; j++) {
 					string row = (tableBeginRow + j) + string.Empty;
 					string[] strPos = { column, row, aField.dummyValue };
-					tableData.Add(column + row, strPos);
+					tableData[column + row] = strPos;
 				}
 			}
 
