@@ -100,9 +100,8 @@ namespace TelmeNix.Data_objects
 
         internal void AddMeasurment(MeasurmentData m)
         {
-            // The new index is the current count, so it collides with an existing key (Add throws)
-            // if an earlier removal left a gap in the keys.
-            int newIndex = measList.Count;
+            // The new index is one past the highest key, which equals the count while keys are dense.
+            int newIndex = measList.Count == 0 ? 0 : measList.Keys[measList.Count - 1] + 1;
             m.Index = newIndex;
             m.SetInnerLevel();
             measList.Add(m.Index, m);
