@@ -220,6 +220,15 @@ namespace Tests.Part001
                 Assert.Equal(8, Find<NumericUpDown>(editor, "fROw").Value);
                 Assert.Equal("Balloon", Find<DataGridView>(editor, "templateTableDefine")[1, 0].Value);
 
+                // A second header row naming the same cell: Use does not throw.
+                header.Rows.Add(1);
+                Type(header, 0, 2, "B");
+                Type(header, 1, 2, 3);
+                Type(header, 2, 2, "Drawing no");
+                string[] before = Directory.GetFiles(Path.GetTempPath(), "*.xlsx");
+                Click(editor, "useTempButton");
+                File.Delete(Directory.GetFiles(Path.GetTempPath(), "*.xlsx").Except(before).Single());
+
                 Click(editor, "deleteTempToolButton");
                 Assert.Empty(templates.Nodes);
                 Assert.False(Directory.Exists(saved));
