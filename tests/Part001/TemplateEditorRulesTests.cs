@@ -29,7 +29,7 @@ namespace Tests.Part001
         public void NewTemplateNeedsANameNoOtherTemplateUses()
         {
             Directory.CreateDirectory(Path.Combine(dir, "Existing"));
-            string workbook = Path.Combine(dir, "Inspection.xlsx");
+            string workbook = Path.Combine(dir, "Existing.xlsx");
             File.WriteAllBytes(workbook, new byte[0]);
             new ExcelEntriesDefinitionForm(CultureInfo.InvariantCulture).Dispose();
             using (var dialog = new NewTemplateForm(dir, new object[] { "ACME" }))
@@ -42,6 +42,9 @@ namespace Tests.Part001
                 var errors = (ErrorProvider)typeof(NewTemplateForm).GetField("_errorProvider",
                     System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
                 var accept = TemplateEditorTests.Find<Button>(dialog, "_buttonAccept");
+                // The name taken from the workbook is already a template's.
+                Assert.Equal("Existing", name.Text);
+                Assert.False(accept.Enabled);
 
                 foreach (string taken in new[] { "Existing", "  " })
                 {
