@@ -140,6 +140,13 @@ namespace Tests.Part004
                 Assert.Equal(name, pane.CurrentDrawingRevision);
                 Assert.Equal(order, pane.CurrentVersion);
                 Assert.Equal(3, Items(TemplateTree(pane)).Count);
+
+                // Back to drawing revision A, whose only version the user then picks.
+                ToolStripComboBox revisions = (ToolStripComboBox)Field(pane, "toolStripComboBoxDrwRevisionName");
+                revisions.SelectedIndex = revisions.Items.IndexOf("A");
+                ((ToolStripComboBox)Field(pane, "toolStripComboBoxVersion")).SelectedIndex = 0;
+                Application.DoEvents();
+                Assert.Equal(revisionA, f.CurrentRevision);
             }
         }
 
