@@ -268,13 +268,15 @@ namespace TelmeNix.Controls.InfoControls
             const int resultIndex = 2;
             const int outOfRangeIndex = 3;
 
-            // Edits in either column read both the result and the flag from the row; Double.Parse
-            // and Boolean.Parse throw if a cell is empty or not in the expected form.
+            // Edits in either column read both the result and the flag from the row; a result that
+            // is empty or not numeric is not reported, or passed on as 0 with the flag.
             switch (e.ColumnIndex)
             {
                 case resultIndex:
                     //Measure results
-                    double result = Double.Parse(this.dataGridView[resultIndex, e.RowIndex].Value.ToString());
+                    double result;
+                    if (!Double.TryParse(string.Concat(this.dataGridView[resultIndex, e.RowIndex].Value), out result))
+                        break;
                     bool isOutOfRange = Boolean.Parse(this.dataGridView[outOfRangeIndex, e.RowIndex].Value.ToString());
                     // currMId is the id stored when the row was entered, not read from the edited
                     // row.
@@ -282,7 +284,8 @@ namespace TelmeNix.Controls.InfoControls
                     break;
                 case outOfRangeIndex:
                     //Out of reange (required)
-                    double outOfRangeResult = Double.Parse(this.dataGridView[resultIndex, e.RowIndex].Value.ToString());
+                    double outOfRangeResult;
+                    Double.TryParse(string.Concat(this.dataGridView[resultIndex, e.RowIndex].Value), out outOfRangeResult);
                     bool isMyOutOfRange = Boolean.Parse(this.dataGridView[outOfRangeIndex, e.RowIndex].Value.ToString());
                     this.MeasOutOfRangeChanged(this, this.currMId, this.locationId, this.ReportNumber, outOfRangeResult, isMyOutOfRange);
                     break;
