@@ -24,8 +24,8 @@ internal sealed class MeasurementObject : DrawingObject
 	private string								_upper;
 	private string								_lower;
 
-	public MeasurementObject( string fullName, string name, string competitorName, string type, double value, DrawingObject.ToleranceValues tolerance, int precision, int tolerancePrecision, string text, string mateRef1, string mateRef2, string mateRef3, string upperText, double[] memPoint, bool hidden )
-		: base( fullName, name, competitorName, type, mateRef1, mateRef2, mateRef3, upperText, memPoint, hidden )
+	public MeasurementObject( string fullName, string name, string viewName, string sheetName, double value, DrawingObject.ToleranceValues tolerance, int precision, int tolerancePrecision, string text, string aboveText, string prefixText, string suffixText, string belowText, double[] position, bool isInspection )
+		: base( fullName, name, viewName, sheetName, aboveText, prefixText, suffixText, belowText, position, isInspection )
 	{
 		_value				= value;
 		_tolerance			= tolerance;
