@@ -12,8 +12,8 @@ using GlobalFunctions = TelmeNix.Tools.GlobalFunctions;
 
 internal sealed class TextObject : DrawingObject
 {
-	public TextObject( string fullName, string name, string competitorName, string type, string mateRef1, string mateRef2, string mateRef3, string upperText, double[] memPoint, bool hidden )
-		: base( fullName, name, competitorName, type, mateRef1, mateRef2, mateRef3, upperText, memPoint, hidden )
+	public TextObject( string fullName, string name, string viewName, string sheetName, string aboveText, string prefixText, string suffixText, string belowText, double[] position, bool isInspection )
+		: base( fullName, name, viewName, sheetName, aboveText, prefixText, suffixText, belowText, position, isInspection )
 	{}
 
 	#region Public properties
