@@ -90,13 +90,13 @@ internal sealed class BalloonObject : DrawingObject
 	private readonly string                     _refbal;
 
 	/// <summary>
-	/// A balloon has no full name, type or text of its own, so those base fields are passed as
+	/// A balloon has no full name or text of its own, so those base fields are passed as
 	/// empty strings and the name is used for both FullName and Name.
 	/// </summary>
-	public BalloonObject( string name, string mateRef1, string mateRef2, string refbal,
-		double[] memPoint, bool hidden )
-		: base( String.Empty, name, mateRef1, mateRef2, String.Empty, String.Empty, String.Empty, String.Empty, memPoint,
-			hidden )
+	public BalloonObject( string name, string viewName, string sheetName, string refbal,
+		double[] position, bool isInspection )
+		: base( String.Empty, name, viewName, sheetName, String.Empty, String.Empty, String.Empty, String.Empty, position,
+			isInspection )
 	{
 		_refbal		= refbal;
 	}
