@@ -267,8 +267,8 @@ internal abstract class MatchedObject : DrawingObject
 
 	#region Constructor
 
-	public MatchedObject( string fullName, string name, string competitorName, string type, string mateRef1, string mateRef2, string mateRef3, string upperText, double[] memPoint, MatchingMode controlType, bool hidden )
-		: base( fullName, name, competitorName, type, mateRef1, mateRef2, mateRef3, upperText, memPoint, hidden )
+	public MatchedObject( string fullName, string name, string viewName, string sheetName, string aboveText, string prefixText, string suffixText, string belowText, double[] position, MatchingMode controlType, bool isInspection )
+		: base( fullName, name, viewName, sheetName, aboveText, prefixText, suffixText, belowText, position, isInspection )
 	{
 		_controlType		= controlType;
 	}
