@@ -593,8 +593,8 @@ internal sealed class ToleranceObject : DrawingObject
 	/// Both dimension texts are split into value, limits, prefix and suffix once, at construction;
 	/// the flags saying whether tolerance was absent are not kept.
 	/// </summary>
-	public ToleranceObject( string fullName, string name, string competitorName, string type, string text1, string text2, string mateRef1, string mateRef2, string mateRef3, string upperText, double[] memPoint, bool hidden )
-		: base( fullName, name, competitorName, type, mateRef1, mateRef2, mateRef3, upperText, memPoint, hidden )
+	public ToleranceObject( string fullName, string name, string viewName, string sheetName, string text1, string text2, string aboveText, string prefixText, string suffixText, string belowText, double[] position, bool isInspection )
+		: base( fullName, name, viewName, sheetName, aboveText, prefixText, suffixText, belowText, position, isInspection )
 	{
 		bool primaryWithoutTolerance;
 		ParseDimension( text1, out _primaryValue, out _primaryLower, out _primaryUpper, out _primaryPrefix, out _primarySuffix, out primaryWithoutTolerance );
