@@ -388,8 +388,8 @@ internal sealed class PatternObject : MatchedObject
 	private readonly string						_tailDescription;
 	private readonly PatternKind				_radialType;
 
-	public PatternObject( string fullName, string name, string competitorName, string type, string mateRef1, string mateRef2, string mateRef3, string upperText, double[] memPoint, MatchingMode controlType, bool circular, string original, string left, string right, string bottom, string type2, string type3, string type4, int radialType, bool hidden )
-		: base( fullName, name, competitorName, type, mateRef1, mateRef2, mateRef3, upperText, memPoint, controlType, hidden )
+	public PatternObject( string fullName, string name, string viewName, string sheetName, string aboveText, string prefixText, string suffixText, string belowText, double[] position, MatchingMode controlType, bool circular, string original, string left, string right, string bottom, string type2, string type3, string type4, int radialType, bool isInspection )
+		: base( fullName, name, viewName, sheetName, aboveText, prefixText, suffixText, belowText, position, controlType, isInspection )
 	{
 		_circular			= circular;
 		_original			= original;
