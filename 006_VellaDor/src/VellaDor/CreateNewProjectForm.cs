@@ -118,16 +118,16 @@ namespace VellaDor
                 
             err = -1;
             int warn = -1;
-            int tol = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_SaveReferenced;
-            int sil = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_Silent;
-            bool skipped = drw_ext.SaveAs(part_sldprt_path, (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion, tol | sil, null, ref err, ref warn);
+            int saveReferenced = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_SaveReferenced;
+            int silent = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_Silent;
+            bool saved = drw_ext.SaveAs(part_sldprt_path, (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion, saveReferenced | silent, null, ref err, ref warn);
                 
-            if (skipped)
+            if (saved)
             {
-                skipped = skipped && drw_ext.SaveAs(drwPath, (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion, tol | sil, null, ref err, ref warn);
+                saved = saved && drw_ext.SaveAs(drwPath, (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion, saveReferenced | silent, null, ref err, ref warn);
             }
             drw_ext = null;
-            return skipped;
+            return saved;
         }
 
         /// <summary>
