@@ -224,16 +224,16 @@ namespace VellaDor
 
             err = -1;
             int warn = -1;
-            int tol = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_SaveReferenced;
-            int sil = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_Silent;
+            int saveReferenced = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_SaveReferenced;
+            int silent = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_Silent;
             int ver = (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion;
-            bool skipped = drw_ext.SaveAs(part_sldprt_path, ver, tol | sil, null, ref err, ref warn);
-            if (skipped)
+            bool saved = drw_ext.SaveAs(part_sldprt_path, ver, saveReferenced | silent, null, ref err, ref warn);
+            if (saved)
             {
-                skipped = skipped && drw_ext.SaveAs(drwPath, ver, tol | sil, null, ref err, ref warn);
+                saved = saved && drw_ext.SaveAs(drwPath, ver, saveReferenced | silent, null, ref err, ref warn);
             }
             drw_ext = null;
-            return skipped;
+            return saved;
         }
 
         /// <summary>
