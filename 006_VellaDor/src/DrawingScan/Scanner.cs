@@ -2623,7 +2623,7 @@ namespace DrawingScan
         private int Scan_Dim_RevText(int id, string dispDStr, out string revText, string[] usrDimText, ref string userText)
         {
             revText = string.Empty;
-            double door = 0;
+            double unusedNumber = 0;
             // At index 0 there is nothing before it, so the entry alone is the group.
             if (id == 0)
             {
@@ -2631,10 +2631,10 @@ namespace DrawingScan
                 return id;
             }
             // This path runs unless both the entry and the one before it are numeric.
-            if (!Scan_Dim_StringToDouble(usrDimText[id].Replace("#", string.Empty), out door) || !Scan_Dim_StringToDouble(usrDimText[id - 1].Replace("#", string.Empty), out door))
+            if (!Scan_Dim_StringToDouble(usrDimText[id].Replace("#", string.Empty), out unusedNumber) || !Scan_Dim_StringToDouble(usrDimText[id - 1].Replace("#", string.Empty), out unusedNumber))
             {
                 // value not preceded by a bracketed revision
-                if (!Scan_Dim_StringToDouble(usrDimText[id].Replace("#", string.Empty), out door) || (!usrDimText[id - 1].Equals("(") && !usrDimText[id - 1].Equals(")")))
+                if (!Scan_Dim_StringToDouble(usrDimText[id].Replace("#", string.Empty), out unusedNumber) || (!usrDimText[id - 1].Equals("(") && !usrDimText[id - 1].Equals(")")))
                 {
                     revText = usrDimText[id - 1] + "#" + usrDimText[id];
                     if (!usrDimText[id - 1].Equals("(") && !usrDimText[id - 1].Equals(")"))
@@ -2657,7 +2657,7 @@ namespace DrawingScan
                     j = 4;
                 }
                 string str = usrDimText[id - j].Trim();
-                j = Scan_Dim_StringToDouble(str.Replace("#", string.Empty), out door) ? j + 0 : j + 1;
+                j = Scan_Dim_StringToDouble(str.Replace("#", string.Empty), out unusedNumber) ? j + 0 : j + 1;
                 for (int i = id - j; i <= id; i++)
                 {
                     revText = revText + usrDimText[i] + "#";
@@ -2672,7 +2672,7 @@ namespace DrawingScan
             {
                 return id - 1;
             }
-            bool isNumber = Scan_Dim_StringToDouble(usrDimText[id - 2].Replace("#", string.Empty), out door);
+            bool isNumber = Scan_Dim_StringToDouble(usrDimText[id - 2].Replace("#", string.Empty), out unusedNumber);
             if (!usrDimText[id - 2].Equals(")") && !usrDimText[id - 2].Equals("(") && !isNumber)
             {
                 return id - 1;
@@ -2683,7 +2683,7 @@ namespace DrawingScan
                 return id - 2;
             }
             revText = usrDimText[id - 3] + "#" + usrDimText[id - 2] + "#" + revText;
-            if (Scan_Dim_StringToDouble(usrDimText[id - 3].Replace("#", string.Empty), out door))
+            if (Scan_Dim_StringToDouble(usrDimText[id - 3].Replace("#", string.Empty), out unusedNumber))
             {
                 return id - 3;
             }
