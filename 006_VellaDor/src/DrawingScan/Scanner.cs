@@ -1664,7 +1664,7 @@ namespace DrawingScan
         /// </summary>
         private void SetProgress(double Current, double Total, ref System.Windows.Forms.ProgressBar pBar)
         {
-            int pgb_newMinID = Convert.ToInt32((double)(Math.Floor((double)(Current / Total * 100.0)) + 20.0));
+            int pgb_newMinID = Convert.ToInt32(Math.Floor(Current / Total * 100.0) + 20.0);
             if (pBar.Value < pgb_newMinID) { pBar.Value = pgb_newMinID; }
         }
 
