@@ -88,7 +88,7 @@ namespace VellaDor
         public int OnNewSelection()
         {
             SldWorks.SelectionMgr selectMgr = (SldWorks.SelectionMgr)((SldWorks.ModelDoc2)doc).SelectionManager;
-            var selected_count = ((SldWorks.SelectionMgr)selectMgr).GetSelectedObjectCount2(0);
+            var selected_count = selectMgr.GetSelectedObjectCount2(0);
             if (selected_count == 0)
             {
                 last_sel_dim_name = string.Empty;
@@ -97,8 +97,8 @@ namespace VellaDor
             }
             if (selected_count == 1)
             {
-                var select_type = ((SldWorks.SelectionMgr)selectMgr).GetSelectedObjectType3(1, 0);    
-                object annot_obj = ((SldWorks.SelectionMgr)selectMgr).GetSelectedObject6(1, 0);
+                var select_type = selectMgr.GetSelectedObjectType3(1, 0);    
+                object annot_obj = selectMgr.GetSelectedObject6(1, 0);
                 selectMgr = null;
                 var ret = OnNewSelection(ref selectMgr, select_type, ref annot_obj);
                 return ret;
@@ -111,10 +111,10 @@ namespace VellaDor
                 // Selection manager indexes start at 1, so this runs from 1 to count inclusive.
                 for (var i = 1; i < selected_count + 1; i++)
                 {
-                    var sel_type = ((SldWorks.SelectionMgr)selectMgr).GetSelectedObjectType3(i, 0);
+                    var sel_type = selectMgr.GetSelectedObjectType3(i, 0);
                     if (IsDimension(sel_type))
                     {
-                        dim_list.Add(new KeyValuePair<int, object>(sel_type, ((SldWorks.SelectionMgr)selectMgr).GetSelectedObject6(i, 0)));
+                        dim_list.Add(new KeyValuePair<int, object>(sel_type, selectMgr.GetSelectedObject6(i, 0)));
                     }
                 }
                 if (dim_list.Count == 0)
