@@ -100,8 +100,7 @@ namespace VellaDor
                 var select_type = selectMgr.GetSelectedObjectType3(1, 0);    
                 object annot_obj = selectMgr.GetSelectedObject6(1, 0);
                 selectMgr = null;
-                var ret = OnNewSelection(ref selectMgr, select_type, ref annot_obj);
-                return ret;
+                return OnNewSelection(ref selectMgr, select_type, ref annot_obj);
             }
             else
             {
