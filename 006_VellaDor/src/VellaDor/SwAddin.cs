@@ -1221,10 +1221,10 @@ namespace VellaDor
             }
             else
             {
-                displayDimension.SetText(3, balloon.above);
-                displayDimension.SetText(1, balloon.prefix);
-                displayDimension.SetText(2, balloon.postfix);
-                displayDimension.SetText(4, balloon.under);
+                displayDimension.SetText((int)swDimensionTextParts_e.swDimensionTextCalloutAbove, balloon.above);
+                displayDimension.SetText((int)swDimensionTextParts_e.swDimensionTextPrefix, balloon.prefix);
+                displayDimension.SetText((int)swDimensionTextParts_e.swDimensionTextSuffix, balloon.postfix);
+                displayDimension.SetText((int)swDimensionTextParts_e.swDimensionTextCalloutBelow, balloon.under);
 
                 bool bold, italic, underline, strikeout;
                 igManager.GetBalloonStyle(out bold, out italic, out underline, out strikeout);
