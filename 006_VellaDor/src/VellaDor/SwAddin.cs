@@ -1022,7 +1022,7 @@ namespace VellaDor
             string balloonedPath = folder + StringPool.GetString(1108737216) + fileName + StringPool.GetString(1108732678) + revisionSuffix + extension;
             int errors = 0;
             int warnings = 0;
-            ModelDoc2 balloonedDoc = iSwApp.OpenDoc6(balloonedPath, (int)swDocumentTypes_e.swDocDRAWING, 1, string.Empty, ref errors, ref warnings);
+            ModelDoc2 balloonedDoc = iSwApp.OpenDoc6(balloonedPath, (int)swDocumentTypes_e.swDocDRAWING, (int)swOpenDocOptions_e.swOpenDocOptions_Silent, string.Empty, ref errors, ref warnings);
             // The source drawing is reactivated after the ballooned copy is opened.
             // ProduceBalloons works on the copy through its own model reference, independent of
             // which document is active.
@@ -1099,12 +1099,12 @@ namespace VellaDor
             {
                 if (exportFirst)
                 {
-                    iSwApp.OpenDoc6(firstPath, (int)swDocumentTypes_e.swDocDRAWING, 1, string.Empty, ref errors, ref warnings);
+                    iSwApp.OpenDoc6(firstPath, (int)swDocumentTypes_e.swDocDRAWING, (int)swOpenDocOptions_e.swOpenDocOptions_Silent, string.Empty, ref errors, ref warnings);
                     iSwApp.IActivateDoc3(firstPath, true, ref errors);
                 }
                 if (exportSecond)
                 {
-                    iSwApp.OpenDoc6(secondPath, (int)swDocumentTypes_e.swDocDRAWING, 1, string.Empty, ref errors, ref warnings);
+                    iSwApp.OpenDoc6(secondPath, (int)swDocumentTypes_e.swDocDRAWING, (int)swOpenDocOptions_e.swOpenDocOptions_Silent, string.Empty, ref errors, ref warnings);
                     iSwApp.IActivateDoc3(secondPath, true, ref errors);
                 }
             }
@@ -1676,7 +1676,7 @@ namespace VellaDor
             CloseAllDocuments();
             int errors = 0;
             int warnings = 0;
-            ModelDoc2 model = iSwApp.OpenDoc6(drawingPath, (int)swDocumentTypes_e.swDocDRAWING, 1, string.Empty, ref errors, ref warnings);
+            ModelDoc2 model = iSwApp.OpenDoc6(drawingPath, (int)swDocumentTypes_e.swDocDRAWING, (int)swOpenDocOptions_e.swOpenDocOptions_Silent, string.Empty, ref errors, ref warnings);
             needsFeatureViewRefresh = true;
 
             AddDrawRevProcessForm processForm = new AddDrawRevProcessForm(model, igManager, revisionName, iSwApp);
@@ -1742,7 +1742,7 @@ namespace VellaDor
 
             int errors = 0;
             int warnings = 0;
-            ModelDoc2 model = iSwApp.OpenDoc6(drawingPath, (int)swDocumentTypes_e.swDocDRAWING, 1, string.Empty, ref errors, ref warnings);
+            ModelDoc2 model = iSwApp.OpenDoc6(drawingPath, (int)swDocumentTypes_e.swDocDRAWING, (int)swOpenDocOptions_e.swOpenDocOptions_Silent, string.Empty, ref errors, ref warnings);
             if (model == null)
             {
                 return;
@@ -1770,7 +1770,7 @@ namespace VellaDor
 
             int errors = 0;
             int warnings = 0;
-            ModelDoc2 model = iSwApp.OpenDoc6(drawingPath, (int)swDocumentTypes_e.swDocDRAWING, 1, string.Empty, ref errors, ref warnings);
+            ModelDoc2 model = iSwApp.OpenDoc6(drawingPath, (int)swDocumentTypes_e.swDocDRAWING, (int)swOpenDocOptions_e.swOpenDocOptions_Silent, string.Empty, ref errors, ref warnings);
             if (model == null)
             {
                 igManager.FinishGettingFutureNewDrwRev(revision);
