@@ -1046,11 +1046,11 @@ namespace VellaDor
                     pdfData.SetSheets(3, sheetNames);
                     if (exportFirst)
                     {
-                        docExtension.SaveAs(firstPath, 0, 0, pdfData, ref errors, ref warnings);
+                        docExtension.SaveAs(firstPath, (int)swSaveAsVersion_e.swSaveAsCurrentVersion, 0, pdfData, ref errors, ref warnings);
                     }
                     if (exportSecond)
                     {
-                        docExtension.SaveAs(secondPath, 0, 0, pdfData, ref errors, ref warnings);
+                        docExtension.SaveAs(secondPath, (int)swSaveAsVersion_e.swSaveAsCurrentVersion, 0, pdfData, ref errors, ref warnings);
                     }
                 }
             }
