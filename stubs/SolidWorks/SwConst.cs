@@ -1,5 +1,5 @@
 // Stand-in of the SolidWorks API for running the add-in here, not SolidWorks: the SwConst enums the
-// add-in uses, with only the members it names. Values follow the numbers the add-in passes bare
+// add-in uses, with only the members it names. Values follow the SolidWorks API's numbers
 // (OpenDoc6 option 1 = Silent; SetText 1..4 = prefix, suffix, callout above, callout below).
 namespace SwConst
 {
