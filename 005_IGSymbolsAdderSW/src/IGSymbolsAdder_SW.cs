@@ -96,9 +96,9 @@ namespace IGSymbolsAdder_SW
                     {
                         isIGTableInstalled = IsIgSymTabInstalledInFile(gtolsymPath);
                     }
-                    catch (System.Exception fno)
+                    catch (System.Exception ex)
                     {
-                        string err = gtolsymPath + " couldn't open for read " +fno.Message;
+                        string err = gtolsymPath + " couldn't open for read " +ex.Message;
                         errFiles.Add(err);
                         // A file that cannot be read is never written to, so a lost check cannot
                         // lead to a duplicate table.
@@ -116,9 +116,9 @@ namespace IGSymbolsAdder_SW
                             // until the writer is finalized.
                             sw.Close();
                         }
-                        catch (System.Exception stream)
+                        catch (System.Exception ex)
                         {
-                            string err = gtolsymPath + " couldn't open for append text " + stream.Message;
+                            string err = gtolsymPath + " couldn't open for append text " + ex.Message;
                             errFiles.Add(err);
                         }
                     }
