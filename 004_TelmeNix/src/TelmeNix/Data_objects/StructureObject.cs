@@ -170,35 +170,35 @@ namespace TelmeNix.Data_objects
             }
         }
 
-        internal virtual void CollectRows(ref Report report, int count__sebool, ref ArrayList svRecord, string prBallon, bool isSW, SortedList<int, MeasurmentData> mList)
+        internal virtual void CollectRows(ref Report report, int rowIndex, ref ArrayList svRecord, string prBallon, bool isSW, SortedList<int, MeasurmentData> mList)
         {
             int structIndex;
-            string[] timeVal;
+            string[] row;
 
             foreach (MeasurmentData hit in mList.Values)
             {
                 // Each hit gets the current counter, then the counter moves away from zero, e.g. 5
                 // gives 5, 6, 7 and -2 gives -2, -3.
-                structIndex = count__sebool;
-                count__sebool += (count__sebool < 0) ? -1 : 1;
-                timeVal = hit.BuildReportRow(ref report, structIndex, prBallon, isSW,-1/*can't be efficint*/);
-                if (timeVal != null)
-                    svRecord.Add(timeVal);
+                structIndex = rowIndex;
+                rowIndex += (rowIndex < 0) ? -1 : 1;
+                row = hit.BuildReportRow(ref report, structIndex, prBallon, isSW,-1/*can't be efficint*/);
+                if (row != null)
+                    svRecord.Add(row);
             }
         }
 
-        internal virtual void CollectAlternateRows(ref Report report, int count__sebool, ref ArrayList svRecord, string prBallon, bool isSW, SortedList<int, MeasurmentData> mList)
+        internal virtual void CollectAlternateRows(ref Report report, int rowIndex, ref ArrayList svRecord, string prBallon, bool isSW, SortedList<int, MeasurmentData> mList)
         {
             int structIndex;
-            string[] timeVal;
+            string[] row;
 
             foreach (MeasurmentData hit in mList.Values)
             {
-                structIndex = count__sebool;
-                count__sebool += (count__sebool < 0) ? -1 : 1;
-                timeVal = hit.BuildReportRowIndexed(ref report, structIndex, prBallon, isSW, -1/*can't be efficint*/);
-                if (timeVal != null)
-                    svRecord.Add(timeVal);
+                structIndex = rowIndex;
+                rowIndex += (rowIndex < 0) ? -1 : 1;
+                row = hit.BuildReportRowIndexed(ref report, structIndex, prBallon, isSW, -1/*can't be efficint*/);
+                if (row != null)
+                    svRecord.Add(row);
             }
         }
         
