@@ -1553,17 +1553,17 @@ namespace TelmeNix.Data_objects
         /// Example: field "Name" on row 12 gives key "Name12". An existing key makes Add throw.
         /// Nothing is added when the key is not configured.
         /// </summary>
-        internal static void AddExcelFieldRows(int rows, string sheet, string view, ref SortedList<string, string[]> retList,
-            ref SortedList<string, List<string>> ccc)
+        internal static void AddExcelFieldRows(int rowIndex, string value, string fieldKey, ref SortedList<string, string[]> retList,
+            ref SortedList<string, List<string>> fieldsByKey)
         {
-            if (ccc.ContainsKey(view))
+            if (fieldsByKey.ContainsKey(fieldKey))
             {
-                List<string> lst=ccc[view];
-                string row = rows + string.Empty;
+                List<string> lst=fieldsByKey[fieldKey];
+                string row = rowIndex + string.Empty;
                 foreach (string field in lst)
                 {
-                    string[] temp ={field,row,sheet};
-                    retList.Add(field + rows, temp);
+                    string[] temp ={field,row,value};
+                    retList.Add(field + rowIndex, temp);
                 }
             }
         }
