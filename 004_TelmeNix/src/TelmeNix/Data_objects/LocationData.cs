@@ -125,16 +125,16 @@ namespace TelmeNix.Data_objects
             }
         }
 
-        internal override void AddToReport(int iteration_num, string student_id, bool print_val, ref int loc_num, ref SortedList<string, List<string>> constr, ref SortedList<string, string[]> stand, ref Report rep, SortedList<int, MeasurmentData> custom_proxies)
+        internal override void AddToReport(int iteration_num, string balloonPrefix, bool print_val, ref int loc_num, ref SortedList<string, List<string>> constr, ref SortedList<string, string[]> stand, ref Report rep, SortedList<int, MeasurmentData> custom_proxies)
         {
             if (!HasNoReqCells())
             {
                 // The work-area row takes the current loc_num, so the measurements that follow
                 // start at the next number.
-                ReportTemplate.AddExcelFieldRows(loc_num, student_id, "WORK AREA", ref stand, ref constr);
+                ReportTemplate.AddExcelFieldRows(loc_num, balloonPrefix, "WORK AREA", ref stand, ref constr);
                 loc_num++;
                 int itr = 1;
-                base.AddToReport(itr, student_id, print_val, ref loc_num, ref constr, ref stand, ref rep, this.measList);
+                base.AddToReport(itr, balloonPrefix, print_val, ref loc_num, ref constr, ref stand, ref rep, this.measList);
             }
         }
 
