@@ -229,11 +229,11 @@ namespace TelmeNix.Data_objects
             return Res;
         }
 
-        internal override void RemoveMeasurment(int ESTId, int index, string _constrSheet, string md_measCol)
+        internal override void RemoveMeasurment(int mid, int index, string folder, string name)
         {
 
-            // Does nothing unless the entry at this key is the measurement named by ESTId.
-            if (!(measList.ContainsKey(index)) || measList[index].ID != ESTId)
+            // Does nothing unless the entry at this key is the measurement named by mid.
+            if (!(measList.ContainsKey(index)) || measList[index].ID != mid)
                 return;
             //check the total number of children under the dim object
             int number_of_Children = measList.Count;
@@ -259,7 +259,7 @@ namespace TelmeNix.Data_objects
                 // When the first entry is removed, or the second of exactly two, a fresh
                 // measurement takes the freed key so the location is never left without one at
                 // that position. The other keys are not shifted in this branch.
-                int ES_ID = ReportProjectManager.IncrementTemplateCounter(true, _constrSheet, md_measCol);
+                int ES_ID = ReportProjectManager.IncrementTemplateCounter(true, folder, name);
                 MeasurmentData newMD = new MeasurmentData(ES_ID);
 
                 // A non-null result from RaiseChanged replaces the new measurement.
