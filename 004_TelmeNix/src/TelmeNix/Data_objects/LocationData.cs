@@ -259,8 +259,8 @@ namespace TelmeNix.Data_objects
                 // When the first entry is removed, or the second of exactly two, a fresh
                 // measurement takes the freed key so the location is never left without one at
                 // that position. The other keys are not shifted in this branch.
-                int ES_ID = ReportProjectManager.IncrementTemplateCounter(true, folder, name);
-                MeasurmentData newMD = new MeasurmentData(ES_ID);
+                int newId = ReportProjectManager.IncrementTemplateCounter(true, folder, name);
+                MeasurmentData newMD = new MeasurmentData(newId);
 
                 // A non-null result from RaiseChanged replaces the new measurement.
                 MeasurmentData tmp = (MeasurmentData)DimentionObject.RaiseChanged(newMD);
