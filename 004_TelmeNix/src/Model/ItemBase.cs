@@ -252,7 +252,7 @@ internal sealed class GeometricBehavior : ItemBase
     /// <summary>
     /// True when the info control only shows the values (no pick buttons).
     /// </summary>
-    public bool aih { get; set; }
+    public bool ValuesOnly { get; set; }
 
     /// <summary>
     /// Type rows of the info control: 0 the symbol, 1 the datums.
@@ -358,7 +358,7 @@ internal sealed class GeometricBehavior : ItemBase
 
     internal override Control CreateControl(List<string> list, string typeName, List<string> extra, bool readOnly, bool isChanged)
     {
-        aih = readOnly;
+        ValuesOnly = readOnly;
         GeometricBehavior self = this;
         return new TelmeNix.Forms.InfoControls.GeometricInfoUserControl(ref self, isChanged, isChanged, isChanged, isChanged, isChanged);
     }

@@ -47,9 +47,9 @@ namespace TelmeNix.Forms.InfoControls
             geometricScheme = scheme;
             ApplyScheme(scheme);
 
-            // When aih is set, the third column of both tables shrinks to zero width and every
+            // When ValuesOnly is set, the third column of both tables shrinks to zero width and every
             // pick button is hidden, so the panel shows values only.
-            if (scheme.aih)
+            if (scheme.ValuesOnly)
             {
                 tableLayoutPanel2.ColumnStyles[2].Width = 0;
                 button3.Visible = false;
