@@ -257,7 +257,7 @@ internal sealed class GeometricBehavior : ItemBase
     /// <summary>
     /// Type rows of the info control: 0 the symbol, 1 the datums.
     /// </summary>
-    public string aii(int row)
+    public string GetTypeRow(int row)
     {
         return row == 0 ? Symbol : string.Join(" | ", Datums);
     }
@@ -266,7 +266,7 @@ internal sealed class GeometricBehavior : ItemBase
     /// Value rows of the info control: the tolerance values in order, empty past the last and for
     /// a value the drawing does not give (NaN).
     /// </summary>
-    public string aij(int row)
+    public string GetValueRow(int row)
     {
         return row < ToleranceValues.Length && !double.IsNaN(ToleranceValues[row]) ? ToleranceValues[row].ToString(CultureInfo.InvariantCulture) : string.Empty;
     }

@@ -9,7 +9,7 @@ namespace TelmeNix.Forms.InfoControls
         /// </summary>
         private void PickClickHandlerMultiString(ref RichTextBox box, int index)
         {
-            string rtf = geometricScheme.aii(index);
+            string rtf = geometricScheme.GetTypeRow(index);
             if (!rtf.Equals(string.Empty))
             {
                 box.Rtf = rtf;
@@ -22,7 +22,7 @@ namespace TelmeNix.Forms.InfoControls
         /// </summary>
         private void PickClickHandler(ref RichTextBox box, int index)
         {
-            string rtf = geometricScheme.aij(index);
+            string rtf = geometricScheme.GetValueRow(index);
             if (!rtf.Equals(string.Empty))
             {
                 box.Rtf = rtf;

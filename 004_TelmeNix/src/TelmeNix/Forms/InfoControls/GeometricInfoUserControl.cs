@@ -79,34 +79,34 @@ namespace TelmeNix.Forms.InfoControls
         }
 
         /// <summary>
-        /// aii supplies the two type rows (index 0 is the measurement type, 1 is the body type),
-        /// and aij supplies the axis rows (0 centre, 1 semi-major, 2 semi-minor). An empty string
+        /// GetTypeRow supplies the two type rows (index 0 is the measurement type, 1 is the body type),
+        /// and GetValueRow supplies the axis rows (0 centre, 1 semi-major, 2 semi-minor). An empty string
         /// keeps the box's current text rather than loading empty RTF.
         /// </summary>
         private void ApplyScheme(GeometricBehavior scheme)
         {
-            string rtfMeasType = scheme.aii(0);
+            string rtfMeasType = scheme.GetTypeRow(0);
             if (!rtfMeasType.Equals(string.Empty))
             {
                 rtbMeasType.Rtf = rtfMeasType;
             }
-            string rtfCelType = scheme.aii(1);
+            string rtfCelType = scheme.GetTypeRow(1);
             if (!rtfCelType.Equals(string.Empty))
             {
                 rtbCelType.Rtf = rtfCelType;
             }
             
-            string rtfCelH = scheme.aij(0);
+            string rtfCelH = scheme.GetValueRow(0);
             if (!rtfCelH.Equals(string.Empty))
             {
                 rtbCelH.Rtf = rtfCelH;
             }
-            string rtfCelSMajor = scheme.aij(1);
+            string rtfCelSMajor = scheme.GetValueRow(1);
             if (!rtfCelSMajor.Equals(string.Empty))
             {
                 rtbCelSMajor.Rtf = rtfCelSMajor;
             }
-            string rtfCelSMinor = scheme.aij(2);
+            string rtfCelSMinor = scheme.GetValueRow(2);
             if (!rtfCelSMinor.Equals(string.Empty))
             {
                 rtbCelSMinor.Rtf = rtfCelSMinor;
