@@ -97,13 +97,13 @@ namespace TelmeNix.Data_objects
                     if (!mDimensionsList.ContainsKey(nmdata.Index))
                     {
                         int id1 = nmdata.Index;
-                        MeasurmentData mes011 = (MeasurmentData)DimentionObject.RaiseChanged(nmdata);
-                        if (mes011 == null)
+                        MeasurmentData measurement = (MeasurmentData)DimentionObject.RaiseChanged(nmdata);
+                        if (measurement == null)
                         {
-                            mes011 = nmdata;
-                            mes011.SetInnerLevel();
+                            measurement = nmdata;
+                            measurement.SetInnerLevel();
                         }
-                        mDimensionsList.Add(id1, mes011);
+                        mDimensionsList.Add(id1, measurement);
                     }
                 }
                
