@@ -41,11 +41,11 @@ namespace TelmeNix.Drawing
             if (this.valuePrecision == -1 && !double.IsNaN(this.DimensionValue))
                 this.valuePrecision = GlobalFunctions.GetDecimalPlaces(this.DimensionValue);
 
-            XmlNode rozmGDNode = xnode.SelectSingleNode("Tolerance");
-            XmlNode rozmVidNode = xnode.SelectSingleNode("Tolerance-value-");
+            XmlNode toleranceNode = xnode.SelectSingleNode("Tolerance");
+            XmlNode toleranceValueNode = xnode.SelectSingleNode("Tolerance-value-");
 
             this.valueTolerance = new Tolerance();
-            this.valueTolerance.InitFromXmlNode(rozmGDNode, rozmVidNode);
+            this.valueTolerance.InitFromXmlNode(toleranceNode, toleranceValueNode);
 
             XmlNode fitHoleNode = xnode.SelectSingleNode("Fit-hole");
             XmlNode fitShaftNode = xnode.SelectSingleNode("Fit-shaft");
