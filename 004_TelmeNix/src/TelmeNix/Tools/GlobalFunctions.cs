@@ -30,8 +30,7 @@ namespace TelmeNix.Tools
             // Invariant culture makes the output use the same decimal separator whatever the
             // user's culture.
             string d = num.ToString(CultureInfo.InvariantCulture);
-            int i = GetPrecision(d);
-            return i;
+            return GetPrecision(d);
 
         }
 
