@@ -380,9 +380,7 @@ internal sealed partial class UnitSuggestionParser
         string[] arrPre_ws3 = { "\\(SQRTNUMBER\\)", "\\(CNUMBER\\)" };
         string[] arrToUse = preTelmeNix_WS3 ? arrPre_ws3 : arr;
 
-        string res = GetMatchInFormula(formula, arrToUse, "0");
-
-        return res;
+        return GetMatchInFormula(formula, arrToUse, "0");
     }
 
     private string TranslateUpperMeasureString(string formula, bool preTelmeNix_WS3)
@@ -396,9 +394,7 @@ internal sealed partial class UnitSuggestionParser
         string[] arrPre_ws3 = { StringResolver.DecodeString(-1831859823) };
         string[] arrToUse = preTelmeNix_WS3 ? arrPre_ws3 : arr;
 
-        string res = GetMatchInFormula(formula, arrToUse, "0");
-
-        return res;
+        return GetMatchInFormula(formula, arrToUse, "0");
     }
 
     /// <summary>
