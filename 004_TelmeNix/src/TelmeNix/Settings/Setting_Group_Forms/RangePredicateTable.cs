@@ -82,8 +82,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms {
                 return true;
             }
             string startText = rangeGrid[startColumn.Index, rowIndex].Value.ToString();
-            var valid = TolerancePredicate.IsRangeValid(startText, endText);
-            return valid;
+            return TolerancePredicate.IsRangeValid(startText, endText);
         }
         internal bool ValidateAllRows() {
             var valid = true;
