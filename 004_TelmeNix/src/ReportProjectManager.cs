@@ -1199,8 +1199,7 @@ internal sealed class ReportProjectManager
         MeasurementNode treeNodeShapes = (MeasurementNode)ret[0];
         int len = (int)ret[1];
         trees.Nodes.Add(treeNodeShapes);
-        object[] ret2 = { trees, len };
-        return ret2;
+        return new object[] { trees, len };
     }
 
     /// <returns>
