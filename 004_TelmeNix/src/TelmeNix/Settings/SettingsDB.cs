@@ -556,8 +556,7 @@ namespace TelmeNix.Settings
 
             if (companys.Count() == 0)
             {
-                CompanySetting newCompany = new CompanySetting(companyName);
-                return newCompany;
+                return new CompanySetting(companyName);
             }
             else
             {
