@@ -88,8 +88,7 @@ namespace TelmeNix.Settings.Data_objects
 
         public override object Clone()
         {
-            RangePred cloned = new RangePred(_rangeMin, _rangeMax, MinTolerance, MaxTolerance);
-            return cloned;
+            return new RangePred(_rangeMin, _rangeMax, MinTolerance, MaxTolerance);
         }
 
         #endregion
