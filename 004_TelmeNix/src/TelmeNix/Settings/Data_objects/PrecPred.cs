@@ -65,8 +65,7 @@ namespace TelmeNix.Settings.Data_objects
 
         public override object Clone()
         {
-            PrecPred cloned = new PrecPred(_precision, MinTolerance, MaxTolerance);
-            return cloned;
+            return new PrecPred(_precision, MinTolerance, MaxTolerance);
         }
 
         #endregion
