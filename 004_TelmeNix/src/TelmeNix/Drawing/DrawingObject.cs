@@ -285,8 +285,7 @@ namespace TelmeNix.Drawing
         {
             // An empty value is passed, so the rich text holds the annotation text without the
             // measured value.
-            string res = TelmeNix.Definitions.TelmeNix_Definitions.SW_IG_TagsConvertor.ConvertToRtf(this.oText.GetStringWithVal(string.Empty));
-            return res;
+            return TelmeNix.Definitions.TelmeNix_Definitions.SW_IG_TagsConvertor.ConvertToRtf(this.oText.GetStringWithVal(string.Empty));
         }
         internal object[] GetFilteredKeys(ObjectFilter filter)
         {
