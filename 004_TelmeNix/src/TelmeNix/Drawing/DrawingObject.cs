@@ -329,8 +329,7 @@ namespace TelmeNix.Drawing
                         // their own sign, so only positive values get "+".
                         string u = ((double)this.max > 0 ? "+" : string.Empty) + this.max, l = ((double)this.min > 0 ? "+" : string.Empty) + this.min;
                         // With max 0.02 and min -0.01 this gives "+0.02 / -0.01".
-                        string newVal = (((double)this.max == 0 ? "0" : u) + " / " + ((double)this.min == 0 ? "0" : l));
-                        return newVal;
+                        return (((double)this.max == 0 ? "0" : u) + " / " + ((double)this.min == 0 ? "0" : l));
                     case ToleranceType.Basic: return string.Empty;
                     case ToleranceType.Min: return "+";
                     // Max tolerances and any other types display as "-".
