@@ -347,12 +347,12 @@ namespace TelmeNix.Settings
                 this.balloonType = BalloonType.Bracket;
             }
             else
-                if (((string)tempObj).Equals(((object)BalloonType.Bracket).ToString()))
+                if (((string)tempObj).Equals(BalloonType.Bracket.ToString()))
                 {
                     this.balloonType = BalloonType.Bracket;
                 }
                 else
-                    if (((string)tempObj).Equals(((object)BalloonType.Balloon).ToString()))
+                    if (((string)tempObj).Equals(BalloonType.Balloon.ToString()))
                     {
                         this.balloonType = BalloonType.Balloon;
                     }
