@@ -390,7 +390,7 @@ namespace ExcelEntriesDefinitionSetting {
 		/// skipped because it is the grid's empty new-row line, and the same RowCount - 1 bound is
 		/// used wherever a grid is read.
 		/// </summary>
-		private bool SenaryOfHeaderCols() {
+		private bool IsTableGridValid() {
 			bool ret = true;
 			for (int i = 0; ret && i < templateTableDefine.RowCount - 1; i++) {
 				if (!templateTableDefine[0, i].ErrorText.Equals(string.Empty))
@@ -586,7 +586,7 @@ namespace ExcelEntriesDefinitionSetting {
 		/// The header grid counts as valid only when its column, row and field cells all have no
 		/// error text.
 		/// </summary>
-		private bool SenaryOfHeaderCols2() {
+		private bool IsHeaderGridValid() {
 			bool ret = true;
 			for (int i = 0; ret && i < templateHeaderDefine.RowCount - 1; i++) {
 				if (!templateHeaderDefine[0, i].ErrorText.Equals(string.Empty)
@@ -646,9 +646,9 @@ namespace ExcelEntriesDefinitionSetting {
 		private bool CheckSubmitable() {
 			//どちらかのタブのチェック
 			if (templateTableDefine.Visible)
-				return SenaryOfHeaderCols();
+				return IsTableGridValid();
 			if (templateHeaderDefine.Visible) {
-				return SenaryOfHeaderCols2();
+				return IsHeaderGridValid();
 			}
 			return true;
 		}
