@@ -71,9 +71,9 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 
 		private List<Equipment> equipmentList;
 
-		private StringCollection allDatumTipus_Szamolando;
+		private StringCollection calculatedDatumTypes;
 
-		private StringCollection allDatumTipus_;
+		private StringCollection textDatumTypes;
 
 		private DescriptionColumn Column1;
 
@@ -115,8 +115,8 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 				SWDimensionType.Items.Add(s);
 			}
 
-			allDatumTipus_Szamolando = new StringCollection();
-			allDatumTipus_ = new StringCollection();
+			calculatedDatumTypes = new StringCollection();
+			textDatumTypes = new StringCollection();
 			this.createColumn();
 			this.createColumnDatum();
 
@@ -431,7 +431,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 					this.Szakkepesitesi[DatumNevek.Index, e.RowIndex] = new DataGridViewComboBoxCell();
 					this.Szakkepesitesi[DatumNevek.Index, e.RowIndex].ReadOnly = false;
 					// Datum rows choose from the CALCULATED DatumTypes list.
-					foreach (string item in this.allDatumTipus_Szamolando)
+					foreach (string item in this.calculatedDatumTypes)
 					{
 						((DataGridViewComboBoxCell)this.Szakkepesitesi[DatumNevek.Index, e.RowIndex]).Items.Add(item);
 					}
@@ -587,7 +587,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 				string value = this.Szakkepesitesi[DatumNevek.Index, rowIndex].Value.ToString();
 				this.Szakkepesitesi[DatumNevek.Index, rowIndex] = new DataGridViewComboBoxCell();
 				this.Szakkepesitesi[DatumNevek.Index, rowIndex].ReadOnly = false;
-				foreach (string item in this.allDatumTipus_Szamolando)
+				foreach (string item in this.calculatedDatumTypes)
 				{
 					((DataGridViewComboBoxCell)this.Szakkepesitesi[DatumNevek.Index, rowIndex]).Items.Add(item);
 				}
@@ -604,12 +604,12 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 
 		private void createColumn()
 		{
-			this.allDatumTipus_Szamolando = ListLoader.GetStringsFromString(ListLoader.ListKind.CALCULATED, "DatumTypes");
+			this.calculatedDatumTypes = ListLoader.GetStringsFromString(ListLoader.ListKind.CALCULATED, "DatumTypes");
 		}
 
 		private void createColumnDatum()
 		{
-			this.allDatumTipus_ = ListLoader.GetStringsFromString(ListLoader.ListKind.TEXT, "DatumTypes");
+			this.textDatumTypes = ListLoader.GetStringsFromString(ListLoader.ListKind.TEXT, "DatumTypes");
 		}
 
 		private StringCollection GetDataFromXMLString(string xml, string parameter)
