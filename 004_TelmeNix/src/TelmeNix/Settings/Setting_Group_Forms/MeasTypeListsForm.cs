@@ -117,8 +117,8 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 
 			calculatedDatumTypes = new StringCollection();
 			textDatumTypes = new StringCollection();
-			this.createColumn();
-			this.createColumnDatum();
+			this.LoadCalculatedDatumTypes();
+			this.LoadTextDatumTypes();
 
 			defaultToleranceNames = new List<string>();
 			// While onLoading is true this only fills defaultToleranceNames and does not touch any
@@ -602,12 +602,12 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			return (row.Cells[measCathegoryColumn.Index].Value == null || !row.Cells[measCathegoryColumn.Index].Value.ToString().Equals("Datum") || (row.Cells[DatumNevek.Index].Value != null && !row.Cells[DatumNevek.Index].Value.ToString().Equals(string.Empty)));
 		}
 
-		private void createColumn()
+		private void LoadCalculatedDatumTypes()
 		{
 			this.calculatedDatumTypes = ListLoader.GetStringsFromString(ListLoader.ListKind.CALCULATED, "DatumTypes");
 		}
 
-		private void createColumnDatum()
+		private void LoadTextDatumTypes()
 		{
 			this.textDatumTypes = ListLoader.GetStringsFromString(ListLoader.ListKind.TEXT, "DatumTypes");
 		}
