@@ -551,12 +551,12 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 
 		private void Szakkepesitesi_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
 		{
-			this.npcRowNumbering();
+			this.RenumberRows();
 		}
 
 		private void Szakkepesitesi_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
 		{
-			this.npcRowNumbering();
+			this.RenumberRows();
 		}
 
 		private void Szakkepesitesi_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
@@ -628,7 +628,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			return stringCollection;
 		}
 
-		private void npcRowNumbering()
+		private void RenumberRows()
 		{
 			foreach (object obj in this.Szakkepesitesi.Rows)
 			{
