@@ -639,7 +639,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			}
 		}
 
-		private void formatting(object sender, EventArgs e)
+		private void InsertSymbolButton_Click(object sender, EventArgs e)
 		{
 			// Symbols are inserted only while a name cell (column 1) is being edited. Clicks at
 			// any other time do nothing.
@@ -883,7 +883,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.GW_kisebbe.Size = new Size(23, 20);
 			this.GW_kisebbe.Text = "O";
 			this.GW_kisebbe.ToolTipText = "Outcome";
-			this.GW_kisebbe.Click += new EventHandler(this.formatting);
+			this.GW_kisebbe.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.gw_kisjele.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.gw_kisjele.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.gw_kisjele.ImageTransparentColor = Color.Magenta;
@@ -891,7 +891,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.gw_kisjele.Size = new Size(29, 20);
 			this.gw_kisjele.Text = "△";
 			this.gw_kisjele.ToolTipText = "Upper triangle deviation";
-			this.gw_kisjele.Click += new EventHandler(this.formatting);
+			this.gw_kisjele.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.Csap_szelesseg.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.Csap_szelesseg.Font = new Font("Arial", 9.749999f);
 			this.Csap_szelesseg.ImageTransparentColor = Color.Magenta;
@@ -899,7 +899,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.Csap_szelesseg.Size = new Size(29, 20);
 			this.Csap_szelesseg.Text = "0-45°";
 			this.Csap_szelesseg.ToolTipText = "0-45°";
-			this.Csap_szelesseg.Click += new EventHandler(this.formatting);
+			this.Csap_szelesseg.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.EPS_szelesseg.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.EPS_szelesseg.Font = new Font("Arial", 9.749999f);
 			this.EPS_szelesseg.ImageTransparentColor = Color.Magenta;
@@ -907,7 +907,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.EPS_szelesseg.Size = new Size(25, 20);
 			this.EPS_szelesseg.Text = "80μ";
 			this.EPS_szelesseg.ToolTipText = "80μ";
-			this.EPS_szelesseg.Click += new EventHandler(this.formatting);
+			this.EPS_szelesseg.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.EPS.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.EPS.Font = new Font("Arial", 9.749999f);
 			this.EPS.ImageTransparentColor = Color.Magenta;
@@ -915,7 +915,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.EPS.Size = new Size(29, 20);
 			this.EPS.Text = "Outcome";
 			this.EPS.ToolTipText = "Outcome";
-			this.EPS.Click += new EventHandler(this.formatting);
+			this.EPS.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.toolStripButton5.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.toolStripButton5.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.toolStripButton5.ImageTransparentColor = Color.Magenta;
@@ -923,7 +923,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.toolStripButton5.Size = new Size(29, 20);
 			this.toolStripButton5.Text = "±H7";
 			this.toolStripButton5.ToolTipText = "Description";
-			this.toolStripButton5.Click += new EventHandler(this.formatting);
+			this.toolStripButton5.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.Tengelytav0_025.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.Tengelytav0_025.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.Tengelytav0_025.ImageTransparentColor = Color.Magenta;
@@ -931,7 +931,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.Tengelytav0_025.Size = new Size(29, 20);
 			this.Tengelytav0_025.Text = "Point";
 			this.Tengelytav0_025.ToolTipText = "Point-Point";
-			this.Tengelytav0_025.Click += new EventHandler(this.formatting);
+			this.Tengelytav0_025.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.Gw_tav.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.Gw_tav.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.Gw_tav.ImageTransparentColor = Color.Magenta;
@@ -939,7 +939,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.Gw_tav.Size = new Size(29, 20);
 			this.Gw_tav.Text = "Dim";
 			this.Gw_tav.ToolTipText = "Dimension";
-			this.Gw_tav.Click += new EventHandler(this.formatting);
+			this.Gw_tav.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.Hossz_0_025.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.Hossz_0_025.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.Hossz_0_025.ImageTransparentColor = Color.Magenta;
@@ -947,7 +947,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.Hossz_0_025.Size = new Size(29, 20);
 			this.Hossz_0_025.Text = "°";
 			this.Hossz_0_025.ToolTipText = "Degree";
-			this.Hossz_0_025.Click += new EventHandler(this.formatting);
+			this.Hossz_0_025.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.Magassag0_025.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.Magassag0_025.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.Magassag0_025.ImageTransparentColor = Color.Magenta;
@@ -955,7 +955,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.Magassag0_025.Size = new Size(25, 20);
 			this.Magassag0_025.Text = "∥";
 			this.Magassag0_025.ToolTipText = "Parallel";
-			this.Magassag0_025.Click += new EventHandler(this.formatting);
+			this.Magassag0_025.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.felulet_eredmeny_difference.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.felulet_eredmeny_difference.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.felulet_eredmeny_difference.ImageTransparentColor = Color.Magenta;
@@ -963,7 +963,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.felulet_eredmeny_difference.Size = new Size(29, 20);
 			this.felulet_eredmeny_difference.Text = "⊥";
 			this.felulet_eredmeny_difference.ToolTipText = "Perpendicular";
-			this.felulet_eredmeny_difference.Click += new EventHandler(this.formatting);
+			this.felulet_eredmeny_difference.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.tavolsag_eredmeny.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.tavolsag_eredmeny.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.tavolsag_eredmeny.ImageTransparentColor = Color.Magenta;
@@ -971,7 +971,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.tavolsag_eredmeny.Size = new Size(24, 20);
 			this.tavolsag_eredmeny.Text = "∠";
 			this.tavolsag_eredmeny.ToolTipText = "Average Angle";
-			this.tavolsag_eredmeny.Click += new EventHandler(this.formatting);
+			this.tavolsag_eredmeny.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.norm_hosszt_haromszog.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.norm_hosszt_haromszog.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.norm_hosszt_haromszog.ImageTransparentColor = Color.Magenta;
@@ -979,7 +979,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.norm_hosszt_haromszog.Size = new Size(25, 20);
 			this.norm_hosszt_haromszog.Text = "Ø10";
 			this.norm_hosszt_haromszog.ToolTipText = "Diameter";
-			this.norm_hosszt_haromszog.Click += new EventHandler(this.formatting);
+			this.norm_hosszt_haromszog.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.norm_hosszt_haromszog0_025.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.norm_hosszt_haromszog0_025.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.norm_hosszt_haromszog0_025.ImageTransparentColor = Color.Magenta;
@@ -987,7 +987,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.norm_hosszt_haromszog0_025.Size = new Size(32, 20);
 			this.norm_hosszt_haromszog0_025.Text = "M24";
 			this.norm_hosszt_haromszog0_025.ToolTipText = "Threaded hole";
-			this.norm_hosszt_haromszog0_025.Click += new EventHandler(this.formatting);
+			this.norm_hosszt_haromszog0_025.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.tavolsag_eredmeny0_025.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.tavolsag_eredmeny0_025.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.tavolsag_eredmeny0_025.ImageTransparentColor = Color.Magenta;
@@ -995,7 +995,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.tavolsag_eredmeny0_025.Size = new Size(25, 20);
 			this.tavolsag_eredmeny0_025.Text = "L";
 			this.tavolsag_eredmeny0_025.ToolTipText = "Length";
-			this.tavolsag_eredmeny0_025.Click += new EventHandler(this.formatting);
+			this.tavolsag_eredmeny0_025.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.UtilityBul.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.UtilityBul.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.UtilityBul.ImageTransparentColor = Color.Magenta;
@@ -1003,7 +1003,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.UtilityBul.Size = new Size(25, 20);
 			this.UtilityBul.Text = "H";
 			this.UtilityBul.ToolTipText = "Height";
-			this.UtilityBul.Click += new EventHandler(this.formatting);
+			this.UtilityBul.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.csapszaggyal_eredmeny.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.csapszaggyal_eredmeny.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.csapszaggyal_eredmeny.ImageTransparentColor = Color.Magenta;
@@ -1011,7 +1011,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.csapszaggyal_eredmeny.Size = new Size(25, 20);
 			this.csapszaggyal_eredmeny.Text = "CD";
 			this.csapszaggyal_eredmeny.ToolTipText = "Center Distance";
-			this.csapszaggyal_eredmeny.Click += new EventHandler(this.formatting);
+			this.csapszaggyal_eredmeny.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.hossz0_01.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.hossz0_01.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.hossz0_01.ImageTransparentColor = Color.Magenta;
@@ -1019,7 +1019,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.hossz0_01.Size = new Size(23, 20);
 			this.hossz0_01.Text = "R";
 			this.hossz0_01.ToolTipText = "Radius";
-			this.hossz0_01.Click += new EventHandler(this.formatting);
+			this.hossz0_01.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.toolStripButton1.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.toolStripButton1.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.toolStripButton1.ImageTransparentColor = Color.Magenta;
@@ -1027,7 +1027,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.toolStripButton1.Size = new Size(23, 20);
 			this.toolStripButton1.Text = "S";
 			this.toolStripButton1.ToolTipText = "Spherical";
-			this.toolStripButton1.Click += new EventHandler(this.formatting);
+			this.toolStripButton1.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.UtilityToolStripButton2.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.UtilityToolStripButton2.Font = new Font("Arial", 9.749999f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.UtilityToolStripButton2.ImageTransparentColor = Color.Magenta;
@@ -1035,7 +1035,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 			this.UtilityToolStripButton2.Size = new Size(23, 20);
 			this.UtilityToolStripButton2.Text = "T";
 			this.UtilityToolStripButton2.ToolTipText = "Thickness";
-			this.UtilityToolStripButton2.Click += new EventHandler(this.formatting);
+			this.UtilityToolStripButton2.Click += new EventHandler(this.InsertSymbolButton_Click);
 			this.Column1.HeaderText = "Name";
 			this.Column1.Name = "Column1";
 			this.Column2.HeaderText = "#";
