@@ -35,7 +35,7 @@ namespace TelmeNix.Controls
 
         ObjectFilter FilterData;
         bool flag_full_setting;
-        bool ban_thread;
+        bool isMultiAddView;
 
         #endregion
 
@@ -163,13 +163,13 @@ namespace TelmeNix.Controls
         /// <summary>
         /// Метод установки параметров фильтра
         /// </summary>
-        /// <param name="i_status">Статус запрета/разрешения фильтра</param>
-        internal void ResetFilter(bool i_status)
+        /// <param name="isMultiAddView">Статус запрета/разрешения фильтра</param>
+        internal void ResetFilter(bool isMultiAddView)
         {            
             flag_full_setting = false;
             FilterEnableBox.ImageIndex = 1;            
             FilterData = new ObjectFilter();
-            ban_thread = i_status;
+            this.isMultiAddView = isMultiAddView;
         }
 
         //Событие: Изменение состояния фильтра
@@ -237,7 +237,7 @@ namespace TelmeNix.Controls
             
             Point ia_source_position = FilterDetailsBtn.PointToScreen(Point.Empty);
 
-			FilterForm the_form = new FilterForm(FilterData, ia_full_order_add, ia_full_order_delete, ia_full_order_fix, ban_thread);
+			FilterForm the_form = new FilterForm(FilterData, ia_full_order_add, ia_full_order_delete, ia_full_order_fix, isMultiAddView);
             the_form.StartPosition = FormStartPosition.Manual;
             the_form.Location = new Point(ia_source_position.X + FilterDetailsBtn.Width, ia_source_position.Y + FilterDetailsBtn.Height);
 
