@@ -224,20 +224,20 @@ namespace TelmeNix.Controls
         private void FilterDetailsBtn_Click(object sender, EventArgs e)
         {
             var i_data = OnFilterDetailsBtnClicked(this, null);
-            List<string> ia_full_order_add = new List<string>();
-            List<string> ia_full_order_delete = new List<string>();
-            List<string> ia_full_order_fix = new List<string>();
+            List<string> types = new List<string>();
+            List<string> sheets = new List<string>();
+            List<string> views = new List<string>();
                             
             if (i_data != null)
             {
-                ia_full_order_add = (List<string>)((object[])i_data)[0];
-                ia_full_order_delete = (List<string>)((object[])i_data)[1];
-                ia_full_order_fix = (List<string>)((object[])i_data)[2];
+                types = (List<string>)((object[])i_data)[0];
+                sheets = (List<string>)((object[])i_data)[1];
+                views = (List<string>)((object[])i_data)[2];
             }
             
             Point ia_source_position = FilterDetailsBtn.PointToScreen(Point.Empty);
 
-			FilterForm the_form = new FilterForm(FilterData, ia_full_order_add, ia_full_order_delete, ia_full_order_fix, isMultiAddView);
+			FilterForm the_form = new FilterForm(FilterData, types, sheets, views, isMultiAddView);
             the_form.StartPosition = FormStartPosition.Manual;
             the_form.Location = new Point(ia_source_position.X + FilterDetailsBtn.Width, ia_source_position.Y + FilterDetailsBtn.Height);
 
