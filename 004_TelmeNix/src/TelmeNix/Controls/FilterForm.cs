@@ -1658,10 +1658,10 @@ namespace TelmeNix.Controls
                 // the three mutually exclusive, so the order only matters if that rule is broken.
                 if (cbTolTypeUse.Checked)
                 {
-                    // Decrypt maps the combo index back to the enum. The item order added in the
+                    // ToTolTypeOption maps the combo index back to the enum. The item order added in the
                     // constructor (all, basic, min, max, regular) must match its cases and the
                     // indices used in the reload.
-                    objFilter.SetTolTypeAccuracy(Decrypt(cbTolTypeOption.SelectedIndex));
+                    objFilter.SetTolTypeAccuracy(ToTolTypeOption(cbTolTypeOption.SelectedIndex));
                 }
                 else if (cbMinMaxUse.Checked)
                 {
@@ -1676,7 +1676,7 @@ namespace TelmeNix.Controls
             {
                 if (cbAngTolTypeUse.Checked)
                 {
-                    objFilter.SetAngleTolTypeAccuracy(Decrypt(cbAngTolTypeOption.SelectedIndex));
+                    objFilter.SetAngleTolTypeAccuracy(ToTolTypeOption(cbAngTolTypeOption.SelectedIndex));
                 }
                 else if (cbAngMinMaxUse.Checked)
                 {
@@ -1698,9 +1698,9 @@ namespace TelmeNix.Controls
         /// Turns a tolerance type combo index into the enum. Index 0, -1 and anything out of range
         /// give All.
         /// </summary>
-        private ObjectFilter.TolTypeOption Decrypt(int cb)
+        private ObjectFilter.TolTypeOption ToTolTypeOption(int index)
         {
-            switch (cb)
+            switch (index)
             {
                 case 1:
                     return ObjectFilter.TolTypeOption.Basic;
