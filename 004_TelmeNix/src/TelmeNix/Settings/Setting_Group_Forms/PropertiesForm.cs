@@ -15,7 +15,7 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 		/// Set while one naming check box is changing the other, so the handler that change
 		/// triggers can tell it apart from a user click.
 		/// </summary>
-		private bool changeByPerson;
+		private bool updatingPairedBox;
 
 		private IContainer components = null;
 
@@ -192,17 +192,17 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 
 		/// <summary>
 		/// Pairs with Change_Radio_State2 so the two check boxes act as radio buttons. Setting the
-		/// other box raises its CheckedChanged, and changeByPerson tells that nested call to clear
+		/// other box raises its CheckedChanged, and updatingPairedBox tells that nested call to clear
 		/// the flag and return instead of flipping this box back.
 		/// </summary>
 		private void Change_Radio_State(object sender, EventArgs e)
 		{
-			if (this.changeByPerson)
+			if (this.updatingPairedBox)
 			{
-				this.changeByPerson = false;
+				this.updatingPairedBox = false;
 				return;
 			}
-			this.changeByPerson = true;
+			this.updatingPairedBox = true;
 			this.customFstName.Checked = !this.defaultFstName.Checked;
 		}
 
@@ -213,13 +213,13 @@ namespace TelmeNix.Settings.Setting_Group_Forms
 		/// </summary>
 		private void Change_Radio_State2(object sender, EventArgs e)
 		{
-			if (this.changeByPerson)
+			if (this.updatingPairedBox)
 			{
-				this.changeByPerson = false;
+				this.updatingPairedBox = false;
 			}
 			else
 			{
-				this.changeByPerson = true;
+				this.updatingPairedBox = true;
 				this.defaultFstName.Checked = !this.customFstName.Checked;
 			}
 			this.customFstName_textBox.Enabled = this.customFstName.Checked;
