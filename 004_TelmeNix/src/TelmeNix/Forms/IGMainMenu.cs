@@ -1852,9 +1852,9 @@ namespace TelmeNix.Forms
             // The host must return an array holding the result tree and the spec flag.
             object[] objArr = (object[])OnOkButtonInDisconnectedDim_Click(this, CurrentDrawingRevision, CurrentVersion, checkedNames);
             MeasurementNode userMResults = (MeasurementNode)objArr[0];
-            bool Spec_ExceV = (bool)objArr[1];
+            bool allApproved = (bool)objArr[1];
             CloseFilterPanels();
-            templateView.ReloadTree(userMResults, Spec_ExceV, userMResults);
+            templateView.ReloadTree(userMResults, allApproved, userMResults);
             _treeViewFilterJustCkhecked.Clear();
         }
 
@@ -2652,10 +2652,10 @@ namespace TelmeNix.Forms
             // order.
             object[] objArr = (object[])OnApproveMeasurmentRightClicked(sender, userMResults);
             MeasurementNode resultNode = (MeasurementNode)objArr[0];
-            bool Spec_ExceV = (bool)objArr[1];
+            bool allApproved = (bool)objArr[1];
             MeasurementNode clickedNode = (MeasurementNode)objArr[2];
 
-            templateView.ReloadTree(resultNode, Spec_ExceV, clickedNode);
+            templateView.ReloadTree(resultNode, allApproved, clickedNode);
             return null;
         }
 
@@ -2883,10 +2883,10 @@ namespace TelmeNix.Forms
             MeasurementNode templateNode = (MeasurementNode)objArr[0];
             MeasurementNode reportNode = (MeasurementNode)objArr[1];
             int reportID = (int)objArr[2];
-            bool Spec_ExceV = (bool)objArr[3];
+            bool allApproved = (bool)objArr[3];
 
             SetBottomContent(null);
-            templateView.ReloadTree(templateNode, Spec_ExceV, templateNode);
+            templateView.ReloadTree(templateNode, allApproved, templateNode);
             templateView.ResetFilterButton();
             removeAllView.ResetFilter();
             // A report id of -1 means the version has no report to load, and the reports view
@@ -3147,12 +3147,12 @@ namespace TelmeNix.Forms
             // The host must return the result node and the spec flag.
             object[] objArr = (object[])OnMultipuleRemoveOkButton_Click(sender, userMResults);
             MeasurementNode resultNode = (MeasurementNode)objArr[0];
-            bool Spec_ExceV = (bool)objArr[1];
+            bool allApproved = (bool)objArr[1];
 
             templateView.Visible = true;
             templateView.Dock = DockStyle.Fill;
             CloseFilterPanels();
-            templateView.ReloadTree(resultNode, Spec_ExceV, resultNode);
+            templateView.ReloadTree(resultNode, allApproved, resultNode);
             return null;
         }
 
