@@ -2527,12 +2527,12 @@ namespace TelmeNix.Forms
         /// <summary>
         /// Reloads the template tree with the updated measurement.
         /// </summary>
-        /// <param name="resultMtmr">Results</param>
-        /// <param name="projSpe">True dimension</param> 
+        /// <param name="resultNode">Results</param>
+        /// <param name="allApproved">True dimension</param> 
         /// <param name="parentNode">Selected node</param>
-        internal void UpdateMeasurement(MeasurementNode resultMtmr, bool projSpe, MeasurementNode parentNode)
+        internal void UpdateMeasurement(MeasurementNode resultNode, bool allApproved, MeasurementNode parentNode)
         {
-            templateView.ReloadTree(resultMtmr, projSpe, parentNode);
+            templateView.ReloadTree(resultNode, allApproved, parentNode);
         }
 
         private void ToolStripButtonTemplate_Click(object sender, EventArgs e)
