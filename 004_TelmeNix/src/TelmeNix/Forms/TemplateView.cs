@@ -991,9 +991,9 @@ namespace TelmeNix.Forms
         /// <summary>
         /// Current measurment it to be reselected
         /// </summary>
-        internal void ReloadTree(MeasurementNode current, bool flag, MeasurementNode source)
+        internal void ReloadTree(MeasurementNode current, bool allApproved, MeasurementNode source)
         {
-            SetApproveState(flag);
+            SetApproveState(allApproved);
             // The selection location must be read before sourceTree is replaced, because
             // GetLocation resolves the displayed node's id in the old source tree.
             NodeLocation mmCoords = GetSelectedLocation();
