@@ -85,15 +85,15 @@ namespace TelmeNix.Forms
                     return -1;
                 }
 
-                int si__SelectedIndex = dll__Reports.SelectedIndex;
-                if (si__SelectedIndex == -1 || dll__Reports.Items[si__SelectedIndex].Equals(this.NO_REPORTS_STR))
+                int selectedIndex = dll__Reports.SelectedIndex;
+                if (selectedIndex == -1 || dll__Reports.Items[selectedIndex].Equals(this.NO_REPORTS_STR))
                 {
                     return -1;
                 }
 
                 // Report numbers are 1-based positions, so index 2 gives report 3. The placeholder
                 // entry, or having nothing selected, gives -1.
-                return si__SelectedIndex + 1;
+                return selectedIndex + 1;
             }
         }
 
