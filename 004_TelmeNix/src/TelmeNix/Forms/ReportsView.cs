@@ -348,25 +348,25 @@ namespace TelmeNix.Forms
         {
             // The handler is expected to return an array made of a root node and a report count. A
             // missing count is read as 0.
-            object[] ar__ObjInfo = (object[])this.OnAddReportWasClicked(this, e);
+            object[] addResult = (object[])this.OnAddReportWasClicked(this, e);
             MeasurementNode curentItem = null;
-            int ml__Measurements = 0;
-            if (ar__ObjInfo != null)
+            int reportCount = 0;
+            if (addResult != null)
             {
-                curentItem = (MeasurementNode)ar__ObjInfo[0];
-                ml__Measurements = ar__ObjInfo[1] == null ? 0: (int)ar__ObjInfo[1];
+                curentItem = (MeasurementNode)addResult[0];
+                reportCount = addResult[1] == null ? 0: (int)addResult[1];
             }
 
             // The placeholder means nothing has been loaded yet, so the handler's data is loaded.
             // Otherwise one more number is appended: with 3 reports, 4 is added and selected.
             if (dll__Reports.Items.Contains(this.NO_REPORTS_STR))
             {
-                this.LoadReports(curentItem, ml__Measurements);
+                this.LoadReports(curentItem, reportCount);
             }
             else
             {
-                int ti__ReportNumber = dll__Reports.Items.Count + 1;
-                int index = dll__Reports.Items.Add(ti__ReportNumber);
+                int reportNumber = dll__Reports.Items.Count + 1;
+                int index = dll__Reports.Items.Add(reportNumber);
                 this.dll__Reports.SelectedIndex = index;
             }   
         }//end of event handler method toolStripAddReport_Click
