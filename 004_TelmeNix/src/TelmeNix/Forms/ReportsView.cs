@@ -408,7 +408,7 @@ namespace TelmeNix.Forms
         /// With a count of 3 the list becomes 1, 2, 3. With 0 only the placeholder stays. Selecting
         /// index 0 always raises SelectedIndexChanged.
         /// </summary>
-        internal void LoadReports(MeasurementNode tr_Root, int ml__Measurements)
+        internal void LoadReports(MeasurementNode tr_Root, int reportCount)
         {
             this.Clear();
             if (tr_Root != null)
@@ -417,11 +417,11 @@ namespace TelmeNix.Forms
                 navTree.ExpandAll();
                 navTree.SelectedNode = navTree.Nodes[0];
             }
-            if (ml__Measurements > 0)
+            if (reportCount > 0)
             {
                 dll__Reports.Items.Remove(NO_REPORTS_STR);
             }
-            for (int i = 1; i < ml__Measurements + 1; i++)
+            for (int i = 1; i < reportCount + 1; i++)
             {
                 dll__Reports.Items.Add(i);
             }
