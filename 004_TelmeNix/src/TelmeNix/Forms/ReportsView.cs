@@ -459,14 +459,14 @@ namespace TelmeNix.Forms
             GlobalControlFunctions.DrawNode(e, navTree);
         }//end of event handler method navTree_DrawNode
 
-        internal void SelectMeasurement(int cdb__Id)
+        internal void SelectMeasurement(int measurementId)
         {
             if (navTree.Nodes.Count == 0)
             {
                 return;
             }
 
-            MeasurementNode currentNode = GlobalControlFunctions.FindNode(cdb__Id, (MeasurementNode)navTree.Nodes[0]);
+            MeasurementNode currentNode = GlobalControlFunctions.FindNode(measurementId, (MeasurementNode)navTree.Nodes[0]);
             if (currentNode != null)
             {
                 navTree.SelectedNode = currentNode;
