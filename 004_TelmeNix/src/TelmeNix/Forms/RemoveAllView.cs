@@ -352,11 +352,11 @@ namespace TelmeNix.Forms
         {
             // A SortedList keeps the removal requests ordered by ng(). Each value is the node's
             // index among its siblings.
-            SortedList<int,int> tl__RemoveMeasurements = new SortedList<int,int>();
+            SortedList<int,int> removeRequests = new SortedList<int,int>();
             // Walks rootNode rather than the displayed tree, so ticks count even on nodes the
             // current filter hides, as long as they are in checkedNodes.
-            this.CollectRemoveRequests(ref tl__RemoveMeasurements, rootNode);
-            this.OnOkButtonClicked(this, tl__RemoveMeasurements);
+            this.CollectRemoveRequests(ref removeRequests, rootNode);
+            this.OnOkButtonClicked(this, removeRequests);
         }
 
         private MeasurementNode GetAncestorAtLevel(MeasurementNode curent, int level)
