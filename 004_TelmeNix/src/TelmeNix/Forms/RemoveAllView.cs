@@ -411,9 +411,9 @@ namespace TelmeNix.Forms
             if (e.Node.GetType().Equals(typeof(MeasurementNode)) && ((MeasurementNode)e.Node).IsFilterHighlighted())
             {
                 this.updatingChecks = true;
-                foreach (int ui__Index in this.markedMeasurements)
+                foreach (int measurementId in this.markedMeasurements)
                 {
-                    MeasurementNode tn = GlobalControlFunctions.FindNode(ui__Index, (MeasurementNode)measurementsTree.Nodes[0]);
+                    MeasurementNode tn = GlobalControlFunctions.FindNode(measurementId, (MeasurementNode)measurementsTree.Nodes[0]);
                     if (tn != null)
                     {
                         tn.Checked = is_Checked;
