@@ -537,9 +537,9 @@ namespace TelmeNix.Forms
 
             foreach (TreeNode tn in this.measurementsTree.Nodes)
             {
-                MeasurementNode abt = (MeasurementNode)tn;
-                this.ToggleChecked(ref abt);
-                abt = null;
+                MeasurementNode node = (MeasurementNode)tn;
+                this.ToggleChecked(ref node);
+                node = null;
             }
 
             this.updatingChecks = false; //Allow after event check, to make the cascading once only for all the new changes
@@ -558,12 +558,12 @@ namespace TelmeNix.Forms
 
             curentItem.Checked = !curentItem.Checked;
 
-            MeasurementNode abt;
+            MeasurementNode child;
             foreach (TreeNode tn in curentItem.Nodes)
             {
-                abt = (MeasurementNode)tn;
-                this.ToggleChecked(ref abt);
-                abt = null;
+                child = (MeasurementNode)tn;
+                this.ToggleChecked(ref child);
+                child = null;
             }
         }
         #region Events definitions
