@@ -608,8 +608,8 @@ namespace TelmeNix.Forms
                     this.selectingMeasurement = false;
                     if (this.notifySelection)
                     {
-                        int tui__MeasurementNumber = currentNode.GetMeasurementId();
-                        this.OnNodeSelected(this, tui__MeasurementNumber);
+                        int measurementId = currentNode.GetMeasurementId();
+                        this.OnNodeSelected(this, measurementId);
                     }
                     break;
             }
