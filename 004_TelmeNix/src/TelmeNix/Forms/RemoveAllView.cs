@@ -624,12 +624,12 @@ namespace TelmeNix.Forms
             // no longer in the tree stay in the list.
             for (int i = markedMeasurements.Count - 1; i >= 0; i--)
             {
-                int ipr = markedMeasurements[i];
-                MeasurementNode apr = GlobalControlFunctions.FindNode(ipr, (MeasurementNode)measurementsTree.Nodes[0]);
-                if (apr != null)
+                int measurementId = markedMeasurements[i];
+                MeasurementNode node = GlobalControlFunctions.FindNode(measurementId, (MeasurementNode)measurementsTree.Nodes[0]);
+                if (node != null)
                 {
-                    apr.SetFilterHighlighted(false);
-                    markedMeasurements.Remove(ipr);
+                    node.SetFilterHighlighted(false);
+                    markedMeasurements.Remove(measurementId);
                 }
             }
 
