@@ -660,7 +660,7 @@ namespace TelmeNix.Forms
         /// and a list {7, 9}: 4 is unmarked, 7 stays and is taken out of the list, and 9 is then
         /// marked, which leaves {4→off, 7, 9}.
         /// </summary>
-        internal void SetCheckedMeasurements(List<int> ali__MeasurementsToNotRemove)
+        internal void SetCheckedMeasurements(List<int> measurementIds)
         {
             // Clearing the selection first means a later selection runs AfterSelect again.
             this.measurementsTree.SelectedNode = null;
@@ -670,9 +670,9 @@ namespace TelmeNix.Forms
             for (int i = markedMeasurements.Count - 1; i >= 0; i--)
             {
                 ui_m = markedMeasurements[i];
-                if (ali__MeasurementsToNotRemove.Contains(ui_m))
+                if (measurementIds.Contains(ui_m))
                 {
-                    ali__MeasurementsToNotRemove.Remove(ui_m);
+                    measurementIds.Remove(ui_m);
                 }
                 else
                 {
@@ -687,7 +687,7 @@ namespace TelmeNix.Forms
 
             //Mark each node at each level
             MeasurementNode a_m1;
-            foreach (int ui_m1 in ali__MeasurementsToNotRemove)
+            foreach (int ui_m1 in measurementIds)
             {
                 a_m1 = GlobalControlFunctions.FindNode(ui_m1, (MeasurementNode)measurementsTree.Nodes[0]);
                 if (a_m1 != null)
