@@ -665,35 +665,35 @@ namespace TelmeNix.Forms
             // Clearing the selection first means a later selection runs AfterSelect again.
             this.measurementsTree.SelectedNode = null;
 
-            int ui_m;
-            MeasurementNode a_m;
+            int markedId;
+            MeasurementNode markedNode;
             for (int i = markedMeasurements.Count - 1; i >= 0; i--)
             {
-                ui_m = markedMeasurements[i];
-                if (measurementIds.Contains(ui_m))
+                markedId = markedMeasurements[i];
+                if (measurementIds.Contains(markedId))
                 {
-                    measurementIds.Remove(ui_m);
+                    measurementIds.Remove(markedId);
                 }
                 else
                 {
-                    a_m = GlobalControlFunctions.FindNode(ui_m, (MeasurementNode)measurementsTree.Nodes[0]);
-                    if (a_m != null)
+                    markedNode = GlobalControlFunctions.FindNode(markedId, (MeasurementNode)measurementsTree.Nodes[0]);
+                    if (markedNode != null)
                     {
-                        markedMeasurements.Remove(ui_m);
-                        a_m.SetFilterHighlighted(false);
+                        markedMeasurements.Remove(markedId);
+                        markedNode.SetFilterHighlighted(false);
                     }
                 }
             }
 
             //Mark each node at each level
-            MeasurementNode a_m1;
-            foreach (int ui_m1 in measurementIds)
+            MeasurementNode node;
+            foreach (int measurementId in measurementIds)
             {
-                a_m1 = GlobalControlFunctions.FindNode(ui_m1, (MeasurementNode)measurementsTree.Nodes[0]);
-                if (a_m1 != null)
+                node = GlobalControlFunctions.FindNode(measurementId, (MeasurementNode)measurementsTree.Nodes[0]);
+                if (node != null)
                 {
-                    a_m1.SetFilterHighlighted(true);
-                    markedMeasurements.Add(ui_m1);
+                    node.SetFilterHighlighted(true);
+                    markedMeasurements.Add(measurementId);
                 }
             }
 
