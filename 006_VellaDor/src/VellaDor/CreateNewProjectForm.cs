@@ -120,11 +120,12 @@ namespace VellaDor
             int warn = -1;
             int saveReferenced = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_SaveReferenced;
             int silent = (int)SwConst.swSaveAsOptions_e.swSaveAsOptions_Silent;
-            bool saved = drw_ext.SaveAs(part_sldprt_path, (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion, saveReferenced | silent, null, ref err, ref warn);
+            int ver = (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion;
+            bool saved = drw_ext.SaveAs(part_sldprt_path, ver, saveReferenced | silent, null, ref err, ref warn);
                 
             if (saved)
             {
-                saved = saved && drw_ext.SaveAs(drwPath, (int)SwConst.swSaveAsVersion_e.swSaveAsCurrentVersion, saveReferenced | silent, null, ref err, ref warn);
+                saved = saved && drw_ext.SaveAs(drwPath, ver, saveReferenced | silent, null, ref err, ref warn);
             }
             drw_ext = null;
             return saved;
