@@ -541,10 +541,10 @@ internal sealed class AngularMeasurementValue : ItemBase
         }
         // The independent limits are the nominal plus the signed limit. For example, 2 with
         // -0.1/+0.1 gives 1.9 and 2.1. Non-dimensional tolerances add 0.
-        double valueindependentMin = Value + (valueToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)ValueTolerance.GetMinValue() : 0);
-        double valueindependentMax = Value + (valueToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)ValueTolerance.GetMaxValue() : 0);
-        double angleindependentMin = AngleValue + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)AngleTolerance.GetMinValue() : 0);
-        double angleindependentMax = AngleValue + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)AngleTolerance.GetMaxValue() : 0);
+        double valueindependentMin = Value + (valueToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)valueToleranceToPopulate.GetMinValue() : 0);
+        double valueindependentMax = Value + (valueToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)valueToleranceToPopulate.GetMaxValue() : 0);
+        double angleindependentMin = AngleValue + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)angleToleranceToPopulate.GetMinValue() : 0);
+        double angleindependentMax = AngleValue + (angleToleranceToPopulate.GetToleranceType() == MeasurmentFamilies.ToleranceType.Regular ? (double)angleToleranceToPopulate.GetMaxValue() : 0);
         string indepTableDataMin = valueindependentMin + CONSTANT.DASH_SEPARATOR + angleindependentMin + CONSTANT.DEGREE_SYMBOL;
         string indepTableDataMax = valueindependentMax + CONSTANT.DASH_SEPARATOR + angleindependentMax + CONSTANT.DEGREE_SYMBOL;
         ReportTemplate.AddExcelFieldRows(i, fiveTagVal, (DefinitionStrings.VALUE_TOLERANCE), ref properties, ref values);
@@ -573,8 +573,8 @@ internal sealed class AngularMeasurementValue : ItemBase
             ReportTemplate.AddExcelFieldRows(i, valueString, (COMMON_DEFINITIONS.DEFAULT_ALL_COMPLET_VALUE_LABEL), ref properties, ref values);
             ReportTemplate.AddExcelFieldRows(i, valueMin, (COMMON_DEFINITIONS.DEFAULT_DIMENSION_MIN_VALUE_LABEL), ref properties, ref values);
             ReportTemplate.AddExcelFieldRows(i, valueMax, (COMMON_DEFINITIONS.DEFAULT_DIMENSION_MAX_VALUE_LABEL), ref properties, ref values);
-            ReportTemplate.AddExcelFieldRows(i, indepTableDataMin, (COMMON_DEFINITIONS.DEFAULT_DIMENSION_MIN_VALUE_LABEL), ref properties, ref values);
-            ReportTemplate.AddExcelFieldRows(i, indepTableDataMax, (COMMON_DEFINITIONS.DEFAULT_DIMENSION_MAX_VALUE_LABEL), ref properties, ref values);
+            ReportTemplate.AddExcelFieldRows(i, indepTableDataMin, (COMMON_DEFINITIONS.DEFAULT_INDEPENDENT_DIMENSION_MIN_VALUE_LABEL), ref properties, ref values);
+            ReportTemplate.AddExcelFieldRows(i, indepTableDataMax, (COMMON_DEFINITIONS.DEFAULT_INDEPENDENT_DIMENSION_MAX_VALUE_LABEL), ref properties, ref values);
         }
     }
 

@@ -22,5 +22,7 @@ namespace TelmeNix.Definitions
         public const string DEFAULT_ALL_COMPLET_VALUE_LABEL = "DefaultAllCompleteValue";
         public const string DEFAULT_DIMENSION_MIN_VALUE_LABEL = "DefaultDimensionMinValue";
         public const string DEFAULT_DIMENSION_MAX_VALUE_LABEL = "DefaultDimensionMaxValue";
+        public const string DEFAULT_INDEPENDENT_DIMENSION_MIN_VALUE_LABEL = "DefaultIndependentDimensionMinValue";
+        public const string DEFAULT_INDEPENDENT_DIMENSION_MAX_VALUE_LABEL = "DefaultIndependentDimensionMaxValue";
     }
 }
