@@ -82,7 +82,7 @@ namespace TelmeNix.Controls.InfoControls
             
             // These captions replace the designer's placeholder texts with the active culture's
             // strings. That only works after InitializeComponent has created the labels.
-            this.label4.Text = IGManager.Strings.GetString("TELMENIX_SC_MIN", IGManager.Culture);
+            this.label4.Text = IGManager.Strings.GetString("ChamferDimension", IGManager.Culture);
             this.label3.Text = IGManager.Strings.GetString("TELMENIX_SC_MAX", IGManager.Culture);
             this.label5.Text = IGManager.Strings.GetString("TELMENIX_SC_TOLERANCE", IGManager.Culture);
             this.label1.Text = IGManager.Strings.GetString("TELMENIX_SC_ANGLE", IGManager.Culture);
