@@ -86,8 +86,8 @@ namespace TelmeNix.Data_objects
         #region Methods
 
         /// <summary>
-        /// Creates child controls, then drops the list; any later call that touches measList on
-        /// this instance will throw.
+        /// Terminates the child measurements, then drops the list; any later call that touches
+        /// measList on this instance will throw.
         /// </summary>
         internal override void Terminate()
         {
