@@ -543,7 +543,7 @@ namespace TelmeNix.Filters
             {
                 if (dobj.GetObjectKind() != DrawingObject.ObjectKind.Chamfer)
                     return false;
-                int angPrecision = ((ChamferDimension)dobj).ValuePrecision;
+                int angPrecision = ((ChamferDimension)dobj).AnglePrecision;
                 if (anglePrecisionMax < angPrecision || angPrecision < anglePrecisionMin)
                     return false;
             }
