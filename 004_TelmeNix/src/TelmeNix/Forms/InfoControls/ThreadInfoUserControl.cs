@@ -153,9 +153,10 @@ namespace TelmeNix.Forms.InfoControls
 
         private void comboBox1_Validated(object sender, EventArgs e)
         {
-            // Fires on validation even when no letter is selected, so handlers reading ClassChar
-            // must check for that.
-            this.OnClassChar_ValueChanged(this, e);
+            if (this.comboBox1.SelectedIndex != -1)
+            {
+                this.OnClassChar_ValueChanged(this, e);
+            }
         }
 
         private void numericUpDown_Validated(object sender, EventArgs e)
