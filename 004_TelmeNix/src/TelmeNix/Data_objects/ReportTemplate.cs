@@ -126,8 +126,7 @@ namespace TelmeNix.Data_objects
             this.generalFields = new SortedList<string, GeneralField>();
 
             // These handlers are registered on DimentionObject statically, once per constructed
-            // template. Every template built in the process receives the removed/changed
-            // callbacks.
+            // template, until ClearAll removes them.
             DimentionObject.AddRemovedHandler(new DimensionObjectFunc(refrenceObjectUpdated));
             DimentionObject.AddChangedHandler(new DimensionObjectFunc(ballonUpdate));
         }
@@ -138,6 +137,8 @@ namespace TelmeNix.Data_objects
         /// </summary>
         internal void ClearAll()
         {
+            DimentionObject.RemoveRemovedHandler(new DimensionObjectFunc(refrenceObjectUpdated));
+            DimentionObject.RemoveChangedHandler(new DimensionObjectFunc(ballonUpdate));
             this.revision = -1;
             this.picturePath = string.Empty;
             this._DrawingPath = string.Empty;
