@@ -173,11 +173,11 @@ namespace TelmeNix.Controls
             if (LicenseManager.UsageMode == LicenseUsageMode.Designtime) return;
 
             InitializeComponent();
-            deleteBalloonMenuItem.Text = IGManager.Strings.GetString("BstrAddDimension", IGManager.Culture);
-            copyLocationsMenuItem.Text = IGManager.Strings.GetString("BstrAddStructure", IGManager.Culture);
-            pasteLocationsMenuItem.Text = IGManager.Strings.GetString("BstrBalloon", IGManager.Culture);
-            reanalyzeMenuItem.Text = IGManager.Strings.GetString("BstrDeleteDimensionLocation", IGManager.Culture);
-            deleteMeasurmentItem.Text = IGManager.Strings.GetString("BstrAddDimension", IGManager.Culture);
+            deleteBalloonMenuItem.Text = IGManager.Strings.GetString("cwDupl", IGManager.Culture);
+            copyLocationsMenuItem.Text = IGManager.Strings.GetString("cwColor", IGManager.Culture);
+            pasteLocationsMenuItem.Text = IGManager.Strings.GetString("cwQTY", IGManager.Culture);
+            reanalyzeMenuItem.Text = IGManager.Strings.GetString("ctxCompDictEdit", IGManager.Culture);
+            deleteMeasurmentItem.Text = IGManager.Strings.GetString("cwDupl", IGManager.Culture);
 
             workingSection = new CustomCategory();
             highlightToRestore = new BallonHighlightingliTEMP();
