@@ -132,8 +132,8 @@ namespace VellaDor
         }
 
         /// <summary>
-        /// Saves in place, scans, then closes every open document and reopens this drawing before
-        /// saving it under the new names. Any other open documents are closed along the way.
+        /// Saves in place, scans, then closes every saved open document and reopens this drawing
+        /// before saving it under the new names. Documents with unsaved changes stay open.
         /// </summary>
         private String CreateFistDrawingBitmaps()
         {
@@ -155,9 +155,10 @@ namespace VellaDor
             this.checkBox2.Checked = true;
             var current_Path = m_current_drw_doc.GetPathName();
             m_current_drw_doc = null;
-            // True closes all documents, so the reopened drawing is expected to become ActiveDoc
-            // for the cast below.
-            m_SwApp.CloseAllDocuments(true);
+            // False keeps documents with unsaved changes open; this drawing was saved above, so
+            // it is closed, and the reopened drawing is expected to become ActiveDoc for the cast
+            // below.
+            m_SwApp.CloseAllDocuments(false);
             int err = -1;
             int warn = -1;
             m_SwApp.OpenDoc6(current_Path, Convert.ToInt32(SwConst.swDocumentTypes_e.swDocDRAWING),
