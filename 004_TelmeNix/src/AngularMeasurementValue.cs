@@ -591,6 +591,7 @@ internal sealed class AngularMeasurementValue : ItemBase
             double maxVal = 0;
             GetDefaultTolerance(ref culture, ref minVal, ref maxVal, ref valueDefault, Value, ValuePrecision, false);
             valueToleranceToPopulate = new Tolerance2();
+            valueToleranceToPopulate.MarkEmpty();
             // If no default matches, the result stays as a new, empty Tolerance2.
             if (valueDefault)
             {
@@ -607,6 +608,7 @@ internal sealed class AngularMeasurementValue : ItemBase
             double maxVal = 0;
             GetDefaultTolerance(ref culture, ref minVal, ref maxVal, ref angleDefault, AngleValue, AnglePrecision, true);
             angleToleranceToPopulate = new Tolerance2();
+            angleToleranceToPopulate.MarkEmpty();
             if (angleDefault)
             {
                 angleToleranceToPopulate.SetLimits(minVal, maxVal);
