@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using TelmeNix;
+using TelmeNix.Controls;
 using TelmeNix.Forms;
 using Tests.Helpers;
 using Xunit;
@@ -114,6 +115,32 @@ namespace Tests.Part004
                 Click(pane, "ButtonFilterOk_Click");
                 Assert.Contains(Objects(f.Project.GetCurrentTemplate()).Values, d => d.SWName == "D2@Drawing View1");
                 Assert.Equal(3, Items(TemplateTree(pane)).Count);
+            }
+        }
+
+        /// <summary>The add-multiple filter's angle precision range keeps the chamfer whose angle (not value) precision is in it.</summary>
+        [Fact]
+        public void AddMultipleFilterByAnglePrecisionKeepsTheChamfersOfThatAnglePrecision()
+        {
+            using (ProjectFixture f = ProjectFixture.Create(Drawing(Dimension("D1", 1, "10"),
+                Chamfer("C1", 2, "1.5", 1, "45.25", 2), Chamfer("C2", 3, "1.25", 2, "45.5", 1))))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                Delete(pane, f, "C1");
+                Delete(pane, f, "C2");
+                TreeView offered = OpenAddMultiple(pane, f, "D1");
+                Assert.Equal(2, Nodes(offered.Nodes).Count(n => n.Level == 3));
+
+                Dialogs.Run(() => Click(Field(pane, "filterButtonTreeViw"), "FilterDetailsBtn_Click"), form =>
+                {
+                    ((CheckBox)Field(Assert.IsType<FilterForm>(form), "cbAngPrecUse")).Checked = true;
+                    ((NumericUpDown)Field(form, "nudAngPrecMinVal")).Value = 2;
+                    ((NumericUpDown)Field(form, "nudAngPrecMaxVal")).Value = 2;
+                    ((Button)Field(form, "btnOk")).PerformClick();
+                });
+
+                Assert.Equal("C1@Drawing View1", Assert.Single(Nodes(offered.Nodes), n => n.Level == 3).Name);
             }
         }
 

@@ -7,8 +7,10 @@ using System.Windows.Forms;
 using System.Xml;
 using ClosedXML.Excel;
 using TelmeNix;
+using TelmeNix.Data_objects;
 using TelmeNix.Forms;
 using TelmeNix.Forms.InfoControls;
+using TelmeNix.Settings.Data_objects;
 using Tests.Helpers;
 using Xunit;
 using static Tests.Part004.ProjectFilesTests;
@@ -47,6 +49,36 @@ namespace Tests.Part004
                 Select(TemplateTree(pane), ItemId(f, "D1"));
                 Select(TemplateTree(pane), added);
                 Assert.Equal(chosen, Assert.IsType<MeasurementUserControl>(InfoPanel(pane)).MeasurmentType);
+            }
+        }
+
+        /// <summary>
+        /// A thread type chosen in the measurement panel shows the thread panel with no class
+        /// letter; tabbing through the letter box without picking one leaves the item's letter unset.
+        /// </summary>
+        [Fact]
+        public void ClassLetterBoxLeftWithoutALetterInTheThreadPanelKeepsTheItemsLetter()
+        {
+            string thread = StringResolver.DecodeString(-1831815746);
+            using (ProjectFixture f = ProjectFixture.Create(Drawing(Dimension("D1", 1, "10")),
+                settings: options => options.measlist.Add(new MeasurmentTypeDefintion(thread, thread))))
+            using (Form host = new Form())
+            {
+                IGMainMenu pane = ShowPane(f, host);
+                Click(Field(pane, "templateView"), "addDimensionButton_Click");
+                int added = pane.CurrentMeasurementId;
+                ComboBox types = (ComboBox)Field(Assert.IsType<MeasurementUserControl>(InfoPanel(pane)), "comboMeasurmentType");
+                types.SelectedIndex = types.Items.IndexOf(thread);
+
+                ThreadInfoUserControl panel = All(InfoPanel(pane)).OfType<ThreadInfoUserControl>().Single();
+                ComboBox letter = (ComboBox)Field(panel, "comboBox1");
+                letter.Select();
+                Assert.True(letter.Focused);
+                ((Control)Field(panel, "numericUpDown")).Select();
+                Application.DoEvents();
+
+                ItemBase item = ((MeasurmentData)f.Project.GetCurrentTemplate().GetDimensionAt(added)).GetBehavior();
+                Assert.Equal('\0', Assert.IsType<ThreadInfoItem>(item).classChar);
             }
         }
 

@@ -36,6 +36,14 @@ namespace Tests.Part004
                 "<Position><X>0.1</X><Y>0.2</Y></Position>" + fields + "</" + kind + ">";
         }
 
+        /// <summary>A ChamferDimension element: its length and angle, each with its precision (hidden element names), no tolerance or fit.</summary>
+        internal static string Chamfer(string name, int balloon, string length, int lengthPrecision, string angle, int anglePrecision)
+        {
+            return Symbol("ChamferDimension", name, balloon, string.Empty, string.Concat(new[] { new object[] { -1831823562, length },
+                new object[] { -1831807041, lengthPrecision }, new object[] { -1831816363, angle }, new object[] { -1831860572, anglePrecision } }
+                .Select(e => "<" + StringResolver.DecodeString((int)e[0]) + ">" + e[1] + "</" + StringResolver.DecodeString((int)e[0]) + ">")));
+        }
+
         internal static string Tolerance(string lower, string upper)
         {
             return "<Tolerance><LowerValue>" + lower + "</LowerValue><UpperValue>" + upper + "</UpperValue></Tolerance>";

@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using TelmeNix;
+using TelmeNix.Settings;
 
 namespace Tests.Part004
 {
@@ -31,12 +32,15 @@ namespace Tests.Part004
 
         /// <summary>
         /// New project "P100" whose first drawing revision (revName) holds the objects of
-        /// drawingXml, all put into the template.
+        /// drawingXml, all put into the template; settings, if given, edits the program settings
+        /// first (the project takes their measurement types and default tolerances).
         /// </summary>
-        public static ProjectFixture Create(string drawingXml, string revName = "A")
+        public static ProjectFixture Create(string drawingXml, string revName = "A", Action<SettingsDB> settings = null)
         {
             ProjectFixture f = new ProjectFixture();
             f.Manager = new IGManager(f.Window.Handle, 20);
+            if (settings != null)
+                settings(IGManager.Options);
             f.Manager.CreateNewProject(f.ProjectPath, "D-100", revName, f.Root, IGManager.Options.defaultToleraceDefaultConfig.Name);
             f.AddDrawingRevision(revName, drawingXml);
             return f;

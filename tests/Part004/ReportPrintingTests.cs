@@ -5,6 +5,7 @@ using AlbIO;
 using ClosedXML.Excel;
 using ExcelEntriesDefinitionSetting.DataObjects;
 using TelmeNix.Data_objects;
+using TelmeNix.Settings.Data_objects;
 using Xunit;
 
 namespace Tests.Part004
@@ -64,6 +65,37 @@ namespace Tests.Part004
                 // Word merge fields.
                 SortedDictionary<string, TypeValueMergePair> fields = template.GetMergeFields(f.Folder);
                 Assert.Equal(revision.ToString(), fields[XMLStringTables.MS_WORD_REVISION_NUMBER].Value);
+            }
+        }
+
+        [Fact]
+        public void ChamferWithADefaultToleranceIsPrintedWithItsIndependentLimits()
+        {
+            // Settings: the chamfer type's length takes the default tolerance Linear (+/-0.1); its
+            // angle has none.
+            string drawing = ProjectFilesTests.Drawing(ProjectFilesTests.Chamfer("C1", 1, "2", 0, "45", 0));
+            using (ProjectFixture f = ProjectFixture.Create(drawing, settings: options =>
+            {
+                DefaultToleranceType linear = new DefaultToleranceType("Linear");
+                linear.PrecisionPredicates.Add(new PrecPred(-1, -0.1, 0.1));
+                options.defaultToleraceDefaultConfig.AddToleranceType(linear);
+                options.measlist.Find(m => m.Name == StringResolver.DecodeString(-1831815800)).DefaultToleranceName = "Linear";
+            }))
+            {
+                ReportTemplate template = f.Project.GetCurrentTemplate();
+                Report report = template.GetReport(f.Project.CreateRevisionReport(f.CurrentRevision, f.Folder));
+                ExcelTemplate excel = new ExcelTemplate("R", Path.Combine(f.Root, "report.xlsx"), ExcelTemplate.TemplateType.Template, ExcelTemplate.ALLCOMPANIES);
+                excel.TableDefinition.Add(new TableEntryDefine("A", new Field("IndependentDimensionMinValue", Field.FieldTypes.Text, "1")));
+                excel.TableDefinition.Add(new TableEntryDefine("B", new Field("DefaultDimensionMinValue", Field.FieldTypes.Text, "1")));
+                excel.TableDefinition.Add(new TableEntryDefine("C", new Field("DefaultIndependentDimensionMinValue", Field.FieldTypes.Text, "1")));
+                SortedList<string, string[]> rows = new SortedList<string, string[]>();
+                template.WriteExcelRows(excel, ref report, ref rows);
+
+                // The independent limits are the nominal plus the default limit; the default
+                // min/max cell keeps the limit itself, and nothing for the angle.
+                Assert.Equal("1.9 x 45°", rows["A2"][2]);
+                Assert.Equal("-0.1 x ", rows["B2"][2]);
+                Assert.Equal("1.9 x 45°", rows["C2"][2]);
             }
         }
     }

@@ -128,6 +128,19 @@ namespace Tests.Part004
                 Assert.Contains(All(info), c => c is NumericReqControl);
                 Assert.Equal("D2@Drawing View1", ((TextBox)Field(info, "tb_sw_name")).Text);
 
+                // Right-clicking the item shows its menu, and the right-click menus' captions are
+                // the string table's words for delete, copy, paste, reanalyze.
+                object templateView = Field(pane, "templateView");
+                ContextMenuStrip itemMenu = (ContextMenuStrip)Field(templateView, "measurementContextMenu");
+                System.Drawing.Rectangle bounds = Node(TemplateTree(pane), f, "D2").Bounds;
+                templateView.GetType().GetMethod("treeView_MouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(templateView, new object[] { TemplateTree(pane), new MouseEventArgs(MouseButtons.Right, 1, bounds.X + 2, bounds.Y + bounds.Height / 2, 0) });
+                Assert.True(itemMenu.Visible);
+                Assert.Equal("Delete", itemMenu.Items[1].Text);
+                itemMenu.Close();
+                Assert.Equal(new[] { "Copy", "Paste", "Reanalyze", "Delete" },
+                    ((ContextMenuStrip)Field(templateView, "structureContextMenu")).Items.Cast<ToolStripItem>().Skip(1).Select(i => i.Text));
+
                 // The general-information node shows the project's general information panel.
                 TemplateTree(pane).SelectedNode = Nodes(TemplateTree(pane).Nodes)
                     .First(n => n.GetKind() == MeasurementNode.NodeKind.hcc_REQUEST_CLEAN);
