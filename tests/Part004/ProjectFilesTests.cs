@@ -39,9 +39,15 @@ namespace Tests.Part004
         /// <summary>A ChamferDimension element: its length and angle, each with its precision (hidden element names), no tolerance or fit.</summary>
         internal static string Chamfer(string name, int balloon, string length, int lengthPrecision, string angle, int anglePrecision)
         {
-            return Symbol("ChamferDimension", name, balloon, string.Empty, string.Concat(new[] { new object[] { -1831823562, length },
-                new object[] { -1831807041, lengthPrecision }, new object[] { -1831816363, angle }, new object[] { -1831860572, anglePrecision } }
-                .Select(e => "<" + StringResolver.DecodeString((int)e[0]) + ">" + e[1] + "</" + StringResolver.DecodeString((int)e[0]) + ">")));
+            return Symbol("ChamferDimension", name, balloon, string.Empty, Hidden(-1831823562, length) + Hidden(-1831807041, lengthPrecision) +
+                Hidden(-1831816363, angle) + Hidden(-1831860572, anglePrecision));
+        }
+
+        /// <summary>An element whose name is hidden: the placeholder the decoder gives for id.</summary>
+        private static string Hidden(int id, object value)
+        {
+            string tag = StringResolver.DecodeString(id);
+            return "<" + tag + ">" + value + "</" + tag + ">";
         }
 
         internal static string Tolerance(string lower, string upper)
